@@ -192,9 +192,9 @@ public class ZhiChiManager : MonoBehaviour {
                     {
                         uint zhiYe= (uint)Random.Range(0, 6);
                         uint dengJi = (uint)Random.Range(4, 7);
-                        ShenQiBaoShiClass bao = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe,dengJi,BaoShiXiYouDu.ChuanShuo);
-                        ShenQiBaoShiDateModel.Instens.AddBaoShi(bao);
-                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(bao) + "+1");
+                        ShenQiBaoShiClass baoShi = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe,dengJi,BaoShiXiYouDu.ChuanShuo);
+                        ShenQiBaoShiDateModel.Instens.AddBaoShi(baoShi);
+                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(baoShi) + "+1");
                     }
                     break;
                 case ChongZhiLeiXing.baoShi_C_TeDing_Hong:
@@ -202,9 +202,9 @@ public class ZhiChiManager : MonoBehaviour {
                     {
                         uint zhiYe = (uint)0;
                         uint dengJi = (uint)da.ShuLiang;
-                        ShenQiBaoShiClass bao = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe,dengJi, BaoShiXiYouDu.ChuanShuo);
-                        ShenQiBaoShiDateModel.Instens.AddBaoShi(bao);
-                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(bao)+"+1");
+                        ShenQiBaoShiClass baoShi = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe,dengJi, BaoShiXiYouDu.ChuanShuo);
+                        ShenQiBaoShiDateModel.Instens.AddBaoShi(baoShi);
+                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(baoShi)+"+1");
                     }
                     break;
                 case ChongZhiLeiXing.baoShi_C_TeDing_Lv:
@@ -212,9 +212,9 @@ public class ZhiChiManager : MonoBehaviour {
                     {
                         uint zhiYe = 1;
                         uint dengJi = (uint)da.ShuLiang;
-                        ShenQiBaoShiClass bao = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.ChuanShuo);
-                        ShenQiBaoShiDateModel.Instens.AddBaoShi(bao);
-                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(bao) + "+1");
+                        ShenQiBaoShiClass baoShi = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.ChuanShuo);
+                        ShenQiBaoShiDateModel.Instens.AddBaoShi(baoShi);
+                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(baoShi) + "+1");
                     }
                     break;
                 case ChongZhiLeiXing.baoShi_C_TeDing_Lan:
@@ -222,9 +222,9 @@ public class ZhiChiManager : MonoBehaviour {
                     {
                         uint zhiYe = 2;
                         uint dengJi = (uint)da.ShuLiang;
-                        ShenQiBaoShiClass bao = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.ChuanShuo);
-                        ShenQiBaoShiDateModel.Instens.AddBaoShi(bao);
-                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(bao) + "+1");
+                        ShenQiBaoShiClass baoShi = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.ChuanShuo);
+                        ShenQiBaoShiDateModel.Instens.AddBaoShi(baoShi);
+                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(baoShi) + "+1");
                     }
                     break;
                 case ChongZhiLeiXing.baoShi_C_TeDing_Huang:
@@ -232,9 +232,9 @@ public class ZhiChiManager : MonoBehaviour {
                     {
                         uint zhiYe = 3;
                         uint dengJi = (uint)da.ShuLiang;
-                        ShenQiBaoShiClass bao = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.ChuanShuo);
-                        ShenQiBaoShiDateModel.Instens.AddBaoShi(bao);
-                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(bao) + "+1");
+                        ShenQiBaoShiClass baoShi = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.ChuanShuo);
+                        ShenQiBaoShiDateModel.Instens.AddBaoShi(baoShi);
+                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(baoShi) + "+1");
                     }
                     break;
                 case ChongZhiLeiXing.baoShi_C_TeDing_Zi:
@@ -242,9 +242,9 @@ public class ZhiChiManager : MonoBehaviour {
                     {
                         uint zhiYe = 4;
                         uint dengJi = (uint)da.ShuLiang;
-                        ShenQiBaoShiClass bao = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.ChuanShuo);
-                        ShenQiBaoShiDateModel.Instens.AddBaoShi(bao);
-                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(bao) + "+1");
+                        ShenQiBaoShiClass baoShi = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.ChuanShuo);
+                        ShenQiBaoShiDateModel.Instens.AddBaoShi(baoShi);
+                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(baoShi) + "+1");
                     }
                     break;
                 case ChongZhiLeiXing.baoShi_C_TeDing_Yu:
@@ -252,9 +252,9 @@ public class ZhiChiManager : MonoBehaviour {
                     {
                         uint zhiYe = 5;
                         uint dengJi = (uint)da.ShuLiang;
-                        ShenQiBaoShiClass bao = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.ChuanShuo);
-                        ShenQiBaoShiDateModel.Instens.AddBaoShi(bao);
-                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(bao) + "+1");
+                        ShenQiBaoShiClass baoShi = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.ChuanShuo);
+                        ShenQiBaoShiDateModel.Instens.AddBaoShi(baoShi);
+                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(baoShi) + "+1");
                     }
                     break;
                 case ChongZhiLeiXing.baoShi_Y_SuiJi:
@@ -262,9 +262,9 @@ public class ZhiChiManager : MonoBehaviour {
                     {
                         uint zhiYe = (uint)Random.Range(0,6);
                         uint dengJi = (uint)Random.Range(0, 7);
-                        ShenQiBaoShiClass bao = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.YuanGu);
-                        ShenQiBaoShiDateModel.Instens.AddBaoShi(bao);
-                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(bao) + "+1");
+                        ShenQiBaoShiClass baoShi = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.YuanGu);
+                        ShenQiBaoShiDateModel.Instens.AddBaoShi(baoShi);
+                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(baoShi) + "+1");
                     }
                     break;
                 case ChongZhiLeiXing.baoShi_Y_TeDing_Hong:
@@ -272,9 +272,9 @@ public class ZhiChiManager : MonoBehaviour {
                     {
                         uint zhiYe = 0;
                         uint dengJi = (uint)da.ShuLiang;
-                        ShenQiBaoShiClass bao = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.YuanGu);
-                        ShenQiBaoShiDateModel.Instens.AddBaoShi(bao);
-                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(bao) + "+1");
+                        ShenQiBaoShiClass baoShi = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.YuanGu);
+                        ShenQiBaoShiDateModel.Instens.AddBaoShi(baoShi);
+                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(baoShi) + "+1");
                     }
                     break;
                 case ChongZhiLeiXing.baoShi_Y_TeDing_Lv:
@@ -282,9 +282,9 @@ public class ZhiChiManager : MonoBehaviour {
                     {
                         uint zhiYe = 1;
                         uint dengJi = (uint)da.ShuLiang;
-                        ShenQiBaoShiClass bao = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.YuanGu);
-                        ShenQiBaoShiDateModel.Instens.AddBaoShi(bao);
-                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(bao) + "+1");
+                        ShenQiBaoShiClass baoShi = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.YuanGu);
+                        ShenQiBaoShiDateModel.Instens.AddBaoShi(baoShi);
+                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(baoShi) + "+1");
                     }
                     break;
                 case ChongZhiLeiXing.baoShi_Y_TeDing_Lan:
@@ -292,9 +292,9 @@ public class ZhiChiManager : MonoBehaviour {
                     {
                         uint zhiYe = 2;
                         uint dengJi = (uint)da.ShuLiang;
-                        ShenQiBaoShiClass bao = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.YuanGu);
-                        ShenQiBaoShiDateModel.Instens.AddBaoShi(bao);
-                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(bao) + "+1");
+                        ShenQiBaoShiClass baoShi = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.YuanGu);
+                        ShenQiBaoShiDateModel.Instens.AddBaoShi(baoShi);
+                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(baoShi) + "+1");
                     }
                     break;
                 case ChongZhiLeiXing.baoShi_Y_TeDing_Huang:
@@ -302,9 +302,9 @@ public class ZhiChiManager : MonoBehaviour {
                     {
                         uint zhiYe = 3;
                         uint dengJi = (uint)da.ShuLiang;
-                        ShenQiBaoShiClass bao = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.YuanGu);
-                        ShenQiBaoShiDateModel.Instens.AddBaoShi(bao);
-                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(bao) + "+1");
+                        ShenQiBaoShiClass baoShi = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.YuanGu);
+                        ShenQiBaoShiDateModel.Instens.AddBaoShi(baoShi);
+                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(baoShi) + "+1");
                     }
                     break;
                 case ChongZhiLeiXing.baoShi_Y_TeDing_Zi:
@@ -312,9 +312,9 @@ public class ZhiChiManager : MonoBehaviour {
                     {
                         uint zhiYe = 4;
                         uint dengJi = (uint)da.ShuLiang;
-                        ShenQiBaoShiClass bao = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.YuanGu);
-                        ShenQiBaoShiDateModel.Instens.AddBaoShi(bao);
-                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(bao) + "+1");
+                        ShenQiBaoShiClass baoShi = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.YuanGu);
+                        ShenQiBaoShiDateModel.Instens.AddBaoShi(baoShi);
+                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(baoShi) + "+1");
                     }
                     break;
                 case ChongZhiLeiXing.baoShi_Y_TeDing_Yu:
@@ -322,9 +322,9 @@ public class ZhiChiManager : MonoBehaviour {
                     {
                         uint zhiYe = 5;
                         uint dengJi = (uint)da.ShuLiang;
-                        ShenQiBaoShiClass bao = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.YuanGu);
-                        ShenQiBaoShiDateModel.Instens.AddBaoShi(bao);
-                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(bao) + "+1");
+                        ShenQiBaoShiClass baoShi = ShenQiBaoShiDateModel.Instens.ZhiDingBaoShi(zhiYe, dengJi, BaoShiXiYouDu.YuanGu);
+                        ShenQiBaoShiDateModel.Instens.AddBaoShi(baoShi);
+                        daoJu.Add(ShenQiBaoShiDateModel.Instens.GetBaoShiName(baoShi) + "+1");
                     }
                     break;
                 case ChongZhiLeiXing.baoShiSuiPian:
