@@ -1,5 +1,140 @@
-// The start: does the engine's part at launch (see README). Filled in by the host issue.
+// The start: does the engine's part at launch (see README): the server stand-in, the boot scene, the player's typed input.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Server;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
 public static class Program
 {
-    public static void Main(string[] args) { }
+    public static void Main(string[] args)
+    {
+        int port = int.Parse(Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? "5170");
+        using var server = new GameServer(port);
+        server.Start();
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
+        if (Environment.GetEnvironmentVariable("GAME_DATA_DIR") == null)
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Directory.GetCurrentDirectory(), "GameData"));
+        Engine.Reset();
+        Start(Console.Out);
+        Run(Console.In, Console.Out, Console.IsInputRedirected);
+    }
+
+    // The launch: the scene loading goes through the host's table, and the boot scene loads on the first frame.
+    public static void Start(TextWriter output)
+    {
+        Engine.BlankComponents = true;
+        SceneManager.sceneLoader = name =>
+        {
+            output.WriteLine("== scene " + name);
+            Scenes.Load(name);
+        };
+        SceneManager.LoadScene("Level");
+        Engine.Frame();
+    }
+
+    // The player's typed lines, until "quit" or the end of the input; no input at all runs a few seconds of frames.
+    public static void Run(TextReader input, TextWriter output, bool echo)
+    {
+        string line = input.ReadLine();
+        if (line == null)
+        {
+            Engine.Frames(150);
+            Screen(output);
+        }
+        for (; line != null && line.Trim() != "quit"; line = input.ReadLine())
+        {
+            string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0 || w[0].StartsWith("#")) continue;
+            if (echo) output.WriteLine("> " + line.Trim());
+            try
+            {
+                if (w[0] == "frames") Engine.Frames(int.Parse(w[1]));
+                else if (w[0] == "screen") Screen(output);
+                else if (w[0] == "click") Click(w[1], w.Length > 2 ? w[2] : null);
+                else if (w[0] == "type") Type(w[1], w.Length > 2 ? w[2] : "");
+                else output.WriteLine("? click Class.Method [argument] | type Class.field text | frames N | screen | quit");
+            }
+            catch (Exception e) { output.WriteLine("? " + e.Message); }
+        }
+    }
+
+    // What the screen says: the active scene and the text of every active Text.
+    static void Screen(TextWriter output)
+    {
+        output.WriteLine("-- " + SceneManager.GetActiveScene().name);
+        foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
+            if (!string.IsNullOrEmpty(t.text)) output.WriteLine("   " + t.name + ": " + t.text.Replace("\n", " / "));
+    }
+
+    // Handlers that the store or a redeem code calls, never a button: no typed line reaches them.
+    static readonly string[] NotButtons = {
+        "zhiFuChengGong", "zhiFuShiJieShu", "zhiFuHuangJinShu", "ZhiFuChongWu", "ZhiFu10GeChongWu", "TongGuan", "SuiJiChongWu",
+        "JinHuaShi_", "ZiYuan_", "MiMiDaiMa", "ZhuangBeiMiMi", "JingYan", "SuiJiXianLiangChongWu", "TeShuChongWu" };
+
+    // A tap on a button wired in the scene: a public handler with at most one argument, or a Button of the script.
+    static void Click(string target, string argument)
+    {
+        var (script, member) = Live(target);
+        if (Member(script, member) is Button button)
+        {
+            if (button.interactable) Play(() => button.onClick.Invoke());
+            return;
+        }
+        MethodInfo m = script.GetType().GetMethods().FirstOrDefault(x => x.Name == member && x.GetParameters().Length == (argument == null ? 0 : 1))
+            ?? throw new ArgumentException("no handler " + target + (argument == null ? "()" : "(argument)"));
+        if (m.ReturnType != typeof(void) || NotButtons.Any(n => member.StartsWith(n, StringComparison.Ordinal)))
+            throw new ArgumentException(target + " is no button's handler");
+        object[] args = argument == null ? null : new[] { Argument(m.GetParameters()[0].ParameterType, argument) };
+        Play(() => m.Invoke(script, args));
+    }
+
+    // The game's code runs as the engine runs a button's: an exception is logged and the game goes on.
+    static void Play(Action a)
+    {
+        try { a(); }
+        catch (Exception e) { Debug.LogException(e is TargetInvocationException t ? t.InnerException : e); }
+    }
+
+    static object Argument(Type type, string text)
+    {
+        if (type == typeof(GameObject)) return Scenes.Object(text) ?? throw new ArgumentException("no object " + text);
+        if (typeof(Component).IsAssignableFrom(type)) return Scenes.Object(text)?.GetComponent(type) ?? throw new ArgumentException("no " + type.Name + " " + text);
+        return Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    // The player types into an InputField, or ticks a Toggle on/off; "$Class.field" types what that Text shows.
+    static void Type(string target, string text)
+    {
+        var (script, member) = Live(target);
+        if (text.StartsWith("$"))
+        {
+            var (s, f) = Live(text.Substring(1));
+            text = ((Text)Member(s, f)).text;
+        }
+        object field = Member(script, member);
+        if (field is InputField input) Play(() => input.text = text);
+        else if (field is Toggle toggle) Play(() => toggle.isOn = text == "on");
+        else throw new ArgumentException(target + " is no InputField or Toggle");
+    }
+
+    // The live script of that class (that class itself before its subclasses), and the member named after the dot.
+    static (MonoBehaviour, string) Live(string target)
+    {
+        string[] p = target.Split('.', 2);
+        Type type = Scenes.Class(p[0]) ?? throw new ArgumentException("no class " + p[0]);
+        var live = UnityEngine.Object.FindObjectsOfType(type).Cast<MonoBehaviour>().OrderBy(b => b.GetType() == type ? 0 : 1);
+        return (live.FirstOrDefault() ?? throw new ArgumentException("no live " + p[0]), p.Length > 1 ? p[1] : "");
+    }
+
+    static object Member(object script, string name)
+    {
+        for (Type t = script.GetType(); t != null; t = t.BaseType)
+            if (t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f)
+                return f.GetValue(script);
+        return null;
+    }
 }
