@@ -1,0 +1,481 @@
+// Stands in for the Unity engine: the frame loop (Engine is the stand-in's own entry point for the host and tests).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public static class Engine
+    {
+        public const float FrameTime = 1f / 30f;
+        /// <summary>Where Debug.Log* write; set to TextWriter.Null to keep quiet.</summary>
+        public static TextWriter Log = Console.Error;
+        /// <summary>When true, GetComponent of an engine type the object lacks adds a blank one, as a scene object would have it.</summary>
+        public static bool BlankComponents;
+        /// <summary>Per frame, after Update (and coroutines, invokes); subscribers survive Reset.</summary>
+        public static event Action Updating;
+        public static bool InFrame { get; private set; }
+
+        internal static readonly List<GameObject> objects = new List<GameObject>();
+        static readonly List<Invocation> invokes = new List<Invocation>();
+        static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        static readonly List<Object> doomed = new List<Object>();
+        static readonly List<(float due, Action act)> timers = new List<(float, Action)>();
+
+        sealed class Invocation { public MonoBehaviour target; public string method; public float due, rate; public bool gone; }
+
+        public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
+
+        public static void Frame()
+        {
+            InFrame = true;
+            try
+            {
+                Time.Advance(FrameTime);
+                SceneManager.LoadPending();
+                RunStarts();
+                foreach (MonoBehaviour b in Running()) if (b.started) Call(b, Messages.For(b).Update);
+                RunCoroutines(false);
+                RunInvokes();
+                if (Updating != null)
+                    foreach (Action a in Updating.GetInvocationList()) Guard(a);
+                foreach (MonoBehaviour b in Running()) if (b.started) Call(b, Messages.For(b).LateUpdate);
+                RunCoroutines(true);
+                foreach (Object o in doomed.ToArray()) DestroyNow(o);
+                doomed.Clear();
+            }
+            finally { InFrame = false; }
+        }
+
+        public static void Reset()
+        {
+            foreach (GameObject g in objects.ToArray()) Kill(g, false);
+            objects.Clear();
+            invokes.Clear(); coroutines.Clear(); doomed.Clear(); timers.Clear();
+            Time.Reset();
+            SceneManager.ResetState();
+            Application.ResetDataPath();
+            PlayerPrefs.Reload();
+        }
+
+        /// <summary>Sends OnApplicationPause(pause) to every live script, as the engine does when the app goes to/comes from the background.</summary>
+        public static void Pause(bool pause) { foreach (MonoBehaviour b in Running()) Call(b, Messages.For(b).OnApplicationPause, pause); }
+        /// <summary>Sends OnApplicationFocus(focus) to every live script.</summary>
+        public static void Focus(bool focus) { foreach (MonoBehaviour b in Running()) Call(b, Messages.For(b).OnApplicationFocus, focus); }
+        /// <summary>Sends OnApplicationQuit to every live script.</summary>
+        public static void Quit() { foreach (MonoBehaviour b in Running()) Call(b, Messages.For(b).OnApplicationQuit); }
+
+        // ---- objects ----
+
+        static List<MonoBehaviour> Running()
+        {
+            var list = new List<MonoBehaviour>();
+            foreach (GameObject g in objects.ToArray())
+                if (g.Live)
+                    foreach (Component c in g.components.ToArray())
+                        if (c is MonoBehaviour b && !b.destroyed && b.enabled) list.Add(b);
+            return list;
+        }
+
+        static void RunStarts()
+        {
+            for (int round = 0; round < 10; round++)
+            {
+                bool any = false;
+                foreach (MonoBehaviour b in Running())
+                {
+                    if (b.started || b.destroyed || !b.enabled || !b.gameObject.Live) continue;
+                    b.started = true; any = true;
+                    Call(b, Messages.For(b).Start);
+                }
+                if (!any) break;
+            }
+        }
+
+        internal static IEnumerable<Object> Live(Type type)
+        {
+            foreach (GameObject g in objects.ToArray())
+            {
+                if (!g.Live) continue;
+                if (type.IsInstanceOfType(g)) yield return g;
+                foreach (Component c in g.components.ToArray())
+                    if (!c.destroyed && type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) yield return c;
+            }
+        }
+
+        internal static IEnumerable<GameObject> Tree(GameObject g, bool includeInactive)
+        {
+            if (!includeInactive && !g.activeInHierarchy) yield break;
+            yield return g;
+            foreach (Transform c in g.transform.children.ToArray())
+                if (!c.destroyed)
+                    foreach (GameObject d in Tree(c.gameObject, includeInactive)) yield return d;
+        }
+
+        internal static GameObject Find(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            bool rooted = name[0] == '/';
+            string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
+            foreach (GameObject g in objects)
+            {
+                if (!g.Live || g.name != parts[0] || (rooted && g.transform.parent != null)) continue;
+                if (parts.Length == 1) return g;
+                Transform t = g.transform.Find(parts[1]);
+                if (t != null && t.gameObject.Live) return t.gameObject;
+            }
+            return null;
+        }
+
+        internal static Component Blank(GameObject g, Type type)
+        {
+            if (!BlankComponents || !g.inScene || type.IsAbstract || type.IsInterface || !typeof(Component).IsAssignableFrom(type)
+                || type == typeof(MonoBehaviour) || type == typeof(Behaviour) || type == typeof(Component)
+                || type.Assembly.GetName().Name == "Game") return null;
+            return g.AddComponent(type);
+        }
+
+        /// <summary>The object went live or stopped being live (SetActive, SetParent): Awake/OnEnable or OnDisable down the tree.</summary>
+        internal static void LiveChanged(GameObject g, bool was)
+        {
+            if (g.Live == was) return;
+            if (!was) Activate(g); else Deactivate(g);
+        }
+        static void Activate(GameObject g)
+        {
+            if (!g.activeSelfValue || g.destroyed) return;
+            foreach (Component c in g.components.ToArray()) if (!c.destroyed && g.Live) Wake(c);
+            foreach (Transform t in g.transform.children.ToArray()) Activate(t.gameObject);
+        }
+        static void Deactivate(GameObject g)
+        {
+            if (!g.activeSelfValue || g.destroyed) return;
+            foreach (Component c in g.components.ToArray())
+                if (c is MonoBehaviour b)
+                {
+                    Disable(b);
+                    StopCoroutines(b, _ => true);
+                }
+            foreach (Transform t in g.transform.children.ToArray()) Deactivate(t.gameObject);
+        }
+
+        /// <summary>Awake (once) and OnEnable for a component on a live object.</summary>
+        internal static void Wake(Component c)
+        {
+            if (!(c is MonoBehaviour b)) return;
+            if (!b.awoken) { b.awoken = true; Call(b, Messages.For(b).Awake); }
+            if (b.enabled && !b.enableCalled && !b.destroyed && b.gameObject.Live) { b.enableCalled = true; Call(b, Messages.For(b).OnEnable); }
+        }
+        static void Disable(MonoBehaviour b)
+        {
+            if (!b.enableCalled) return;
+            b.enableCalled = false;
+            Call(b, Messages.For(b).OnDisable);
+        }
+        internal static void EnabledChanged(Behaviour beh)
+        {
+            if (!(beh is MonoBehaviour b) || b.gameObject == null || !b.gameObject.Live) return;
+            if (b.enabled) Wake(b); else Disable(b);
+        }
+
+        internal static void Destroy(Object o)
+        {
+            if (InFrame) doomed.Add(o); else DestroyNow(o);
+        }
+        internal static void DestroyNow(Object o)
+        {
+            if (o.destroyed) return;
+            if (o is GameObject g) { Kill(g, true); return; }
+            if (o is Component c && c.gameObject != null)
+            {
+                if (c is Transform) { Kill(c.gameObject, true); return; }
+                if (c is MonoBehaviour b) End(b, true);
+                c.destroyed = true;
+                c.gameObject.components.Remove(c);
+                return;
+            }
+            o.destroyed = true;
+        }
+        static void Kill(GameObject g, bool callbacks)
+        {
+            if (g.destroyed) return;
+            var tree = new List<GameObject>(Tree(g, true));
+            if (callbacks)
+                foreach (GameObject d in tree)
+                    foreach (Component c in d.components.ToArray()) if (c is MonoBehaviour b && !b.destroyed) Disable(b);
+            foreach (GameObject d in tree)
+            {
+                foreach (Component c in d.components.ToArray())
+                {
+                    if (c is MonoBehaviour b) End(b, callbacks);
+                    c.destroyed = true;
+                }
+                d.destroyed = true;
+                objects.Remove(d);
+            }
+            g.transform.parent?.children.Remove(g.transform);
+        }
+        static void End(MonoBehaviour b, bool callbacks)
+        {
+            if (callbacks) { Disable(b); if (b.awoken) Call(b, Messages.For(b).OnDestroy); }
+            foreach (Invocation i in invokes) if (i.target == b) i.gone = true;
+            invokes.RemoveAll(i => i.target == b);
+            StopCoroutines(b, _ => true);
+        }
+
+        // ---- Instantiate ----
+
+        internal static Object Clone(Object original, Transform parent)
+        {
+            if (original is GameObject g) return CloneTree(g, parent, true);
+            if (original is Component c && c.gameObject != null)
+            {
+                var map = new Dictionary<Object, Object>();
+                CloneTree(c.gameObject, parent, true, map);
+                return map[c];
+            }
+            var copy = (Object)Copy(original);
+            copy.destroyed = false;
+            copy.name = original.name + "(Clone)";
+            return copy;
+        }
+        static GameObject CloneTree(GameObject g, Transform parent, bool root, Dictionary<Object, Object> map = null)
+        {
+            map ??= new Dictionary<Object, Object>();
+            var copy = BuildCopy(g, map);
+            copy.name = g.name + "(Clone)";
+            foreach (var pair in map)
+                if (pair.Value is Component comp && !(comp is Transform)) Remap(comp, map);
+            copy.activeSelfValue = false;
+            copy.transform.SetParent(parent, false);
+            copy.SetActive(g.activeSelfValue);
+            return copy;
+        }
+        static GameObject BuildCopy(GameObject g, Dictionary<Object, Object> map)
+        {
+            var copy = new GameObject(g.name, true) { tag = g.tag, layer = g.layer };
+            copy.activeSelfValue = g.activeSelfValue;
+            map[g] = copy;
+            Transform from = g.transform, to = copy.transform;
+            map[from] = to;
+            to.localPosition = from.localPosition; to.localRotation = from.localRotation; to.localScale = from.localScale;
+            if (from is RectTransform fr && to is RectTransform tr)
+            { tr.anchorMin = fr.anchorMin; tr.anchorMax = fr.anchorMax; tr.pivot = fr.pivot; tr.sizeDelta = fr.sizeDelta; }
+            foreach (Component c in g.components)
+            {
+                if (c is Transform || c.destroyed) continue;
+                var cc = (Component)Copy(c);
+                cc.destroyed = false;
+                cc.Attach(copy);
+                if (cc is MonoBehaviour b) { b.awoken = false; b.enableCalled = false; b.started = false; }
+                copy.components.Add(cc);
+                map[c] = cc;
+            }
+            foreach (Transform child in from.children.ToArray())
+            {
+                if (child.destroyed) continue;
+                var cg = BuildCopy(child.gameObject, map);
+                cg.transform.SetParentRaw(to);
+            }
+            return copy;
+        }
+        static readonly MethodInfo memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+        static object Copy(object o) => memberwise.Invoke(o, null);
+
+        static void Remap(Component c, Dictionary<Object, Object> map)
+        {
+            for (Type t = c.GetType(); t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly) continue;
+                    object v = f.GetValue(c);
+                    if (v is Object o) { if (map.TryGetValue(o, out Object n)) f.SetValue(c, n); }
+                    else if (v is Array a && typeof(Object).IsAssignableFrom(a.GetType().GetElementType()))
+                    {
+                        var na = (Array)a.Clone();
+                        for (int i = 0; i < na.Length; i++)
+                            if (na.GetValue(i) is Object e && map.TryGetValue(e, out Object n)) na.SetValue(n, i);
+                        f.SetValue(c, na);
+                    }
+                    else if (v is IList l && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>)
+                             && typeof(Object).IsAssignableFrom(v.GetType().GetGenericArguments()[0]))
+                    {
+                        var nl = (IList)Activator.CreateInstance(v.GetType());
+                        foreach (object e in l) nl.Add(e is Object eo && map.TryGetValue(eo, out Object n) ? n : e);
+                        f.SetValue(c, nl);
+                    }
+                }
+        }
+
+        // ---- calls ----
+
+        internal static void Guard(Action a)
+        {
+            try { a(); }
+            catch (Exception e) { Debug.LogException(e); }
+        }
+
+        internal static object Call(MonoBehaviour b, MethodInfo m, params object[] args)
+        {
+            if (m == null) return null;
+            object r = null;
+            try
+            {
+                r = m.Invoke(b, m.GetParameters().Length == 0 ? null : args);
+            }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e, b); }
+            catch (Exception e) { Debug.LogException(e, b); }
+            if (r is IEnumerator routine) StartCoroutine(b, routine, m.Name);
+            return r;
+        }
+
+        static MethodInfo FindMethod(Type t, string name, int args)
+        {
+            for (; t != null; t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (m.Name == name && m.GetParameters().Length == args) return m;
+            return null;
+        }
+
+        internal static bool CallByName(MonoBehaviour b, string name, object value)
+        {
+            MethodInfo m = (value != null ? FindMethod(b.GetType(), name, 1) : null) ?? FindMethod(b.GetType(), name, 0) ?? FindMethod(b.GetType(), name, 1);
+            if (m == null) return false;
+            Call(b, m, value);
+            return true;
+        }
+
+        internal static IEnumerator CallForRoutine(MonoBehaviour b, string name, object value)
+        {
+            MethodInfo m = (value != null ? FindMethod(b.GetType(), name, 1) : null) ?? FindMethod(b.GetType(), name, 0);
+            if (m == null) { Debug.LogError("Coroutine '" + name + "' couldn't be started!"); return null; }
+            try { return m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { value }) as IEnumerator; }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e, b); return null; }
+        }
+
+        internal sealed class Messages
+        {
+            public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy, OnApplicationPause, OnApplicationQuit, OnApplicationFocus;
+            static readonly Dictionary<Type, Messages> cache = new Dictionary<Type, Messages>();
+            public static Messages For(MonoBehaviour b)
+            {
+                Type t = b.GetType();
+                if (cache.TryGetValue(t, out Messages m)) return m;
+                MethodInfo F(string n, int args = 0)
+                {
+                    MethodInfo r = FindMethod(t, n, args);
+                    return r != null && r.DeclaringType != typeof(MonoBehaviour) && !r.IsStatic ? r : null;
+                }
+                m = new Messages
+                {
+                    Awake = F("Awake"), OnEnable = F("OnEnable"), Start = F("Start"), Update = F("Update"), LateUpdate = F("LateUpdate"),
+                    OnDisable = F("OnDisable"), OnDestroy = F("OnDestroy"), OnApplicationQuit = F("OnApplicationQuit"),
+                    OnApplicationPause = F("OnApplicationPause", 1) ?? F("OnApplicationPause"),
+                    OnApplicationFocus = F("OnApplicationFocus", 1) ?? F("OnApplicationFocus"),
+                };
+                cache[t] = m;
+                return m;
+            }
+        }
+
+        // ---- Invoke ----
+
+        internal static void AddInvoke(MonoBehaviour b, string method, float time, float rate)
+        {
+            invokes.Add(new Invocation { target = b, method = method, due = Time.time + Math.Max(0f, time), rate = rate });
+        }
+        internal static void CancelInvoke(MonoBehaviour b, string method)
+        {
+            foreach (Invocation i in invokes) if (i.target == (object)b && (method == null || i.method == method)) i.gone = true;
+            invokes.RemoveAll(i => i.gone);
+        }
+        internal static bool IsInvoking(MonoBehaviour b, string method) =>
+            invokes.Exists(i => !i.gone && i.target == (object)b && (method == null || i.method == method));
+
+        internal static void After(float seconds, Action act) => timers.Add((Time.time + seconds, act));
+
+        static void RunInvokes()
+        {
+            foreach (Invocation i in invokes.ToArray())
+            {
+                if (i.gone || Time.time < i.due) continue;
+                if (i.target.destroyed) { i.gone = true; continue; }
+                if (i.rate > 0) i.due += i.rate; else i.gone = true;
+                MethodInfo m = FindMethod(i.target.GetType(), i.method, 0);
+                if (m == null) Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
+                else Call(i.target, m);
+            }
+            invokes.RemoveAll(i => i.gone);
+            foreach (var t in timers.ToArray())
+                if (Time.time >= t.due) { timers.Remove(t); Guard(t.act); }
+        }
+
+        // ---- coroutines ----
+
+        internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine, string methodName)
+        {
+            if (routine == null) return null;
+            if (b.gameObject == null || !b.gameObject.Live)
+            {
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + b.name + "' is inactive!");
+                return null;
+            }
+            var c = new Coroutine { owner = b, routine = routine, methodName = methodName };
+            c.stack.Push(routine);
+            coroutines.Add(c);
+            Step(c);
+            return c;
+        }
+
+        internal static void StopCoroutines(MonoBehaviour b, Predicate<Coroutine> which)
+        {
+            foreach (Coroutine c in coroutines.ToArray())
+                if (c.owner == (object)b && !c.done && which(c)) { c.done = true; coroutines.Remove(c); }
+        }
+
+        static void Step(Coroutine c)
+        {
+            c.steppedFrame = Time.frameCount;
+            while (!c.done)
+            {
+                if (c.stack.Count == 0) { Finish(c); return; }
+                IEnumerator top = c.stack.Peek();
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Debug.LogException(e, c.owner); Finish(c); return; }
+                if (!more) { c.stack.Pop(); continue; }
+                object y = top.Current;
+                if (y is IEnumerator inner && !(y is CustomYieldInstruction)) { c.stack.Push(inner); continue; }
+                c.wait = y;
+                if (y is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
+                else if (y is WaitForSecondsRealtime r) c.resumeAt = Time.unscaledTime + r.waitTime;
+                return;
+            }
+        }
+        static void Finish(Coroutine c) { c.done = true; coroutines.Remove(c); }
+
+        static void RunCoroutines(bool endOfFrame)
+        {
+            foreach (Coroutine c in coroutines.ToArray())
+            {
+                if (c.done) continue;
+                if (c.owner.destroyed) { Finish(c); continue; }
+                object w = c.wait;
+                bool ready;
+                if (w is WaitForEndOfFrame) ready = endOfFrame;
+                else if (endOfFrame) ready = false;
+                else if (c.steppedFrame == Time.frameCount) ready = false;
+                else if (w is WaitForSeconds) ready = Time.time >= c.resumeAt;
+                else if (w is WaitForSecondsRealtime) ready = Time.unscaledTime >= c.resumeAt;
+                else if (w is Coroutine other) ready = other.done;
+                else if (w is AsyncOperation op) ready = op.isDone;
+                else if (w is CustomYieldInstruction cy) { bool keep = true; Guard(() => keep = cy.keepWaiting); ready = !keep; }
+                else ready = true;
+                if (ready) { c.wait = null; Step(c); }
+            }
+        }
+    }
+}

@@ -1,0 +1,62 @@
+// Stands in for the Unity engine: JsonUtility, handed on to System.Text.Json over fields only (public, or [SerializeField]).
+using System;
+using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using System.Text.Json.Serialization.Metadata;
+
+namespace UnityEngine
+{
+    public static class JsonUtility
+    {
+        static readonly JsonSerializerOptions options = Make(false), pretty = Make(true);
+
+        static JsonSerializerOptions Make(bool indented)
+        {
+            var resolver = new DefaultJsonTypeInfoResolver();
+            resolver.Modifiers.Add(FieldsOnly);
+            return new JsonSerializerOptions
+            {
+                WriteIndented = indented,
+                IncludeFields = true,
+                NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals,
+                TypeInfoResolver = resolver,
+            };
+        }
+
+        // As Unity: the fields that are public or [SerializeField], not [NonSerialized]; no properties.
+        static void FieldsOnly(JsonTypeInfo info)
+        {
+            if (info.Kind != JsonTypeInfoKind.Object) return;
+            info.Properties.Clear();
+            for (Type t = info.Type; t != null && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+                    JsonPropertyInfo p = info.CreateJsonPropertyInfo(f.FieldType, f.Name);
+                    FieldInfo field = f;
+                    p.Get = o => field.GetValue(o);
+                    p.Set = (o, v) => field.SetValue(o, v);
+                    info.Properties.Add(p);
+                }
+        }
+
+        public static string ToJson(object obj) => ToJson(obj, false);
+        public static string ToJson(object obj, bool prettyPrint) =>
+            obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? pretty : options);
+        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
+        public static object FromJson(string json, Type type) =>
+            string.IsNullOrEmpty(json) ? null : JsonSerializer.Deserialize(json, type, options);
+        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        {
+            if (string.IsNullOrEmpty(json)) return;
+            object read = FromJson(json, objectToOverwrite.GetType());
+            using JsonDocument doc = JsonDocument.Parse(json);
+            foreach (JsonProperty prop in doc.RootElement.EnumerateObject())
+            {
+                FieldInfo f = objectToOverwrite.GetType().GetField(prop.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f != null) f.SetValue(objectToOverwrite, f.GetValue(read));
+            }
+        }
+    }
+}
