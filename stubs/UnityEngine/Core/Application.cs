@@ -26,7 +26,7 @@ namespace UnityEngine
         public static string dataPath => AppContext.BaseDirectory;
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static string temporaryCachePath => Path.GetTempPath();
-        public static string version => "1.0";
+        public static string version => "1.0.0";
         public static string identifier => "com.game.app";
         public static string bundleIdentifier => identifier;
         public static string productName => "Game";

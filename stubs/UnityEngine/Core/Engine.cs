@@ -18,6 +18,11 @@ namespace UnityEngine
         /// <summary>Per frame, after Update (and coroutines, invokes); subscribers survive Reset.</summary>
         public static event Action Updating;
         public static bool InFrame { get; private set; }
+        /// <summary>Exceptions logged (Debug.LogException, callbacks) since the last Reset.</summary>
+        public static int ExceptionCount { get; internal set; }
+
+        /// <summary>A prefab: an asset GameObject, out of the scene (no callbacks, not found, kept across scene loads); Instantiate it.</summary>
+        public static GameObject Prefab(string name) => new GameObject(name, false);
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Invocation> invokes = new List<Invocation>();
@@ -56,6 +61,7 @@ namespace UnityEngine
             objects.Clear();
             invokes.Clear(); coroutines.Clear(); doomed.Clear(); timers.Clear();
             Time.Reset();
+            ExceptionCount = 0;
             SceneManager.ResetState();
             Application.ResetDataPath();
             PlayerPrefs.Reload();
@@ -128,6 +134,11 @@ namespace UnityEngine
                 if (t != null && t.gameObject.Live) return t.gameObject;
             }
             return null;
+        }
+
+        internal static void ToAsset(GameObject g)
+        {
+            foreach (GameObject d in Tree(g, true)) { d.inScene = false; objects.Remove(d); }
         }
 
         internal static Component Blank(GameObject g, Type type)

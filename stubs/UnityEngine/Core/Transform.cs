@@ -25,6 +25,7 @@ namespace UnityEngine
             _parent = p;
             p?.children.Add(this);
             if (worldPositionStays) { position = pos; rotation = rot; }
+            if (p != null && !p.gameObject.inScene && go.inScene) Engine.ToAsset(go);
             Engine.LiveChanged(go, was);
         }
         internal void SetParentRaw(Transform p) { _parent = p; p.children.Add(this); }
@@ -43,7 +44,13 @@ namespace UnityEngine
                 if (part.Length == 0) continue;
                 Transform found = null;
                 foreach (Transform c in t.children) if (!c.destroyed && c.name == part) { found = c; break; }
-                if (found == null) return null;
+                if (found == null)
+                {
+                    // With BlankComponents, a scene object has the child the code looks for: a blank one.
+                    if (!Engine.BlankComponents || !gameObject.inScene) return null;
+                    found = new GameObject(part).transform;
+                    found.SetParent(t, false);
+                }
                 t = found;
             }
             return t;
