@@ -108,7 +108,7 @@ namespace UnityEngine
                 if (!g.Live) continue;
                 if (type.IsInstanceOfType(g)) yield return g;
                 foreach (Component c in g.components.ToArray())
-                    if (!c.destroyed && type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) yield return c;
+                    if (!c.destroyed && type.IsInstanceOfType(c)) yield return c;
             }
         }
 
@@ -153,24 +153,24 @@ namespace UnityEngine
         internal static void LiveChanged(GameObject g, bool was)
         {
             if (g.Live == was) return;
-            if (!was) Activate(g); else Deactivate(g);
+            if (!was) Activate(g); else Deactivate(g, true);
         }
         static void Activate(GameObject g)
         {
-            if (!g.activeSelfValue || g.destroyed) return;
+            if (!g.Live) return;
             foreach (Component c in g.components.ToArray()) if (!c.destroyed && g.Live) Wake(c);
             foreach (Transform t in g.transform.children.ToArray()) Activate(t.gameObject);
         }
-        static void Deactivate(GameObject g)
+        static void Deactivate(GameObject g, bool root)
         {
-            if (!g.activeSelfValue || g.destroyed) return;
+            if ((!root && !g.activeSelfValue) || g.destroyed) return;
             foreach (Component c in g.components.ToArray())
                 if (c is MonoBehaviour b)
                 {
                     Disable(b);
                     StopCoroutines(b, _ => true);
                 }
-            foreach (Transform t in g.transform.children.ToArray()) Deactivate(t.gameObject);
+            foreach (Transform t in g.transform.children.ToArray()) Deactivate(t.gameObject, false);
         }
 
         /// <summary>Awake (once) and OnEnable for a component on a live object.</summary>
@@ -241,31 +241,26 @@ namespace UnityEngine
 
         internal static Object Clone(Object original, Transform parent)
         {
-            if (original is GameObject g) return CloneTree(g, parent, true);
-            if (original is Component c && c.gameObject != null)
+            if (original is GameObject || original is Component)
             {
+                GameObject g = original as GameObject ?? ((Component)original).gameObject;
                 var map = new Dictionary<Object, Object>();
-                CloneTree(c.gameObject, parent, true, map);
-                return map[c];
+                var scripts = new List<(Component from, Component to)>();
+                GameObject copy = BuildCopy(g, map, scripts);
+                copy.name = g.name + "(Clone)";
+                foreach (var (from, to) in scripts) CopyFields(from, to, map, 0);
+                copy.activeSelfValue = false;
+                copy.transform.SetParent(parent, false);
+                copy.SetActive(g.activeSelfValue);
+                return map[original];
             }
-            var copy = (Object)Copy(original);
-            copy.destroyed = false;
-            copy.name = original.name + "(Clone)";
-            return copy;
+            var o = (Object)memberwise.Invoke(original, null);
+            o.destroyed = false;
+            o.name = original.name + "(Clone)";
+            return o;
         }
-        static GameObject CloneTree(GameObject g, Transform parent, bool root, Dictionary<Object, Object> map = null)
-        {
-            map ??= new Dictionary<Object, Object>();
-            var copy = BuildCopy(g, map);
-            copy.name = g.name + "(Clone)";
-            foreach (var pair in map)
-                if (pair.Value is Component comp && !(comp is Transform)) Remap(comp, map);
-            copy.activeSelfValue = false;
-            copy.transform.SetParent(parent, false);
-            copy.SetActive(g.activeSelfValue);
-            return copy;
-        }
-        static GameObject BuildCopy(GameObject g, Dictionary<Object, Object> map)
+
+        static GameObject BuildCopy(GameObject g, Dictionary<Object, Object> map, List<(Component, Component)> scripts)
         {
             var copy = new GameObject(g.name, true) { tag = g.tag, layer = g.layer };
             copy.activeSelfValue = g.activeSelfValue;
@@ -278,47 +273,82 @@ namespace UnityEngine
             foreach (Component c in g.components)
             {
                 if (c is Transform || c.destroyed) continue;
-                var cc = (Component)Copy(c);
-                cc.destroyed = false;
+                Component cc;
+                if (c.GetType().Assembly == typeof(Engine).Assembly)
+                {
+                    // An engine component: its state as it is, but no listeners added at run time (as the engine's copy).
+                    cc = (Component)memberwise.Invoke(c, null);
+                    cc.destroyed = false;
+                    if (cc is MonoBehaviour mb) { mb.awoken = false; mb.enableCalled = false; mb.started = false; }
+                    FreshEvents(cc);
+                }
+                else
+                {
+                    // A script: constructed anew, then its serialized fields copied (scripts list).
+                    cc = (Component)Activator.CreateInstance(c.GetType(), true);
+                    if (c is Behaviour b) ((Behaviour)cc).enabled = b.enabled;
+                    for (Type t = c.GetType().BaseType; t.Assembly == typeof(Engine).Assembly && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+                        foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                            f.SetValue(cc, f.GetValue(c));
+                    FreshEvents(cc);
+                    scripts.Add((c, cc));
+                }
                 cc.Attach(copy);
-                if (cc is MonoBehaviour b) { b.awoken = false; b.enableCalled = false; b.started = false; }
                 copy.components.Add(cc);
                 map[c] = cc;
             }
             foreach (Transform child in from.children.ToArray())
-            {
-                if (child.destroyed) continue;
-                var cg = BuildCopy(child.gameObject, map);
-                cg.transform.SetParentRaw(to);
-            }
+                if (!child.destroyed) BuildCopy(child.gameObject, map, scripts).transform.SetParentRaw(to);
             return copy;
         }
         static readonly MethodInfo memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-        static object Copy(object o) => memberwise.Invoke(o, null);
 
-        static void Remap(Component c, Dictionary<Object, Object> map)
+        static void FreshEvents(object o)
         {
-            for (Type t = c.GetType(); t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly) continue;
-                    object v = f.GetValue(c);
-                    if (v is Object o) { if (map.TryGetValue(o, out Object n)) f.SetValue(c, n); }
-                    else if (v is Array a && typeof(Object).IsAssignableFrom(a.GetType().GetElementType()))
-                    {
-                        var na = (Array)a.Clone();
-                        for (int i = 0; i < na.Length; i++)
-                            if (na.GetValue(i) is Object e && map.TryGetValue(e, out Object n)) na.SetValue(n, i);
-                        f.SetValue(c, na);
-                    }
-                    else if (v is IList l && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>)
-                             && typeof(Object).IsAssignableFrom(v.GetType().GetGenericArguments()[0]))
-                    {
-                        var nl = (IList)Activator.CreateInstance(v.GetType());
-                        foreach (object e in l) nl.Add(e is Object eo && map.TryGetValue(eo, out Object n) ? n : e);
-                        f.SetValue(c, nl);
-                    }
+                    object v = f.GetValue(o);
+                    for (Type e = v?.GetType(); e != null; e = e.BaseType)
+                        if (e.Name == "UnityEventBase") { f.SetValue(o, Activator.CreateInstance(v.GetType(), true)); break; }
                 }
+        }
+
+        // As the engine's serialization: the fields that are public or [SerializeField] (not [NonSerialized]).
+        static void CopyFields(object from, object to, Dictionary<Object, Object> map, int depth)
+        {
+            for (Type t = from.GetType(); t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsNotSerialized || f.IsInitOnly || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+                    if (CopyValue(f.GetValue(from), map, depth, out object v)) f.SetValue(to, v);
+                }
+        }
+        static bool CopyValue(object v, Dictionary<Object, Object> map, int depth, out object copy)
+        {
+            copy = v;
+            if (v == null || v is string || v.GetType().IsValueType) return true;
+            if (v is Object o) { if (map.TryGetValue(o, out Object n)) copy = n; return true; }
+            if (depth > 7) return false;
+            if (v is Array a)
+            {
+                Array na = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
+                for (int i = 0; i < a.Length; i++) if (CopyValue(a.GetValue(i), map, depth + 1, out object e)) na.SetValue(e, i);
+                copy = na;
+                return true;
+            }
+            Type type = v.GetType();
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var nl = (IList)Activator.CreateInstance(type);
+                foreach (object item in (IList)v) nl.Add(CopyValue(item, map, depth + 1, out object e) ? e : null);
+                copy = nl;
+                return true;
+            }
+            if (!type.IsSerializable || typeof(Delegate).IsAssignableFrom(type) || type.Assembly == typeof(object).Assembly) return false;
+            copy = Activator.CreateInstance(type, true);
+            CopyFields(v, copy, map, depth + 1);
+            return true;
         }
 
         // ---- calls ----
@@ -466,7 +496,13 @@ namespace UnityEngine
                 return;
             }
         }
-        static void Finish(Coroutine c) { c.done = true; coroutines.Remove(c); }
+        static void Finish(Coroutine c)
+        {
+            c.done = true;
+            coroutines.Remove(c);
+            foreach (Coroutine w in coroutines.ToArray())
+                if (w.wait == c && !w.done) { w.wait = null; Step(w); }
+        }
 
         static void RunCoroutines(bool endOfFrame)
         {

@@ -43,10 +43,10 @@ namespace UnityEngine.SceneManagement
         /// <summary>At the start of a frame: the loads asked for since the last one.</summary>
         internal static void LoadPending()
         {
-            while (pending.Count > 0)
+            var asked = pending.ToArray();
+            pending.Clear();
+            foreach (var (name, mode, op) in asked)
             {
-                var (name, mode, op) = pending[0];
-                pending.RemoveAt(0);
                 if (mode == LoadSceneMode.Single)
                 {
                     foreach (GameObject g in Engine.objects.ToArray())
