@@ -8,6 +8,8 @@ namespace UnityEngine
     {
         GameObject _gameObject;
         internal void Attach(GameObject go) => _gameObject = go;
+        /// <summary>Called on a copy made by Instantiate (memberwise): an engine component replaces the lists and events it must not share.</summary>
+        internal virtual void OnCopied() { }
 
         public GameObject gameObject => _gameObject;
         public Transform transform => _gameObject?.transform;

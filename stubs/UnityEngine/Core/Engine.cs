@@ -276,11 +276,11 @@ namespace UnityEngine
                 Component cc;
                 if (c.GetType().Assembly == typeof(Engine).Assembly)
                 {
-                    // An engine component: its state as it is, but no listeners added at run time (as the engine's copy).
+                    // An engine component: its state as it is (OnCopied gives it its own lists and events).
                     cc = (Component)memberwise.Invoke(c, null);
                     cc.destroyed = false;
                     if (cc is MonoBehaviour mb) { mb.awoken = false; mb.enableCalled = false; mb.started = false; }
-                    FreshEvents(cc);
+                    cc.OnCopied();
                 }
                 else
                 {
@@ -290,7 +290,7 @@ namespace UnityEngine
                     for (Type t = c.GetType().BaseType; t.Assembly == typeof(Engine).Assembly && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                         foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                             f.SetValue(cc, f.GetValue(c));
-                    FreshEvents(cc);
+                    cc.OnCopied();
                     scripts.Add((c, cc));
                 }
                 cc.Attach(copy);
@@ -302,17 +302,6 @@ namespace UnityEngine
             return copy;
         }
         static readonly MethodInfo memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-
-        static void FreshEvents(object o)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    object v = f.GetValue(o);
-                    for (Type e = v?.GetType(); e != null; e = e.BaseType)
-                        if (e.Name == "UnityEventBase") { f.SetValue(o, Activator.CreateInstance(v.GetType(), true)); break; }
-                }
-        }
 
         // As the engine's serialization: the fields that are public or [SerializeField] (not [NonSerialized]).
         static void CopyFields(object from, object to, Dictionary<Object, Object> map, int depth)
