@@ -35,10 +35,22 @@ namespace UnityEngine
                     if (f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
                     JsonPropertyInfo p = info.CreateJsonPropertyInfo(f.FieldType, f.Name);
                     FieldInfo field = f;
-                    p.Get = o => field.GetValue(o);
+                    p.Get = o => field.GetValue(o) ?? Blank(field.FieldType);
                     p.Set = (o, v) => field.SetValue(o, v);
                     info.Properties.Add(p);
                 }
+        }
+
+        // As Unity, a null string, array, list or [Serializable] class is written as an empty one.
+        static object Blank(Type t)
+        {
+            if (t == typeof(string)) return "";
+            if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>)) return Activator.CreateInstance(t);
+            if (t.IsClass && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
+                && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                return Activator.CreateInstance(t, true);
+            return null;
         }
 
         public static string ToJson(object obj) => ToJson(obj, false);
