@@ -42,12 +42,12 @@ namespace UnityEngine
                 Time.Advance(FrameTime);
                 SceneManager.LoadPending();
                 RunStarts();
-                foreach (MonoBehaviour b in Running()) if (b.started) Call(b, Messages.For(b).Update);
+                foreach (MonoBehaviour b in Running()) if (b.started && Runs(b)) Call(b, Messages.For(b).Update);
                 RunCoroutines(false);
                 RunInvokes();
                 if (Updating != null)
                     foreach (Action a in Updating.GetInvocationList()) Guard(a);
-                foreach (MonoBehaviour b in Running()) if (b.started) Call(b, Messages.For(b).LateUpdate);
+                foreach (MonoBehaviour b in Running()) if (b.started && Runs(b)) Call(b, Messages.For(b).LateUpdate);
                 RunCoroutines(true);
                 foreach (Object o in doomed.ToArray()) DestroyNow(o);
                 doomed.Clear();
@@ -86,6 +86,8 @@ namespace UnityEngine
             return list;
         }
 
+        static bool Runs(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.Live;
+
         static void RunStarts()
         {
             for (int round = 0; round < 10; round++)
@@ -93,7 +95,7 @@ namespace UnityEngine
                 bool any = false;
                 foreach (MonoBehaviour b in Running())
                 {
-                    if (b.started || b.destroyed || !b.enabled || !b.gameObject.Live) continue;
+                    if (b.started || !Runs(b)) continue;
                     b.started = true; any = true;
                     Call(b, Messages.For(b).Start);
                 }
