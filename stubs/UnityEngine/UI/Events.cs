@@ -1,0 +1,34 @@
+// Stands in for the Unity engine (UI): UnityEngine.Events, UnityAction and UnityEvent that hold and invoke their listeners.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public abstract class UnityEventBase
+    {
+        public abstract void RemoveAllListeners();
+    }
+
+    // persistent: the listeners a scene wires (the host fills them; a clone keeps them); the others come from AddListener.
+    public class UnityEvent : UnityEventBase
+    {
+        public readonly List<UnityAction> persistent = new List<UnityAction>();
+        List<UnityAction> calls = new List<UnityAction>();
+        public void AddListener(UnityAction call) => calls.Add(call);
+        public void RemoveListener(UnityAction call) => calls.Remove(call);
+        public override void RemoveAllListeners() => calls.Clear();
+        public void Invoke() { foreach (var call in persistent.ToArray()) call(); foreach (var call in calls.ToArray()) call(); }
+    }
+
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public readonly List<UnityAction<T0>> persistent = new List<UnityAction<T0>>();
+        List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) => calls.Add(call);
+        public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
+        public override void RemoveAllListeners() => calls.Clear();
+        public void Invoke(T0 arg0) { foreach (var call in persistent.ToArray()) call(arg0); foreach (var call in calls.ToArray()) call(arg0); }
+    }
+}
