@@ -5,6 +5,7 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     public abstract class UnityEventBase
     {
@@ -30,5 +31,15 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
         public override void RemoveAllListeners() => calls.Clear();
         public void Invoke(T0 arg0) { foreach (var call in persistent.ToArray()) call(arg0); foreach (var call in calls.ToArray()) call(arg0); }
+    }
+
+    public class UnityEvent<T0, T1> : UnityEventBase
+    {
+        public readonly List<UnityAction<T0, T1>> persistent = new List<UnityAction<T0, T1>>();
+        List<UnityAction<T0, T1>> calls = new List<UnityAction<T0, T1>>();
+        public void AddListener(UnityAction<T0, T1> call) => calls.Add(call);
+        public void RemoveListener(UnityAction<T0, T1> call) => calls.Remove(call);
+        public override void RemoveAllListeners() => calls.Clear();
+        public void Invoke(T0 arg0, T1 arg1) { foreach (var call in persistent.ToArray()) call(arg0, arg1); foreach (var call in calls.ToArray()) call(arg0, arg1); }
     }
 }
