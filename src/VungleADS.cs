@@ -43,7 +43,7 @@ public class VungleADS : MonoBehaviour {
     void Start() {
         // GuangGaoCiShu returns this stored value. AddGuangGaoCiShu counts views through
         // PlayerDataModel instead.
-        guangGaoCiShu = PlayerPrefs.GetInt("GuangGaoCiShu_Key", 0);
+        guangGaoCiShu = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("GuanGaoCiShu_Key", 0);
 
         // Make this game object persist across scene loads
         DontDestroyOnLoad(gameObject);
