@@ -1,0 +1,19 @@
+// Stand-in for UnityAdsHelper (the Unity Ads helper script): each ad is watched in full, reported on the next frame.
+using System;
+
+public static class UnityAdsHelper
+{
+    public static bool isSupported => true;
+    public static bool isInitialized => true;
+    public static bool isShowing { get; private set; }
+
+    public static void ShowAd(string zoneID, Action handleFinished, Action handleSkipped, Action handleFailed)
+    {
+        isShowing = true;
+        GuangGaoWangLuo.XiaYiZhen(() =>
+        {
+            isShowing = false;
+            handleFinished?.Invoke();
+        });
+    }
+}
