@@ -19,6 +19,7 @@ public class PlayerData
     public ObscuredString ShiJiName { get { return xianShiName; } }
     ObscuredInt playerXingBie;//角色性别 1女2男
     public ObscuredInt PlayerXingBie { get { return playerXingBie; } }
+    public static class E_Player_XingBie { public const int Male = Xingbie.Male, Female = Xingbie.Famale; }
 
 
     ObscuredString xingBieKey = "PlayerXingBie_NewKey";
