@@ -88,7 +88,7 @@ public class PlayerDataModel
 
         guanKaLevel = yun ? (int)s.GuanKaLevelDate.GuanKaLevel : ObscuredPrefs.GetInt("GuanKaLevel_Key", 1);
         IsGameOver = yun && s.GuanKaLevelDate.IsGameOver == 1;
-        LoadLevel_Int = yun ? (int)s.GuanKaLevelDate.GuanKaLoad : ObscuredPrefs.GetInt("LoadLevel_Key", 1);
+        LoadLevel_Int = yun ? (int)s.GuanKaLevelDate.GuanKaLoad : ObscuredPrefs.GetInt("LoadLevel_Key", 0);
         levelNanDu = yun ? (int)s.GuanKaLevelDate.GuanKaNaDu : ObscuredPrefs.GetInt("LevelNanDu_Key", 0);
         if (yun)
         {
@@ -301,7 +301,7 @@ public class PlayerDataModel
     /// <summary>
     /// 要读取的关卡 0为选择关卡界面
     /// </summary>
-    public int LoadLevel_Int { get; set; } = 1;
+    public int LoadLevel_Int { get; set; }
     public void SaveLoadLevel()
     {
         BaoCun("LoadLevel_Key", LoadLevel_Int);

@@ -143,11 +143,8 @@ public class UP_Tap : MonoBehaviour
     private void BuyItem()
     {
         //判断是否可以购买
-        if (PlayerDataModel.GetInstance().EXP >= itemCost)
+        if (PlayerDataModel.GetInstance().TapLevelUp() == 1)//检查并扣除经验，升级并保存
         {
-            // Experience is spent before the level goes up, so the cost charged is the one for the
-            // level being left.
-            PlayerDataModel.GetInstance().RemoveJingYan(itemCost);//移除经验数值
             itemLevel++;//将等级自增
             // UpdateCost needs the old baseCost, so it has to run once per purchase and only after
             // the level has gone up.
@@ -155,10 +152,6 @@ public class UP_Tap : MonoBehaviour
 
             teXiaoAnimator.SetTrigger("ShengJi");
             MusicManager.instance.PlaySingle_01(shengJiSound);
-
-            // The level is saved through PlayerDataModel, separately from the local itemLevel. The
-            // displayed level reads the saved value, so both must move together.
-            PlayerDataModel.GetInstance().TapLevelUp();
 
             PlayerDataModel.GetInstance().GetZhanDouLi();//获取战力
 
