@@ -42,7 +42,7 @@ public static class Program
         string line = input.ReadLine();
         if (line == null)
         {
-            Engine.Frames(150);
+            Frames(150);
             Screen(output);
         }
         for (; line != null && line.Trim() != "quit"; line = input.ReadLine())
@@ -52,13 +52,23 @@ public static class Program
             if (echo) output.WriteLine("> " + line.Trim());
             try
             {
-                if (w[0] == "frames") Engine.Frames(int.Parse(w[1]));
+                if (w[0] == "frames") Frames(int.Parse(w[1]));
                 else if (w[0] == "screen") Screen(output);
                 else if (w[0] == "click") Click(w[1], w.Length > 2 ? w[2] : null);
                 else if (w[0] == "type") Type(w[1], w.Length > 2 ? w[2] : "");
                 else output.WriteLine("? click Class.Method [argument] | type Class.field text | frames N | screen | quit");
             }
             catch (Exception e) { output.WriteLine("? " + e.Message); }
+        }
+    }
+
+    // Frames at the engine's pace, so that the server's replies come in as they would.
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            Engine.Frame();
+            System.Threading.Thread.Sleep((int)(Engine.FrameTime * 1000));
         }
     }
 

@@ -65,10 +65,14 @@ public static class TestGame
 
     public static void Frames(int n) => Engine.Frames(n);
 
-    // Frames until the condition holds (web replies come in on later frames), at most n.
+    // Frames until the condition holds, at most n of them at the engine's pace (web replies come in meanwhile).
     public static bool Until(Func<bool> done, int n = 300)
     {
-        for (int i = 0; i < n && !done(); i++) Engine.Frame();
+        for (int i = 0; i < n && !done(); i++)
+        {
+            Engine.Frame();
+            System.Threading.Thread.Sleep((int)(Engine.FrameTime * 1000));
+        }
         return done();
     }
 
