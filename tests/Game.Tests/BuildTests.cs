@@ -1,7 +1,19 @@
+using UnityEngine;
 using Xunit;
 
 public class BuildTests
 {
+    // The nickname check of the boot scene: MinGanCiGuoLu parses its word list in Awake and PanDuanHeFa refuses a name
+    // that holds a listed word.
     [Fact]
-    public void GameAssemblyLoads() => Assert.NotNull(typeof(Program).Assembly);
+    public void NicknameCheckRefusesAListedWord()
+    {
+        TestGame.Fresh();
+        TestGame.Load("Level");
+        var guoLu = TestGame.Live<MinGanCiGuoLu>();
+        guoLu.inputField.text = "我是管理员";
+        Assert.False(guoLu.PanDuanHeFa());
+        guoLu.inputField.text = "Xiaoming";
+        Assert.True(guoLu.PanDuanHeFa());
+    }
 }
