@@ -5,7 +5,8 @@ namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        public Dictionary<string, object> parameters { get; private set; } = new Dictionary<string, object>();
+        internal override void OnCopied() { base.OnCopied(); parameters = new Dictionary<string, object>(parameters); }
         public float speed { get; set; } = 1f;
         public string playing { get; private set; }
 

@@ -13,6 +13,7 @@ namespace UnityEngine
         public float endWidth { get; set; }
         Vector3[] positions = new Vector3[0];
         public int positionCount { get => positions.Length; set => System.Array.Resize(ref positions, value); }
+        internal override void OnCopied() { base.OnCopied(); positions = (Vector3[])positions.Clone(); }
         public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
         public void SetVertexCount(int count) => positionCount = count;
         public void SetPosition(int index, Vector3 position) => positions[index] = position;

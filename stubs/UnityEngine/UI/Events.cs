@@ -10,13 +10,17 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         public abstract void RemoveAllListeners();
+        // A copy for an instantiated clone: the persistent listeners only, as Unity drops the runtime ones.
+        internal UnityEventBase Copied() { var e = (UnityEventBase)MemberwiseClone(); e.Renew(); return e; }
+        internal abstract void Renew();
     }
 
     // persistent: the listeners a scene wires (the host fills them; a clone keeps them); the others come from AddListener.
     public class UnityEvent : UnityEventBase
     {
-        public readonly List<UnityAction> persistent = new List<UnityAction>();
+        public List<UnityAction> persistent { get; private set; } = new List<UnityAction>();
         List<UnityAction> calls = new List<UnityAction>();
+        internal override void Renew() { persistent = new List<UnityAction>(persistent); calls = new List<UnityAction>(); }
         public void AddListener(UnityAction call) => calls.Add(call);
         public void RemoveListener(UnityAction call) => calls.Remove(call);
         public override void RemoveAllListeners() => calls.Clear();
@@ -25,8 +29,9 @@ namespace UnityEngine.Events
 
     public class UnityEvent<T0> : UnityEventBase
     {
-        public readonly List<UnityAction<T0>> persistent = new List<UnityAction<T0>>();
+        public List<UnityAction<T0>> persistent { get; private set; } = new List<UnityAction<T0>>();
         List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+        internal override void Renew() { persistent = new List<UnityAction<T0>>(persistent); calls = new List<UnityAction<T0>>(); }
         public void AddListener(UnityAction<T0> call) => calls.Add(call);
         public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
         public override void RemoveAllListeners() => calls.Clear();
@@ -35,8 +40,9 @@ namespace UnityEngine.Events
 
     public class UnityEvent<T0, T1> : UnityEventBase
     {
-        public readonly List<UnityAction<T0, T1>> persistent = new List<UnityAction<T0, T1>>();
+        public List<UnityAction<T0, T1>> persistent { get; private set; } = new List<UnityAction<T0, T1>>();
         List<UnityAction<T0, T1>> calls = new List<UnityAction<T0, T1>>();
+        internal override void Renew() { persistent = new List<UnityAction<T0, T1>>(persistent); calls = new List<UnityAction<T0, T1>>(); }
         public void AddListener(UnityAction<T0, T1> call) => calls.Add(call);
         public void RemoveListener(UnityAction<T0, T1> call) => calls.Remove(call);
         public override void RemoveAllListeners() => calls.Clear();

@@ -18,12 +18,14 @@ namespace UnityEngine.UI
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        internal override void OnCopied() { base.OnCopied(); onClick = (ButtonClickedEvent)onClick.Copied(); }
     }
 
     public class Toggle : Selectable
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+        internal override void OnCopied() { base.OnCopied(); onValueChanged = (ToggleEvent)onValueChanged.Copied(); }
         bool on = true;
         public bool isOn
         {
@@ -36,6 +38,7 @@ namespace UnityEngine.UI
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+        internal override void OnCopied() { base.OnCopied(); onValueChanged = (SliderEvent)onValueChanged.Copied(); }
         public float minValue { get; set; }
         public float maxValue { get; set; } = 1f;
         float v;
@@ -53,6 +56,7 @@ namespace UnityEngine.UI
         [Serializable] public class SubmitEvent : UnityEvent<string> { }
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+        internal override void OnCopied() { base.OnCopied(); onValueChanged = (OnChangeEvent)onValueChanged.Copied(); onEndEdit = (SubmitEvent)onEndEdit.Copied(); }
         public ContentType contentType { get; set; }
         string t = "";
         public string text
