@@ -14,6 +14,5 @@ namespace UnityEngine
         public void Play() => isPlaying = true;
         public void Pause() => isPlaying = false;
         public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip clip) { }
     }
 }

@@ -5,7 +5,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None = 0, Escape = 27, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325 }
+    public enum KeyCode { None = 0, Escape = 27, Mouse0 = 323 }
 
     public static class Input
     {
@@ -14,11 +14,10 @@ namespace UnityEngine
         /// <summary>Stand-in only: the key (or KeyCode.Mouse0 for a tap) goes down in the next frame and up in the one after.</summary>
         public static void Press(KeyCode key) { pressed = key; downFrame = Time.frameCount + 1; }
 
-        public static Vector3 mousePosition { get; set; }
+        public static Vector3 mousePosition => Vector3.zero;
         public static bool GetKeyDown(KeyCode key) => pressed == key && downFrame == Time.frameCount;
-        public static bool GetKeyUp(KeyCode key) => pressed == key && downFrame + 1 == Time.frameCount;
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
+        public static bool GetMouseButtonUp(int button) => pressed == KeyCode.Mouse0 + button && downFrame + 1 == Time.frameCount;
     }
 
     public static class SystemInfo

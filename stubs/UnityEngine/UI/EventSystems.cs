@@ -4,12 +4,7 @@ namespace UnityEngine.EventSystems
     public class UIBehaviour : MonoBehaviour { }
 
     public class BaseEventData { }
-
-    public class PointerEventData : BaseEventData
-    {
-        public int pointerId;
-        public Vector2 position;
-    }
+    public class PointerEventData : BaseEventData { }
 
     public interface IEventSystemHandler { }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }

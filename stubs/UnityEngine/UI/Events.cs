@@ -9,21 +9,18 @@ namespace UnityEngine.Events
 
     public abstract class UnityEventBase
     {
-        public abstract void RemoveAllListeners();
         // A copy for an instantiated clone: the persistent listeners only, as Unity drops the runtime ones.
         internal UnityEventBase Copied() { var e = (UnityEventBase)MemberwiseClone(); e.Renew(); return e; }
         internal abstract void Renew();
     }
 
-    // persistent: the listeners a scene wires (the host fills them; a clone keeps them); the others come from AddListener.
+    // persistent: the listeners a scene wires (the host fills them; a clone keeps them); AddListener adds runtime ones.
     public class UnityEvent : UnityEventBase
     {
         public List<UnityAction> persistent { get; private set; } = new List<UnityAction>();
         List<UnityAction> calls = new List<UnityAction>();
         internal override void Renew() { persistent = new List<UnityAction>(persistent); calls = new List<UnityAction>(); }
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
-        public override void RemoveAllListeners() => calls.Clear();
         public void Invoke() { foreach (var call in persistent.ToArray()) call(); foreach (var call in calls.ToArray()) call(); }
     }
 
@@ -33,8 +30,6 @@ namespace UnityEngine.Events
         List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
         internal override void Renew() { persistent = new List<UnityAction<T0>>(persistent); calls = new List<UnityAction<T0>>(); }
         public void AddListener(UnityAction<T0> call) => calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
-        public override void RemoveAllListeners() => calls.Clear();
         public void Invoke(T0 arg0) { foreach (var call in persistent.ToArray()) call(arg0); foreach (var call in calls.ToArray()) call(arg0); }
     }
 
@@ -44,8 +39,6 @@ namespace UnityEngine.Events
         List<UnityAction<T0, T1>> calls = new List<UnityAction<T0, T1>>();
         internal override void Renew() { persistent = new List<UnityAction<T0, T1>>(persistent); calls = new List<UnityAction<T0, T1>>(); }
         public void AddListener(UnityAction<T0, T1> call) => calls.Add(call);
-        public void RemoveListener(UnityAction<T0, T1> call) => calls.Remove(call);
-        public override void RemoveAllListeners() => calls.Clear();
         public void Invoke(T0 arg0, T1 arg1) { foreach (var call in persistent.ToArray()) call(arg0, arg1); foreach (var call in calls.ToArray()) call(arg0, arg1); }
     }
 }

@@ -1,5 +1,4 @@
 // Stands in for the Unity engine (UI): Graphic, MaskableGraphic, Text, Image and VertexHelper, holding what is set.
-using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -20,21 +19,17 @@ namespace UnityEngine.UI
         public virtual string text { get; set; } = "";
     }
 
-    public interface ICanvasRaycastFilter { bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera); }
-
-    public class Image : MaskableGraphic, ICanvasRaycastFilter
+    public class Image : MaskableGraphic
     {
         public Sprite sprite { get; set; }
-        public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
         float fill = 1f;
+        public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
         public virtual void SetNativeSize() { }
         public virtual bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera) => true;
     }
 
     public class VertexHelper
     {
-        readonly List<Vector3> positions = new List<Vector3>();
-        public int currentVertCount => positions.Count;
-        public void Clear() => positions.Clear();
+        public void Clear() { }
     }
 }

@@ -8,9 +8,8 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
-        public Graphic targetGraphic { get; set; }
-        // The button's own Image, as Unity gives targetGraphic as an Image.
-        public Image image { get => targetGraphic as Image ?? (Image)(targetGraphic = GetComponent<Image>()); set => targetGraphic = value; }
+        // The Image beside it, Unity's usual target graphic.
+        public Image image => GetComponent<Image>();
         public virtual void Select() { }
     }
 
@@ -36,27 +35,16 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        [Serializable] public class SliderEvent : UnityEvent<float> { }
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-        internal override void OnCopied() { base.OnCopied(); onValueChanged = (SliderEvent)onValueChanged.Copied(); }
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1f;
         float v;
-        public float value
-        {
-            get => v;
-            set { float c = Mathf.Clamp(value, minValue, maxValue); if (c == v) return; v = c; onValueChanged.Invoke(c); }
-        }
+        public float value { get => v; set => v = Mathf.Clamp01(value); }
     }
 
     public class InputField : Selectable
     {
         public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
-        [Serializable] public class SubmitEvent : UnityEvent<string> { }
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-        internal override void OnCopied() { base.OnCopied(); onValueChanged = (OnChangeEvent)onValueChanged.Copied(); onEndEdit = (SubmitEvent)onEndEdit.Copied(); }
+        internal override void OnCopied() { base.OnCopied(); onValueChanged = (OnChangeEvent)onValueChanged.Copied(); }
         public ContentType contentType { get; set; }
         string t = "";
         public string text
