@@ -10,7 +10,7 @@ public class BuildTests
     {
         TestGame.Fresh();
         TestGame.Load("Level");
-        var guoLu = TestGame.Live<MinGanCiGuoLu>();
+        var guoLu = Scenes.Object("SheZhiNiCheng").GetComponent<MinGanCiGuoLu>();
         guoLu.inputField.text = "我是管理员";
         Assert.False(guoLu.PanDuanHeFa());
         guoLu.inputField.text = "Xiaoming";
