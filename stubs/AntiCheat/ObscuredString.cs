@@ -23,8 +23,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         private string Value { get { return new string(Mask((char[])hiddenValue.Clone(), cryptoKey)); } }
 
-        public static implicit operator ObscuredString(string value) { return value == null ? null : new ObscuredString(value); }
-        public static implicit operator string(ObscuredString value) { return value == null ? null : value.Value; }
+        public static implicit operator ObscuredString(string value) { return value is null ? null : new ObscuredString(value); }
+        public static implicit operator string(ObscuredString value) { return value is null ? null : value.Value; }
 
         public static bool operator ==(ObscuredString a, ObscuredString b) { return (string)a == (string)b; }
         public static bool operator !=(ObscuredString a, ObscuredString b) { return !(a == b); }
