@@ -23,6 +23,5 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override bool Equals(object obj) { return obj is ObscuredLong && ((ObscuredLong)obj).Value == Value; }
         public override int GetHashCode() { return Value.GetHashCode(); }
         public override string ToString() { return Value.ToString(); }
-        public string ToString(string format) { return Value.ToString(format); }
     }
 }
