@@ -16,18 +16,19 @@ public class PluginJobTests
         ui.MyButton.onClick.Invoke();
     }
 
-    // From the boot scene to the battle (Level_01) on stage 1, with a new account or by logging in to the account again.
-    static void ToBattle(string zhangHao, bool newAccount)
+    // From the boot scene to the map (stage 0, Level_GuanKa) or the battle (stage 1, Level_01), with a new account or by
+    // logging in to the account again.
+    static void ToStage(int stage, string zhangHao, bool newAccount)
     {
         TestGame.Server();
         TestGame.Load("Level");
         SendAccount(newAccount ? TestGame.Live<ZhuCeUI>() : TestGame.Live<DengLuUI>(), zhangHao, "secret123");
         // The account has no nickname yet, so the login goes on to the nickname screen.
         Assert.True(TestGame.Until(() => TestGame.Live<SheZhiNiCheng>() != null));
-        PlayerDataModel.GetInstance().LoadLevel_Int = 1;
+        PlayerDataModel.GetInstance().LoadLevel_Int = stage;
         TestGame.Load("Level_Loading");
         TestGame.Frames(2);
-        Assert.Equal("Level_01", SceneManager.GetActiveScene().name);
+        Assert.Equal(stage == 0 ? "Level_GuanKa" : "Level_01", SceneManager.GetActiveScene().name);
     }
 
     // The settings panel of the battle opened, as its button does, with the two button sprites the scene gives.
@@ -46,15 +47,47 @@ public class PluginJobTests
     public void MusicSwitchedOffStaysOffAfterARestart()
     {
         TestGame.Fresh();
-        ToBattle("music@example.com", true);
+        ToStage(1, "music@example.com", true);
         Assert.Equal(0, MusicManager.instance.IsJingYin);
         OpenSheZhi().OnClick();
         Assert.Equal(1, MusicManager.instance.IsJingYin);
         Assert.True(MusicManager.instance.musicSource.mute);
 
         TestGame.Restart();
-        ToBattle("music@example.com", false);
+        ToStage(1, "music@example.com", false);
         Assert.Equal(1, MusicManager.instance.IsJingYin);
         Assert.True(MusicManager.instance.musicSource.mute);
+    }
+
+    // The gem screen's one-click breakdown opened for hero 1 (its button), as the player does on the map.
+    static YiJianFenJieUI OpenYiJianFenJie()
+    {
+        GameObject panel = Scenes.Object("BaoShiShuXingManager");
+        XuanZeGuanKa.Instens.OpenCloseUI(panel);
+        TestGame.Frames(1);
+        panel.GetComponent<BaoShiShuXingManager>().yiJianFenJieButton.onClick.Invoke();
+        return Scenes.Object("YiJianFenJieUI").GetComponent<YiJianFenJieUI>();
+    }
+
+    // Issue 4: the rarities ticked for the one-click gem breakdown are still ticked after a restart (read back through ES2).
+    [Fact(Skip = "waits on host/Scenes.cs: Level_GuanKa's YiJianFenJieUI object (requests-host.md, from plugins)")]
+    public void BreakdownRaritiesStayTickedAfterARestart()
+    {
+        TestGame.Fresh();
+        ToStage(0, "gems@example.com", true);
+        YiJianFenJieUI ui = OpenYiJianFenJie();
+        Assert.DoesNotContain(ui.toggles, t => t.isOn);
+        // Each toggle's change is wired in the scene to SetXiYouDu with the toggle's rarity.
+        foreach (int id in new[] { 0, 2 })
+        {
+            ui.toggles[id].isOn = true;
+            ui.SetXiYouDu(id);
+        }
+
+        TestGame.Restart();
+        ToStage(0, "gems@example.com", false);
+        ui = OpenYiJianFenJie();
+        Assert.Equal(new[] { true, false, true, false, false, false }, System.Array.ConvertAll(ui.toggles, t => t.isOn));
+        Assert.Equal(new[] { true, false, true, false, false, false }, BaoShiShuXingManager.Instens.xiYouDuXuanZe);
     }
 }
