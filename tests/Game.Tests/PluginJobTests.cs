@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -89,5 +92,54 @@ public class PluginJobTests
         ui = OpenYiJianFenJie();
         Assert.Equal(new[] { true, false, true, false, false, false }, System.Array.ConvertAll(ui.toggles, t => t.isOn));
         Assert.Equal(new[] { true, false, true, false, false, false }, BaoShiShuXingManager.Instens.xiYouDuXuanZe);
+    }
+
+    // Frames, without waiting for the server, until the condition holds (at most n).
+    static bool FramesUntil(Func<bool> done, int n)
+    {
+        for (int i = 0; i < n && !done(); i++) Engine.Frame();
+        return done();
+    }
+
+    // Issue 4: after a capture round the result counts up from 0% to the success rate (ChongWuManager.JieSuan's
+    // DOTween.To) and, when it gets there, IsChengGong shakes the result panel.
+    [Fact(Skip = "waits on host/Scenes.cs: Level_ChongWu's HRSlider and HRHotRect, and on a catchable pet in the Level data (requests-host.md, requests-scdm.md)")]
+    public void CaptureResultCountsUpToTheSuccessRate()
+    {
+        TestGame.Fresh();
+        ToStage(0, "pets@example.com", true);
+        PlayerDataModel.GetInstance().AddSiLiao(10);
+        GameObject zhuaChong = Scenes.Object("ZhuaChongUI");
+        XuanZeGuanKa.Instens.OpenCloseUI(zhuaChong);
+        TestGame.Frames(1);
+        zhuaChong.GetComponent<ZhuaChongUI>().QueDingZhua();
+        Assert.True(FramesUntil(() => SceneManager.GetActiveScene().name == "Level_ChongWu", 60));
+
+        ChongWuManager manager = TestGame.Live<ChongWuManager>();
+        HRController hr = TestGame.Live<HRController>();
+        HRSlider slider = TestGame.Field<HRSlider>(hr, "slider");
+        HRHotRect zone = TestGame.Field<HRHotRect>(hr, "hotRect");
+        manager.Realy();
+        // One tap with the pointer well inside the zone, then the round runs out of time.
+        Assert.True(FramesUntil(() => Math.Abs(slider.Position - (zone.MinPosition + zone.MaxPosition) / 2) < (zone.MaxPosition - zone.MinPosition) / 4, 600));
+        Input.Press(KeyCode.Mouse0);
+        TestGame.Frames(1);
+        int rate = hr.ChengGongLv();
+        Assert.InRange(rate, 1, 99);
+
+        GameObject panel = TestGame.Field<GameObject>(manager, "jieSuanUI");
+        Text text = TestGame.Field<Text>(manager, "jieSuanText");
+        Assert.True(FramesUntil(() => panel.activeSelf, 40 * 30));
+        Animator animator = panel.GetComponent<Animator>();
+        var shown = new List<int>();
+        while (!animator.parameters.ContainsKey("ZhenDong") && shown.Count < 60)
+        {
+            Engine.Frame();
+            shown.Add(int.Parse(text.text.TrimEnd('%')));
+        }
+        Assert.InRange(shown.Count, 25, 35);
+        Assert.True(shown[0] < rate);
+        Assert.Equal(shown.OrderBy(v => v), shown);
+        Assert.Equal(rate, shown[shown.Count - 1]);
     }
 }
