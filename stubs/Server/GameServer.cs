@@ -22,7 +22,7 @@ namespace Server
         private readonly int port;
         private Thread thread;
         private ZhuangTai zhuangTai;
-        private string yanZhengMa = string.Empty; // the last captcha given out
+        private readonly List<string> yanZhengMas = new List<string>(); // captchas given out and not yet used
 
         public GameServer(int port = 0, string dataFolder = null)
         {
@@ -87,8 +87,9 @@ namespace Server
                     text = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
                     break;
                 case "yanZhengMa.asp":
-                    yanZhengMa = Random.Shared.Next(1000, 10000).ToString();
-                    text = yanZhengMa;
+                    text = Random.Shared.Next(1000, 10000).ToString();
+                    yanZhengMas.Add(text);
+                    if (yanZhengMas.Count > 20) yanZhengMas.RemoveAt(0);
                     break;
                 case "qingQiu.asp":
                     text = QingQiu(form);
@@ -127,13 +128,14 @@ namespace Server
 
         private static string Get(Dictionary<string, string> form, string key) => form.TryGetValue(key, out var v) ? v : string.Empty;
 
+        // Each captcha given out is good for one request.
         // qingQiuID "0" registers: -1 fields missing, 0 wrong captcha, 1 registered, 2 account exists.
         // qingQiuID "100" logs in: 000 wrong captcha, 111 logged in, 222 wrong password, 333 unknown account.
         private string QingQiu(Dictionary<string, string> form)
         {
             string id = Get(form, "playerID"), miMa = Get(form, "playerMiMa");
             if (id == string.Empty || miMa == string.Empty) return "-1";
-            bool yanZhengMaDui = yanZhengMa != string.Empty && string.Equals(Get(form, "yanZhengMa"), yanZhengMa, StringComparison.OrdinalIgnoreCase);
+            bool yanZhengMaDui = yanZhengMas.Remove(Get(form, "yanZhengMa"));
             zhuangTai.ZhangHaos.TryGetValue(id, out var zhangHao);
             switch (Get(form, "qingQiuID"))
             {
