@@ -1,0 +1,88 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class ClassesTests
+{
+    static string Hint() => TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text;
+
+    // The account screen of the boot scene: register (ZhuCeUI) or log in (DengLuUI) with the captcha the screen shows.
+    static void SendAccount(DengLuUI ui, string zhangHao, string miMa)
+    {
+        Assert.True(TestGame.Until(() => ui.YanZhengMaText.text.Length == 4));
+        ui.ZhangHaoIF.text = zhangHao;
+        ui.MiMaIF.text = miMa;
+        if (ui is ZhuCeUI zhuCe) zhuCe.QueRenMiMaIF.text = miMa;
+        ui.YanZhengMaIF.text = ui.YanZhengMaText.text;
+        ui.MyButton.onClick.Invoke();
+    }
+
+    // J1/J2: a registered account's save is loaded by ChuangJianPlayer after the next login.
+    [Fact]
+    public void LoginLoadsTheAccountsSave()
+    {
+        TestGame.Fresh();
+        TestGame.Server();
+        TestGame.Load("Level");
+        SendAccount(TestGame.Live<ZhuCeUI>(), "saver@example.com", "secret123");
+        // A new account goes on to the nickname screen.
+        Assert.True(TestGame.Until(() => TestGame.Live<SheZhiNiCheng>() != null));
+        PlayerDataModel.GetInstance().AddZuanShi(123);
+        ShuJuDate.Instance.SaveGame();
+
+        TestGame.Restart();
+        TestGame.Server();
+        TestGame.Load("Level");
+        Assert.Equal(0, PlayerDataModel.GetInstance().BaoShi);
+        SendAccount(TestGame.Live<DengLuUI>(), "saver@example.com", "secret123");
+
+        Assert.True(TestGame.Until(() => PlayerDataModel.GetInstance().BaoShi == 123));
+        Assert.True(PlayerData.GetInstance().DateLoadLeiXing);
+    }
+
+    // J7: when the last hero falls on an elite stage, the defeat opens GameGUI's game-over screen a second later.
+    [Fact]
+    public void DefeatOpensTheGameOverScreen()
+    {
+        TestGame.Fresh();
+        TestGame.Server();
+        TestGame.Load("Level");
+        SendAccount(TestGame.Live<ZhuCeUI>(), "loser@example.com", "secret123");
+        Assert.True(TestGame.Until(() => TestGame.Live<SheZhiNiCheng>() != null));
+        PlayerDataModel.GetInstance().LoadLevel_Int = 1;
+        PlayerDataModel.GetInstance().SetGameNanDu(1);
+        PlayerDataModel.GetInstance().SaveLoadLevel();
+        TestGame.Load("Level_Loading");
+        TestGame.Frames(2);
+        Assert.Equal("Level_01", SceneManager.GetActiveScene().name);
+
+        GameObject gameOver = TestGame.Field<GameObject>(GameGUI.instance, "gameOverGO");
+        DemonsManager demons = TestGame.Live<DemonsManager>();
+        TestGame.Frames(5);
+        Assert.False(gameOver.activeSelf);
+        demons.herosList.Clear();
+        TestGame.Frames(2);
+        Assert.True(PlayerDataModel.GetInstance().IsGameOver);
+        Assert.False(gameOver.activeSelf);
+        TestGame.Frames((int)(1f / Engine.FrameTime) + 1);
+        Assert.True(gameOver.activeSelf);
+    }
+
+    // J26: a short code that no gift pack knows is refused with the hint.
+    [Fact]
+    public void UnknownShortGiftCodeIsRefused()
+    {
+        TestGame.Fresh();
+        TestGame.Server();
+        TestGame.Load("Level");
+        Assert.True(TestGame.Until(() => TimeGetter.Instance.Time != -1));
+        TestGame.Load("Level_GuanKa");
+        GameObject panel = Scenes.Object("DuiHuanLiBao");
+        XuanZeGuanKa.Instens.OpenCloseUI(panel);
+        var duiHuan = panel.GetComponent<DuiHuanLiBao>();
+        TestGame.Field<InputField>(duiHuan, "inputField").text = "ABC123";
+        duiHuan.LingQuLiBao();
+        Assert.Equal("礼包码错误！", Hint());
+    }
+}
