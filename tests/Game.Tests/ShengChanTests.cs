@@ -1,0 +1,140 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Issue 8: the home and production data (ShengChanDataModel) driven by ShengChanDataController.
+public class ShengChanTests
+{
+    // A new player on the map, with production loaded as ShuJuDate.LoadOldDate does after login: LoadShengChanDate,
+    // and production from LoadOver one second later. The server gives the time.
+    static ShengChanDataModel OnTheMap()
+    {
+        TestGame.Fresh();
+        TestGame.Server();
+        TestGame.Load("Level");
+        ShengChanDataController.Instance.LoadShengChanDate();
+        TestGame.Load("Level_GuanKa");
+        Assert.True(TestGame.Until(() => ShengChanDataModel.GetInstance().IsLoadOver && TimeGetter.Instance.Time > 0));
+        return ShengChanDataModel.GetInstance();
+    }
+
+    // A lumber yard with two workers and a mine with one (the first level of each building is free).
+    static void Workers(ShengChanDataModel m)
+    {
+        Assert.True(m.JiaYuanLevelUp());
+        Assert.True(m.FaMuChangLevelUp());
+        Assert.True(m.KuangShiChangLevelUp());
+        m.AddRenKou_FaMuChang(2);
+        m.AddRenKou_KuangShi(1);
+    }
+
+    // The app in the background for a while: no frames run and the server's clock moves on.
+    static void Away(long ms)
+    {
+        Engine.Pause(true);
+        FieldInfo time = typeof(TimeGetter).GetField("time", BindingFlags.Instance | BindingFlags.NonPublic);
+        time.SetValue(TimeGetter.Instance, (long)time.GetValue(TimeGetter.Instance) + ms);
+        Engine.Pause(false);
+        TestGame.Frames(10);
+    }
+
+    [Fact]
+    public void UpdateAddsWoodAndOreByTheWorkersUpToTheStockLimit()
+    {
+        var m = OnTheMap();
+        Workers(m);
+        Assert.True(TestGame.Until(() => m.MuCaiShuLiang > 0, 200));
+        long wood = m.MuCaiShuLiang, ore = m.KuangShiShuLiang;
+
+        TestGame.Frames(160);   // one cycle of 5 s: 10 a worker at level 1
+        Assert.Equal(wood + 20, m.MuCaiShuLiang);
+        Assert.Equal(ore + 10, m.KuangShiShuLiang);
+
+        m.AddMuCaiShuLiang(m.FaMuChangKuCun_Max - 5 - m.MuCaiShuLiang);
+        TestGame.Frames(160);
+        Assert.Equal(m.FaMuChangKuCun_Max, m.MuCaiShuLiang);
+    }
+
+    [Fact]
+    public void ZiYuanUILevelUpPaysItsCostAndIsRefusedWhenTheStockIsShort()
+    {
+        var m = OnTheMap();
+        Scenes.Object("ZiYuanUI").SetActive(true);
+        var ui = TestGame.Live<ZiYuanUI>();
+
+        ui.LevelUP();   // building the home costs nothing
+        Assert.Equal(1, m.JiaYuanLevel);
+        Assert.Equal(4000, m.JiaYuanNeedMuCai);
+        Assert.Equal(4000, m.JiaYuanNeedKuangShi);
+
+        m.AddMuCaiShuLiang(5000);
+        m.AddKuangShiShuLiang(3999);
+        ui.LevelUP();
+        Assert.Equal(1, m.JiaYuanLevel);
+        Assert.Equal(5000, m.MuCaiShuLiang);
+
+        m.AddKuangShiShuLiang(1);
+        ui.LevelUP();
+        Assert.Equal(2, m.JiaYuanLevel);
+        Assert.Equal(1000, m.MuCaiShuLiang);
+        Assert.Equal(0, m.KuangShiShuLiang);
+        Assert.Equal(8, m.RenKou_JiaYuan);
+    }
+
+    [Fact]
+    public void WoodAndOreMadeWhileAwayAreGrantedOnReturn()
+    {
+        var m = OnTheMap();
+        Workers(m);
+        long wood = m.MuCaiShuLiang, ore = m.KuangShiShuLiang;
+
+        Away(120000);   // 24 cycles
+        Assert.InRange(m.MuCaiShuLiang - wood, 24 * 20, 25 * 20);
+        Assert.InRange(m.KuangShiShuLiang - ore, 24 * 10, 25 * 10);
+        Assert.True(TestGame.Field<GameObject>(LiXianZiYuanUIManager.Instens, "liXianUIGO").activeSelf);
+
+        wood = m.MuCaiShuLiang;
+        TestGame.Load("Level_GuanKa");   // the map asks again on its start: nothing more to grant
+        Assert.InRange(m.MuCaiShuLiang - wood, 0, 20);
+    }
+
+    [Fact]
+    public void WhatTheStockCannotHoldWaitsInTheOfflineStoreUntilRestocked()
+    {
+        var m = OnTheMap();
+        Workers(m);
+        long max = m.FaMuChangKuCun_Max;
+        m.AddMuCaiShuLiang(max - 1000 - m.MuCaiShuLiang);
+
+        Away(86400000);
+        Assert.Equal(max, m.MuCaiShuLiang);
+        Assert.Equal(m.MuCaiShuLiang_LiXian_Max, m.MuCaiShuLiang_LiXian);
+
+        m.RemoveMuCaiShuLiang(30000);
+        Scenes.Object("JiaYuanManager").SetActive(true);
+        TestGame.Frames(1);
+        TestGame.Field<UnityEngine.UI.Button>(TestGame.Live<JiaYuanManager>(), "buHuoButton").onClick.Invoke();
+        Assert.Equal(max, m.MuCaiShuLiang);
+        Assert.Equal(m.MuCaiShuLiang_LiXian_Max - 30000, m.MuCaiShuLiang_LiXian);
+    }
+
+    [Fact]
+    public void ARestartKeepsBuildingsWorkersAndStock()
+    {
+        var m = OnTheMap();
+        Workers(m);
+        m.AddMuCaiShuLiang(1234);
+        long wood = m.MuCaiShuLiang;
+        Engine.Quit();
+
+        TestGame.Restart();
+        TestGame.Load("Level");
+        ShengChanDataController.Instance.LoadShengChanDate();
+        m = ShengChanDataModel.GetInstance();
+        Assert.Equal(1, m.FaMuChangLevel);
+        Assert.Equal(2, m.RenKou_FaMuChang);
+        Assert.Equal(1, m.RenKou_KuangShiChang);
+        Assert.Equal(1, m.RenKou_JiaYuan);
+        Assert.Equal(wood, m.MuCaiShuLiang);
+    }
+}
