@@ -162,7 +162,14 @@ public class ShengChanDataModel
         isLoadOver = true;
     }
 
+    //改动后存盘，并请求延时保存
     private void Save()
+    {
+        BaoCun();
+        ShuJuDate.Instance.YanShiSaveGame();
+    }
+
+    private void BaoCun()
     {
         ObscuredPrefs.SetInt("JiaYuanLevel_Key", jiaYuanLevel);
         ObscuredPrefs.SetInt("JiaYuanRenKou_Key", renKou_JiaYuan);
@@ -194,7 +201,7 @@ public class ShengChanDataModel
             ziYuanLiXianTime = TimeGetter.Instance.Time;
             ObscuredPrefs.SetLong("ZiYuanLiXianTime_Key", ziYuanLiXianTime);
         }
-        Save();
+        BaoCun();
     }
     #endregion
 
@@ -225,7 +232,8 @@ public class ShengChanDataModel
         {
             ziDongZhuangBei.DuanZao();
         }
-        Save();
+        //每个周期都会调用，不请求延时保存（否则延时保存一直被推后）
+        BaoCun();
     }
 
     /// <summary>
