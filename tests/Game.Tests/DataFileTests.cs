@@ -46,7 +46,8 @@ public class DataFileTests
         TestGame.Load("Level_MoShiKu");
         TestGame.Frames(2);
 
-        var guaiWu = Object.FindObjectsOfType<MoShiKuGuaiWu>().Where(g => g.GetType() == typeof(MoShiKuGuaiWu)).ToList();
+        var guaiWu = TestGame.Field<GameObject[]>(ShengWuPool.Instens, "shuaGuaiWuDian")
+            .SelectMany(d => d.GetComponentsInChildren<MoShiKuGuaiWu>(true)).ToList();
         Assert.NotEmpty(guaiWu);
         foreach (var g in guaiWu)
         {
