@@ -23,5 +23,8 @@ public class HostTests
             Assert.True(at >= 0, "no scene " + scene + " in order:\n" + said);
         }
         Assert.Equal(0, Engine.ExceptionCount);
+        DemonsManager demons = TestGame.Live<DemonsManager>();
+        Assert.Equal(3, PlayerDataModel.GetInstance().TapCiShu);
+        Assert.True(demons.bossHP < demons.bossHP_Max);
     }
 }
