@@ -2,99 +2,80 @@
 using System;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
     public class UnityWebRequest : IDisposable
     {
-        public const string kHttpVerbGET = "GET";
-        public const string kHttpVerbPOST = "POST";
-        static readonly HttpClient client = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
+        static readonly HttpClient client = new HttpClient();
 
-        public string url { get; set; }
-        public string method { get; set; } = kHttpVerbGET;
-        public int timeout { get; set; }
+        readonly string url, method;
+        byte[] body;
+        long responseCode;
+        internal volatile bool done;
+
         public DownloadHandler downloadHandler { get; set; }
-        public long responseCode { get; private set; }
-        public string error { get; private set; }
         public bool isNetworkError { get; private set; }
         public bool isHttpError => responseCode >= 400;
-        public bool isDone => done;
-        volatile bool done;
-        byte[] body;
-        string contentType;
 
-        public UnityWebRequest() { }
-        public UnityWebRequest(string url) { this.url = url; }
-        public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
+        public UnityWebRequest(string url) : this(url, "GET") { }
+        UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 
         public static UnityWebRequest Get(string url) => new UnityWebRequest(url) { downloadHandler = new DownloadHandlerBuffer() };
-        public static UnityWebRequest Post(string url, WWWForm form) => new UnityWebRequest(url, kHttpVerbPOST)
-        {
-            downloadHandler = new DownloadHandlerBuffer(),
-            body = form.data,
-            contentType = "application/x-www-form-urlencoded",
-        };
+        public static UnityWebRequest Post(string url, WWWForm form) =>
+            new UnityWebRequest(url, "POST") { downloadHandler = new DownloadHandlerBuffer(), body = form.data };
 
         /// <summary>GAME_SERVER_URL's scheme, host and port with the URL's path and query; null when the setting is unset.</summary>
         static Uri Target(string url)
         {
             string server = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
             if (string.IsNullOrEmpty(server) || !Uri.TryCreate(url, UriKind.Absolute, out Uri u)) return null;
-            var b = new UriBuilder(server.TrimEnd('/')) { Path = u.AbsolutePath, Query = u.Query.TrimStart('?') };
-            return b.Uri;
+            return new UriBuilder(server.TrimEnd('/')) { Path = u.AbsolutePath, Query = u.Query.TrimStart('?') }.Uri;
         }
 
+        /// <summary>Sent on a background task; the operation is done when the reply (or the failure) is in.</summary>
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             var op = new UnityWebRequestAsyncOperation(this);
             Uri target = Target(url);
-            if (target == null) { Fail("Cannot resolve destination host"); return op; }
+            if (target == null) { isNetworkError = true; done = true; return op; }
             var msg = new HttpRequestMessage(new HttpMethod(method), target);
-            if (body != null) msg.Content = new ByteArrayContent(body) { Headers = { { "Content-Type", contentType } } };
-            var cts = timeout > 0 ? new CancellationTokenSource(TimeSpan.FromSeconds(timeout)) : new CancellationTokenSource();
+            if (body != null)
+            {
+                msg.Content = new ByteArrayContent(body);
+                msg.Content.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
+            }
             Task.Run(async () =>
             {
                 try
                 {
-                    using HttpResponseMessage r = await client.SendAsync(msg, cts.Token);
-                    byte[] data = await r.Content.ReadAsByteArrayAsync(cts.Token);
+                    using HttpResponseMessage r = await client.SendAsync(msg);
+                    byte[] data = await r.Content.ReadAsByteArrayAsync();
                     responseCode = (long)r.StatusCode;
-                    if (responseCode >= 400) error = "HTTP/1.1 " + responseCode + " " + r.ReasonPhrase;
                     downloadHandler?.Receive(data);
-                    done = true;
                 }
-                catch (Exception e) { Fail(e is OperationCanceledException ? "Request timeout" : e.Message); }
-                finally { cts.Dispose(); }
+                catch (Exception) { isNetworkError = true; }
+                done = true;
             });
             return op;
         }
 
-        void Fail(string message)
-        {
-            isNetworkError = true;
-            error = message;
-            done = true;
-        }
-
-        public void Abort() { }
         public void Dispose() { }
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        public UnityWebRequest webRequest { get; }
-        internal UnityWebRequestAsyncOperation(UnityWebRequest request) { webRequest = request; }
-        public override bool isDone => webRequest.isDone;
+        readonly UnityWebRequest request;
+        internal UnityWebRequestAsyncOperation(UnityWebRequest request) { this.request = request; }
+        public override bool isDone => request.done;
     }
 
-    public class DownloadHandler : IDisposable
+    public class DownloadHandler
     {
         byte[] received;
-        internal virtual void Receive(byte[] data) => received = data;
-        public byte[] data => received;
+        internal void Receive(byte[] data) => received = data;
+        internal byte[] data => received;
         public string text
         {
             get
@@ -104,8 +85,6 @@ namespace UnityEngine.Networking
                 return Encoding.UTF8.GetString(received, skip, received.Length - skip);
             }
         }
-        public bool isDone => received != null;
-        public void Dispose() { }
     }
 
     public sealed class DownloadHandlerBuffer : DownloadHandler { }

@@ -12,7 +12,6 @@ namespace UnityEngine
             if (fields.Length > 0) fields.Append('&');
             fields.Append(WebUtility.UrlEncode(fieldName)).Append('=').Append(WebUtility.UrlEncode(value ?? ""));
         }
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
         public byte[] data => Encoding.UTF8.GetBytes(fields.ToString());
     }
 }

@@ -15,20 +15,16 @@ namespace UnityEngine
         public static TextWriter Log = Console.Error;
         /// <summary>When true, GetComponent of an engine type the object lacks adds a blank one, as a scene object would have it.</summary>
         public static bool BlankComponents;
-        /// <summary>Per frame, after Update (and coroutines, invokes); subscribers survive Reset.</summary>
+        /// <summary>Per frame, after Update, coroutines and invokes; subscribers survive Reset.</summary>
         public static event Action Updating;
-        public static bool InFrame { get; private set; }
         /// <summary>Exceptions logged (Debug.LogException, callbacks) since the last Reset.</summary>
         public static int ExceptionCount { get; internal set; }
-
-        /// <summary>A prefab: an asset GameObject, out of the scene (no callbacks, not found, kept across scene loads); Instantiate it.</summary>
-        public static GameObject Prefab(string name) => new GameObject(name, false);
+        static bool inFrame;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Object> doomed = new List<Object>();
-        static readonly List<(float due, Action act)> timers = new List<(float, Action)>();
 
         sealed class Invocation { public MonoBehaviour target; public string method; public float due, rate; public bool gone; }
 
@@ -36,7 +32,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            InFrame = true;
+            inFrame = true;
             try
             {
                 Time.Advance(FrameTime);
@@ -52,14 +48,15 @@ namespace UnityEngine
                 foreach (Object o in doomed.ToArray()) DestroyNow(o);
                 doomed.Clear();
             }
-            finally { InFrame = false; }
+            finally { inFrame = false; }
         }
 
+        /// <summary>Every object (DontDestroyOnLoad too), invoke and coroutine gone; Time, the scene name and the exception count reset; PlayerPrefs read again from GAME_DATA_DIR.</summary>
         public static void Reset()
         {
             foreach (GameObject g in objects.ToArray()) Kill(g, false);
             objects.Clear();
-            invokes.Clear(); coroutines.Clear(); doomed.Clear(); timers.Clear();
+            invokes.Clear(); coroutines.Clear(); doomed.Clear();
             Time.Reset();
             ExceptionCount = 0;
             SceneManager.ResetState();
@@ -67,14 +64,21 @@ namespace UnityEngine
             PlayerPrefs.Reload();
         }
 
-        /// <summary>Sends OnApplicationPause(pause) to every live script, as the engine does when the app goes to/comes from the background.</summary>
-        public static void Pause(bool pause) { foreach (MonoBehaviour b in Running()) Call(b, Messages.For(b).OnApplicationPause, pause); }
-        /// <summary>Sends OnApplicationFocus(focus) to every live script.</summary>
-        public static void Focus(bool focus) { foreach (MonoBehaviour b in Running()) Call(b, Messages.For(b).OnApplicationFocus, focus); }
-        /// <summary>Sends OnApplicationQuit to every live script.</summary>
+        /// <summary>A prefab: an asset GameObject, out of the scene (no callbacks, not found, kept across scene loads); Instantiate it.</summary>
+        public static GameObject Prefab(string name) => new GameObject(name, false);
+
+        /// <summary>OnApplicationPause(pause) and OnApplicationFocus(!pause) to every live script, as when the app goes to or comes back from the background.</summary>
+        public static void Pause(bool pause)
+        {
+            foreach (MonoBehaviour b in Running()) Call(b, Messages.For(b).OnApplicationPause, pause);
+            foreach (MonoBehaviour b in Running()) Call(b, Messages.For(b).OnApplicationFocus, !pause);
+        }
+        /// <summary>OnApplicationQuit to every live script (Application.Quit).</summary>
         public static void Quit() { foreach (MonoBehaviour b in Running()) Call(b, Messages.For(b).OnApplicationQuit); }
 
         // ---- objects ----
+
+        static bool Runs(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.Live;
 
         static List<MonoBehaviour> Running()
         {
@@ -82,24 +86,17 @@ namespace UnityEngine
             foreach (GameObject g in objects.ToArray())
                 if (g.Live)
                     foreach (Component c in g.components.ToArray())
-                        if (c is MonoBehaviour b && !b.destroyed && b.enabled) list.Add(b);
+                        if (c is MonoBehaviour b && Runs(b)) list.Add(b);
             return list;
         }
 
-        static bool Runs(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.Live;
-
         static void RunStarts()
         {
-            for (int round = 0; round < 10; round++)
+            for (bool any = true; any;)
             {
-                bool any = false;
+                any = false;
                 foreach (MonoBehaviour b in Running())
-                {
-                    if (b.started || !Runs(b)) continue;
-                    b.started = true; any = true;
-                    Call(b, Messages.For(b).Start);
-                }
-                if (!any) break;
+                    if (!b.started && Runs(b)) { b.started = any = true; Call(b, Messages.For(b).Start); }
             }
         }
 
@@ -196,7 +193,7 @@ namespace UnityEngine
 
         internal static void Destroy(Object o)
         {
-            if (InFrame) doomed.Add(o); else DestroyNow(o);
+            if (inFrame) doomed.Add(o); else DestroyNow(o);
         }
         internal static void DestroyNow(Object o)
         {
@@ -234,8 +231,8 @@ namespace UnityEngine
         static void End(MonoBehaviour b, bool callbacks)
         {
             if (callbacks) { Disable(b); if (b.awoken) Call(b, Messages.For(b).OnDestroy); }
-            foreach (Invocation i in invokes) if (i.target == b) i.gone = true;
-            invokes.RemoveAll(i => i.target == b);
+            foreach (Invocation i in invokes) if (i.target == (object)b) i.gone = true;
+            invokes.RemoveAll(i => i.gone);
             StopCoroutines(b, _ => true);
         }
 
@@ -264,7 +261,7 @@ namespace UnityEngine
 
         static GameObject BuildCopy(GameObject g, Dictionary<Object, Object> map, List<(Component, Component)> scripts)
         {
-            var copy = new GameObject(g.name, true) { tag = g.tag, layer = g.layer };
+            var copy = new GameObject(g.name, true) { tag = g.tag };
             copy.activeSelfValue = g.activeSelfValue;
             map[g] = copy;
             Transform from = g.transform, to = copy.transform;
@@ -286,7 +283,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    // A script: constructed anew, then its serialized fields copied (scripts list).
+                    // A script: constructed anew (its initializers), then its serialized fields copied (CopyFields).
                     cc = (Component)Activator.CreateInstance(c.GetType(), true);
                     if (c is Behaviour b) ((Behaviour)cc).enabled = b.enabled;
                     for (Type t = c.GetType().BaseType; t.Assembly == typeof(Engine).Assembly && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
@@ -315,6 +312,7 @@ namespace UnityEngine
                     if (CopyValue(f.GetValue(from), map, depth, out object v)) f.SetValue(to, v);
                 }
         }
+        // Objects inside the copied tree are pointed at their copies; arrays, lists and [Serializable] classes are copied.
         static bool CopyValue(object v, Dictionary<Object, Object> map, int depth, out object copy)
         {
             copy = v;
@@ -350,45 +348,25 @@ namespace UnityEngine
             catch (Exception e) { Debug.LogException(e); }
         }
 
-        internal static object Call(MonoBehaviour b, MethodInfo m, params object[] args)
+        static void Call(MonoBehaviour b, MethodInfo m, params object[] args)
         {
-            if (m == null) return null;
+            if (m == null) return;
             object r = null;
-            try
-            {
-                r = m.Invoke(b, m.GetParameters().Length == 0 ? null : args);
-            }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e, b); }
-            catch (Exception e) { Debug.LogException(e, b); }
-            if (r is IEnumerator routine) StartCoroutine(b, routine, m.Name);
-            return r;
+            try { r = m.Invoke(b, m.GetParameters().Length == 0 ? null : args); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            if (r is IEnumerator routine) StartCoroutine(b, routine);
         }
 
         static MethodInfo FindMethod(Type t, string name, int args)
         {
-            for (; t != null; t = t.BaseType)
-                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            for (; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (m.Name == name && m.GetParameters().Length == args) return m;
             return null;
         }
 
-        internal static bool CallByName(MonoBehaviour b, string name, object value)
-        {
-            MethodInfo m = (value != null ? FindMethod(b.GetType(), name, 1) : null) ?? FindMethod(b.GetType(), name, 0) ?? FindMethod(b.GetType(), name, 1);
-            if (m == null) return false;
-            Call(b, m, value);
-            return true;
-        }
-
-        internal static IEnumerator CallForRoutine(MonoBehaviour b, string name, object value)
-        {
-            MethodInfo m = (value != null ? FindMethod(b.GetType(), name, 1) : null) ?? FindMethod(b.GetType(), name, 0);
-            if (m == null) { Debug.LogError("Coroutine '" + name + "' couldn't be started!"); return null; }
-            try { return m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { value }) as IEnumerator; }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e, b); return null; }
-        }
-
-        internal sealed class Messages
+        // The script's own methods of the engine's message names, private or public, found once per class.
+        sealed class Messages
         {
             public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy, OnApplicationPause, OnApplicationQuit, OnApplicationFocus;
             static readonly Dictionary<Type, Messages> cache = new Dictionary<Type, Messages>();
@@ -396,17 +374,12 @@ namespace UnityEngine
             {
                 Type t = b.GetType();
                 if (cache.TryGetValue(t, out Messages m)) return m;
-                MethodInfo F(string n, int args = 0)
-                {
-                    MethodInfo r = FindMethod(t, n, args);
-                    return r != null && r.DeclaringType != typeof(MonoBehaviour) && !r.IsStatic ? r : null;
-                }
+                MethodInfo F(string n, int args = 0) => FindMethod(t, n, args);
                 m = new Messages
                 {
                     Awake = F("Awake"), OnEnable = F("OnEnable"), Start = F("Start"), Update = F("Update"), LateUpdate = F("LateUpdate"),
                     OnDisable = F("OnDisable"), OnDestroy = F("OnDestroy"), OnApplicationQuit = F("OnApplicationQuit"),
-                    OnApplicationPause = F("OnApplicationPause", 1) ?? F("OnApplicationPause"),
-                    OnApplicationFocus = F("OnApplicationFocus", 1) ?? F("OnApplicationFocus"),
+                    OnApplicationPause = F("OnApplicationPause", 1), OnApplicationFocus = F("OnApplicationFocus", 1),
                 };
                 cache[t] = m;
                 return m;
@@ -425,29 +398,24 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.gone);
         }
         internal static bool IsInvoking(MonoBehaviour b, string method) =>
-            invokes.Exists(i => !i.gone && i.target == (object)b && (method == null || i.method == method));
-
-        internal static void After(float seconds, Action act) => timers.Add((Time.time + seconds, act));
+            invokes.Exists(i => !i.gone && i.target == (object)b && i.method == method);
 
         static void RunInvokes()
         {
             foreach (Invocation i in invokes.ToArray())
             {
                 if (i.gone || Time.time < i.due) continue;
-                if (i.target.destroyed) { i.gone = true; continue; }
                 if (i.rate > 0) i.due += i.rate; else i.gone = true;
                 MethodInfo m = FindMethod(i.target.GetType(), i.method, 0);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
                 else Call(i.target, m);
             }
             invokes.RemoveAll(i => i.gone);
-            foreach (var t in timers.ToArray())
-                if (Time.time >= t.due) { timers.Remove(t); Guard(t.act); }
         }
 
         // ---- coroutines ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine)
         {
             if (routine == null) return null;
             if (b.gameObject == null || !b.gameObject.Live)
@@ -455,7 +423,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + b.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = b, routine = routine, methodName = methodName };
+            var c = new Coroutine { owner = b, routine = routine };
             c.stack.Push(routine);
             coroutines.Add(c);
             Step(c);
@@ -468,6 +436,7 @@ namespace UnityEngine
                 if (c.owner == (object)b && !c.done && which(c)) { c.done = true; coroutines.Remove(c); }
         }
 
+        // Runs the coroutine to its next yield; a yielded IEnumerator runs nested, as the engine does.
         static void Step(Coroutine c)
         {
             c.steppedFrame = Time.frameCount;
@@ -477,13 +446,12 @@ namespace UnityEngine
                 IEnumerator top = c.stack.Peek();
                 bool more;
                 try { more = top.MoveNext(); }
-                catch (Exception e) { Debug.LogException(e, c.owner); Finish(c); return; }
+                catch (Exception e) { Debug.LogException(e); Finish(c); return; }
                 if (!more) { c.stack.Pop(); continue; }
                 object y = top.Current;
                 if (y is IEnumerator inner && !(y is CustomYieldInstruction)) { c.stack.Push(inner); continue; }
                 c.wait = y;
                 if (y is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
-                else if (y is WaitForSecondsRealtime r) c.resumeAt = Time.unscaledTime + r.waitTime;
                 return;
             }
         }
@@ -500,14 +468,11 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.ToArray())
             {
                 if (c.done) continue;
-                if (c.owner.destroyed) { Finish(c); continue; }
                 object w = c.wait;
                 bool ready;
                 if (w is WaitForEndOfFrame) ready = endOfFrame;
-                else if (endOfFrame) ready = false;
-                else if (c.steppedFrame == Time.frameCount) ready = false;
+                else if (endOfFrame || c.steppedFrame == Time.frameCount) ready = false;
                 else if (w is WaitForSeconds) ready = Time.time >= c.resumeAt;
-                else if (w is WaitForSecondsRealtime) ready = Time.unscaledTime >= c.resumeAt;
                 else if (w is Coroutine other) ready = other.done;
                 else if (w is AsyncOperation op) ready = op.isDone;
                 else if (w is CustomYieldInstruction cy) { bool keep = true; Guard(() => keep = cy.keepWaiting); ready = !keep; }

@@ -1,5 +1,6 @@
 // Stands in for the Unity engine: JsonUtility, handed on to System.Text.Json over fields only (public, or [SerializeField]).
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Serialization;
@@ -9,20 +10,12 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
-        static readonly JsonSerializerOptions options = Make(false), pretty = Make(true);
-
-        static JsonSerializerOptions Make(bool indented)
+        static readonly JsonSerializerOptions options = new JsonSerializerOptions
         {
-            var resolver = new DefaultJsonTypeInfoResolver();
-            resolver.Modifiers.Add(FieldsOnly);
-            return new JsonSerializerOptions
-            {
-                WriteIndented = indented,
-                IncludeFields = true,
-                NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals,
-                TypeInfoResolver = resolver,
-            };
-        }
+            IncludeFields = true,
+            NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals,
+            TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { FieldsOnly } },
+        };
 
         // As Unity: the fields that are public or [SerializeField], not [NonSerialized]; no properties.
         static void FieldsOnly(JsonTypeInfo info)
@@ -46,29 +39,14 @@ namespace UnityEngine
         {
             if (t == typeof(string)) return "";
             if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>)) return Activator.CreateInstance(t);
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
             if (t.IsClass && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
                 && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
                 return Activator.CreateInstance(t, true);
             return null;
         }
 
-        public static string ToJson(object obj) => ToJson(obj, false);
-        public static string ToJson(object obj, bool prettyPrint) =>
-            obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? pretty : options);
-        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-        public static object FromJson(string json, Type type) =>
-            string.IsNullOrEmpty(json) ? null : JsonSerializer.Deserialize(json, type, options);
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json)) return;
-            object read = FromJson(json, objectToOverwrite.GetType());
-            using JsonDocument doc = JsonDocument.Parse(json);
-            foreach (JsonProperty prop in doc.RootElement.EnumerateObject())
-            {
-                FieldInfo f = objectToOverwrite.GetType().GetField(prop.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (f != null) f.SetValue(objectToOverwrite, f.GetValue(read));
-            }
-        }
+        public static string ToJson(object obj) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), options);
+        public static T FromJson<T>(string json) => string.IsNullOrEmpty(json) ? default : JsonSerializer.Deserialize<T>(json, options);
     }
 }

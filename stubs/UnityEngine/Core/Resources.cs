@@ -1,6 +1,5 @@
 // Stands in for the Unity engine: Resources (TextAssets from the Resources folder beside the build, blank placeholders otherwise), TextAsset and Sprite.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Text;
@@ -9,29 +8,18 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-        public static Object Load(string path) => Load(path, typeof(Object));
-        public static Object Load(string path, Type type)
+        public static T Load<T>(string path) where T : Object
         {
-            if (type == typeof(TextAsset) || type == typeof(Object))
-            {
-                TextAsset t = LoadText(path);
-                if (t != null || type == typeof(TextAsset)) return t;
-                type = typeof(GameObject);
-            }
-            return Placeholder(type, Path.GetFileName(path));
+            if (typeof(T) == typeof(TextAsset)) return (T)(Object)LoadText(path);
+            string name = Path.GetFileName(path);
+            if (typeof(T) == typeof(GameObject)) return (T)(Object)Engine.Prefab(name);
+            if (typeof(Component).IsAssignableFrom(typeof(T))) return (T)(Object)Engine.Prefab(name).AddComponent(typeof(T));
+            Object o;
+            try { o = (Object)Activator.CreateInstance(typeof(T), true); }
+            catch (MissingMethodException) { o = (Object)RuntimeHelpers.GetUninitializedObject(typeof(T)); }
+            o.name = name;
+            return (T)o;
         }
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            string dir = Path.Combine(AppContext.BaseDirectory, "Resources", path);
-            var list = new List<T>();
-            if (typeof(T) == typeof(TextAsset) && Directory.Exists(dir))
-                foreach (string f in Directory.GetFiles(dir))
-                    list.Add((T)(Object)new TextAsset(File.ReadAllBytes(f)) { name = Path.GetFileNameWithoutExtension(f) });
-            return list.ToArray();
-        }
-        public static void UnloadAsset(Object asset) { }
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
 
         static TextAsset LoadText(string path)
         {
@@ -39,25 +27,9 @@ namespace UnityEngine
             string dir = Path.GetDirectoryName(full), stem = Path.GetFileName(full);
             if (!Directory.Exists(dir)) return null;
             foreach (string f in Directory.GetFiles(dir, stem + ".*"))
-                if (Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta"))
+                if (Path.GetFileNameWithoutExtension(f) == stem)
                     return new TextAsset(File.ReadAllBytes(f)) { name = stem };
             return null;
-        }
-
-        /// <summary>A blank object of the type, as an asset the project lacks; a GameObject (or component of one) stays out of the scene.</summary>
-        internal static Object Placeholder(Type type, string name)
-        {
-            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
-            {
-                var go = new GameObject(name, false);
-                if (type == typeof(GameObject)) return go;
-                return go.AddComponent(type);
-            }
-            Object o;
-            try { o = (Object)Activator.CreateInstance(type, true); }
-            catch (MissingMethodException) { o = (Object)RuntimeHelpers.GetUninitializedObject(type); }
-            o.name = name;
-            return o;
         }
     }
 
@@ -75,10 +47,9 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(data, skip, data.Length - skip);
             }
         }
-        public byte[] bytes => data;
         public override string ToString() => text;
     }
 
-    /// <summary>A placeholder: nothing is drawn. (partial: the UI stand-in may add members.)</summary>
+    /// <summary>A placeholder: nothing is drawn. (partial: the UI stand-in adds members.)</summary>
     public partial class Sprite : Object { }
 }

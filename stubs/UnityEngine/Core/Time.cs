@@ -8,15 +8,9 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float timeSinceLevelLoad => time - levelLoadTime;
         public static float realtimeSinceStartup => unscaledTime;
-        public static float smoothDeltaTime => deltaTime;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime => time;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static int frameCount { get; private set; }
         public static float timeScale { get => _timeScale; set => _timeScale = value < 0 ? 0 : value; }
-        static float levelLoadTime;
 
         internal static void Advance(float dt)
         {
@@ -24,10 +18,9 @@ namespace UnityEngine
             unscaledDeltaTime = dt; unscaledTime += dt;
             deltaTime = dt * _timeScale; time += deltaTime;
         }
-        internal static void LevelLoaded() => levelLoadTime = time;
         internal static void Reset()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = levelLoadTime = 0f;
+            time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
             frameCount = 0; _timeScale = 1f;
         }
     }
