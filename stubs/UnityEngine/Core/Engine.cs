@@ -67,6 +67,14 @@ namespace UnityEngine
         /// <summary>A prefab: an asset GameObject, out of the scene (no callbacks, not found, kept across scene loads); Instantiate it.</summary>
         public static GameObject Prefab(string name) => new GameObject(name, false);
 
+        /// <summary>As a scene load does it: every object set active first, then Awake/OnEnable of each one's components (and its children's) in list order.</summary>
+        public static void Activate(IList<GameObject> scene)
+        {
+            var was = new List<bool>();
+            foreach (GameObject g in scene) { was.Add(g.Live); g.activeSelfValue = true; }
+            for (int i = 0; i < scene.Count; i++) if (!was[i]) Activate(scene[i]);
+        }
+
         /// <summary>OnApplicationPause(pause) and OnApplicationFocus(!pause) to every live script, as when the app goes to or comes back from the background.</summary>
         public static void Pause(bool pause)
         {
