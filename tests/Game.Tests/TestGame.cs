@@ -25,13 +25,13 @@ public static class TestGame
         return dir;
     }
 
-    // The app closed and opened again: the data folder stays, everything in memory goes.
+    // The app closed and opened again: the data folder stays, the engine's objects and the game's singletons go.
     public static void Restart()
     {
         Engine.Reset();
         foreach (Type t in Scenes.Game.GetTypes())
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (!f.IsInitOnly && !f.IsLiteral && f.FieldType.IsClass && f.FieldType.Assembly == Scenes.Game && !t.ContainsGenericParameters)
+                if (!f.IsInitOnly && !f.IsLiteral && f.FieldType.Assembly == Scenes.Game && (f.FieldType.IsAssignableFrom(t) || t.IsAssignableFrom(f.FieldType)) && !t.ContainsGenericParameters)
                     f.SetValue(null, null);
         Engine.BlankComponents = true;
         SceneManager.sceneLoader = Scenes.Load;
