@@ -77,7 +77,8 @@ public static class Program
     {
         output.WriteLine("-- " + SceneManager.GetActiveScene().name);
         foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
-            if (!string.IsNullOrEmpty(t.text)) output.WriteLine("   " + t.name + ": " + t.text.Replace("\n", " / "));
+            if (!string.IsNullOrEmpty(t.text))
+                output.WriteLine("   " + (t.name.Contains('.') || t.transform.parent == null ? "" : t.transform.parent.name + "/") + t.name + ": " + t.text.Replace("\n", " / "));
     }
 
     // Handlers that the store or a redeem code calls, never a button: no typed line reaches them.
