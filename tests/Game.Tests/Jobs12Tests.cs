@@ -114,4 +114,120 @@ public class Jobs12Tests
         Assert.True(TestGame.Until(() => Scenes.Object("SheZhiNiCheng").activeInHierarchy));
         Assert.Equal(zhangHao, ShuJuDate.Instance.PlayerZhangHao);
     }
+
+    // J2: on the nickname screen the outline follows the gender picked; the button is off while the name is empty; a
+    // name with a space (spaces only too) or a '/' is refused by SetPlayerName and the screen stays; a good name goes on
+    // to the title with the name and the gender set.
+    [Fact]
+    public void NicknameAndGenderGoOnToTheTitle()
+    {
+        TestGame.Fresh();
+        TestGame.Server();
+        TestGame.Load("Level");
+        Send(TestGame.Live<ZhuCeUI>(), NewZhangHao(), "secret123");
+        GameObject go = Scenes.Object("SheZhiNiCheng");
+        Assert.True(TestGame.Until(() => go.activeInHierarchy));
+        TestGame.Frames(1);
+        SheZhiNiCheng sheZhi = go.GetComponent<SheZhiNiCheng>();
+        GameObject[] xuanKuang = TestGame.Field<GameObject[]>(sheZhi, "xuanKuang");
+        Assert.Equal(new[] { false, false, true }, xuanKuang.Select(k => k.activeSelf));
+        sheZhi.SetXingBie(Xingbie.Famale);
+        Assert.Equal(new[] { false, true, false }, xuanKuang.Select(k => k.activeSelf));
+        TestGame.Frames(1);
+        Assert.False(TestGame.Field<Button>(sheZhi, "button").interactable);
+
+        foreach (string name in new[] { "Xiao ming", "   ", "Xiao/ming" })
+        {
+            Name(sheZhi, name);
+            Assert.Equal("昵称中包含非法字符，请重新输入！", CuoWu());
+            Assert.Equal("Level", Scene());
+        }
+        Name(sheZhi, "Xiaoming");
+        Assert.Equal("Level_00", Scene());
+        Assert.Equal("Xiaoming", (string)PlayerData.GetInstance().PlayerName);
+        Assert.Equal(Xingbie.Famale, (int)PlayerData.GetInstance().PlayerXingBie);
+    }
+
+    // J3: the skip button shows and the agreement gets ticked 6 s into the title; skipping hides the button and plays
+    // the skip; Start with the agreement unticked stays with the hint, ticked goes on through Level_Loading to the map.
+    [Fact]
+    public void TitleSkipAgreementAndStart()
+    {
+        TestGame.Fresh();
+        ToTitle();
+        ZhuJieMian title = TestGame.Live<ZhuJieMian>();
+        GameObject tiaoGuo = TestGame.Field<GameObject>(title, "tiaoGuoButtonGO");
+        title.YongHuXieYi.isOn = false;
+        TestGame.Frames((int)(5.5f / Engine.FrameTime));
+        Assert.False(tiaoGuo.activeSelf);
+        title.StartGame();
+        TestGame.Frames(1);
+        Assert.Equal("请阅读并同意《用户协议》，才可以继续游戏", CuoWu());
+        Assert.Equal("Level_00", Scene());
+
+        TestGame.Frames((int)(1f / Engine.FrameTime));
+        Assert.True(tiaoGuo.activeSelf);
+        Assert.True(title.YongHuXieYi.isOn);
+        title.TiaoGuoJuQing();
+        Assert.False(tiaoGuo.activeSelf);
+        Assert.Equal(true, TestGame.Field<GameObject>(title, "CanvasGO").GetComponent<Animator>().parameters["DongHua_TiaoGuo"]);
+
+        title.StartGame();
+        TestGame.Frames(1);
+        Assert.Equal("Level_Loading", Scene());
+        TestGame.Frames(1);
+        Assert.Equal("Level_GuanKa", Scene());
+    }
+
+    // J4: the cloud-save screen opened from the title refuses a restore before any upload and an upload before stage 50;
+    // at stage 50 it uploads; a restore then overwrites the local save, which the game no longer saves over: the gems
+    // won after the upload are gone after a restart and login.
+    [Fact]
+    public void BackupFromStage50AndRestoreOverwritesTheLocalSave()
+    {
+        TestGame.Fresh();
+        string zhangHao = ToTitle();
+        TestGame.Live<ZhuJieMian>().OpenYunCunDangUI();
+        BeiFenUI beiFen = TestGame.Live<BeiFenUI>();
+        Assert.NotNull(beiFen);
+        Assert.False(ShuJuDate.Instance.IsZiDongSave);
+        Assert.True(TestGame.Until(() => ShuJuDate.Instance.ShangChuanCiShu == 0));
+        Assert.True(beiFen.XiaZaiButton.interactable);
+        void QueDing(int id)
+        {
+            beiFen.OpenQueDingUI(id);
+            Assert.True(beiFen.QueDingUI.activeSelf);
+            beiFen.QueDingButton.onClick.Invoke();
+            Assert.False(beiFen.QueDingUI.activeSelf);
+        }
+        QueDing(1);
+        Assert.Equal("您还没有上传过存档！", CuoWu());
+        QueDing(0);
+        Assert.Equal("通关一周目才可以上传数据！", CuoWu());
+
+        PlayerDataModel.GetInstance().SetLevel(50);
+        PlayerDataModel.GetInstance().AddZuanShi(100);
+        QueDing(0);
+        Assert.True(TestGame.Until(() => ShuJuDate.Instance.ShangChuanCiShu == 1));
+        Assert.True(Toast("恭喜，上传成功～"));
+        TestGame.Frames(1);
+        Assert.EndsWith("(1次)", beiFen.CunDangTimeText.text);
+
+        PlayerDataModel.GetInstance().AddZuanShi(50);
+        ShuJuDate.Instance.SaveGame();
+        QueDing(1);
+        Assert.True(TestGame.Until(() => TiShiManager.Instens.QiangZhiTiShi.activeSelf));
+        Assert.Equal("恭喜，数据恢复成功！请手动重启游戏~", TiShiManager.Instens.qiangZhiNeiRongText.text);
+        ShuJuDate.Instance.SaveGame();
+        beiFen.CloseUI();
+        Assert.True(ShuJuDate.Instance.IsZiDongSave);
+
+        TestGame.Restart();
+        TestGame.Server();
+        TestGame.Load("Level");
+        Send(TestGame.Live<DengLuUI>(), zhangHao, "secret123");
+        Assert.True(TestGame.Until(() => PlayerDataModel.GetInstance().BaoShi != 0));
+        Assert.Equal(100, PlayerDataModel.GetInstance().BaoShi);
+        Assert.Equal(50, PlayerDataModel.GetInstance().GuanKaLevel);
+    }
 }
