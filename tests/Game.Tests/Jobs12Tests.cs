@@ -53,6 +53,19 @@ public class Jobs12Tests
         return zhangHao;
     }
 
+    // The app opened again: logged in to the account, whose save has a name, straight on to the title.
+    static void ToTitleAgain(string zhangHao)
+    {
+        TestGame.Restart();
+        TestGame.Server();
+        TestGame.Load("Level");
+        Send(TestGame.Live<DengLuUI>(), zhangHao, "secret123");
+        Assert.True(TestGame.Until(() => Scene() == "Level_00"));
+    }
+
+    // Frames at the engine's pace while the server answers.
+    static void Wait(int frames) => TestGame.Until(() => false, frames);
+
     // From the title through the loading scene to the map.
     static void ToMap()
     {
@@ -179,9 +192,9 @@ public class Jobs12Tests
         Assert.Equal("Level_GuanKa", Scene());
     }
 
-    // J4: the cloud-save screen opened from the title refuses a restore before any upload and an upload before stage 50;
-    // at stage 50 it uploads; a restore then overwrites the local save, which the game no longer saves over: the gems
-    // won after the upload are gone after a restart and login.
+    // J4: the cloud-save screen opened from the title shows the account, the password only on demand, and refuses a
+    // restore before any upload and an upload before stage 50; at stage 50 it uploads; a restore then overwrites the
+    // local save, which the game no longer saves over: the gems won after the upload are gone after a restart and login.
     [Fact]
     public void BackupFromStage50AndRestoreOverwritesTheLocalSave()
     {
@@ -193,6 +206,12 @@ public class Jobs12Tests
         Assert.False(ShuJuDate.Instance.IsZiDongSave);
         Assert.True(TestGame.Until(() => ShuJuDate.Instance.ShangChuanCiShu == 0));
         Assert.True(beiFen.XiaZaiButton.interactable);
+        Assert.Equal("账号：" + zhangHao, beiFen.ZhangHaoText.text);
+        Assert.Equal("密码：******", beiFen.MiMaText.text);
+        beiFen.XianShiButton.onClick.Invoke();
+        Assert.Equal("密码：secret123", beiFen.MiMaText.text);
+        beiFen.XianShiButton.onClick.Invoke();
+        Assert.Equal("密码：******", beiFen.MiMaText.text);
         void QueDing(int id)
         {
             beiFen.OpenQueDingUI(id);
@@ -229,5 +248,188 @@ public class Jobs12Tests
         Assert.True(TestGame.Until(() => PlayerDataModel.GetInstance().BaoShi != 0));
         Assert.Equal(100, PlayerDataModel.GetInstance().BaoShi);
         Assert.Equal(50, PlayerDataModel.GetInstance().GuanKaLevel);
+    }
+
+    // J5: the map shows the name and the level, and the server's checks (name with ID, ban lists, package list, forced
+    // update) answer none: no ban or update panel, still on the map. 15 taps on the avatar open the rename; a name with a
+    // '/' is refused, a good one is shown with the avatar picked and the panel closes; once renamed, the taps open nothing.
+    [Fact]
+    public void NicknameShownRenamedAndAvatarPicked()
+    {
+        TestGame.Fresh();
+        ToTitle();
+        ToMap();
+        XianShiNiCheng xianShi = TestGame.Live<XianShiNiCheng>();
+        Assert.Equal("Xiaoming", xianShi.niChengText.text);
+        Assert.Equal("1级", xianShi.dengJiText.text);
+        Wait(15);
+        Assert.Equal("Xiaoming", xianShi.niChengText.text);
+        Assert.False(xianShi.FengHaoUI.activeSelf);
+        Assert.False(xianShi.QiangZhiGengXinUI.activeSelf);
+        Assert.Equal("Level_GuanKa", Scene());
+
+        Button touXiang = xianShi.touXiangImage.GetComponent<Button>();
+        GameObject niChengUI = xianShi.niChengUI;
+        for (int i = 0; i < 14; i++) touXiang.onClick.Invoke();
+        Assert.False(niChengUI.activeSelf);
+        touXiang.onClick.Invoke();
+        Assert.True(niChengUI.activeSelf);
+        TestGame.Frames(1);
+        SheZhiNiCheng_01 sheZhi = niChengUI.GetComponent<SheZhiNiCheng_01>();
+        Name(sheZhi, "Xiao/hong");
+        Assert.Equal("昵称中包含非法字符，请重新输入！", CuoWu());
+        Assert.True(niChengUI.activeSelf);
+        sheZhi.XuanZeTouXiang(Xingbie.Male);
+        Name(sheZhi, "Xiaohong");
+        Assert.True(Toast("昵称修改成功！"));
+        Assert.False(niChengUI.activeSelf);
+        Assert.Equal("Xiaohong", xianShi.niChengText.text);
+        Assert.Equal("UI_DiBan_Player_02_00", xianShi.touXiangImage.sprite.name);
+
+        for (int i = 0; i < 15; i++) touXiang.onClick.Invoke();
+        Assert.False(niChengUI.activeSelf);
+    }
+
+    // J29: the title's version check: without a network it says the request failed; with the server's file (this
+    // version) it says up to date and the update button is off.
+    [Fact]
+    public void VersionCheck()
+    {
+        TestGame.Fresh();
+        TestGame.Load("Level_00");
+        BanBenNeiRong banBen = TestGame.Live<BanBenNeiRong>();
+        Assert.True(TestGame.Until(() => banBen.neiRongText.text.Contains("网络请求失败")));
+
+        TestGame.Server();
+        TestGame.Load("Level_00");
+        banBen = TestGame.Live<BanBenNeiRong>();
+        Assert.True(TestGame.Until(() => banBen.neiRongText.text.Contains("最新版本：1.0.0")));
+        Assert.False(banBen.gengXinButton.interactable);
+        Assert.Equal("当前是最新版本", banBen.gengXinButton.transform.Find("Text").GetComponent<Text>().text);
+        Assert.Equal("游戏版本", banBen.anNiuText.text);
+    }
+
+    // J29: the map shows the server's notice with its "new" badge until it is opened; once opened it stays read: after
+    // a restart the same notice shows without the badge.
+    [Fact]
+    public void NoticeBadgeUntilOpened()
+    {
+        TestGame.Fresh();
+        string zhangHao = ToTitle();
+        ToMap();
+        YouXiGongGao gongGao = TestGame.Live<YouXiGongGao>();
+        Assert.True(TestGame.Until(() => gongGao.GongGaoNeiRong.text.StartsWith("欢迎来到游戏！")));
+        Assert.True(gongGao.GongGaoButton.gameObject.activeSelf);
+        Assert.True(gongGao.New.activeSelf);
+        Assert.Same(gongGao.GongGaoSprites[1], gongGao.GongGaoButton.GetComponent<Image>().sprite);
+        gongGao.GongGaoButton.onClick.Invoke();
+        Assert.True(gongGao.GongGaoUI.activeSelf);
+        Assert.False(gongGao.New.activeSelf);
+        Assert.Same(gongGao.GongGaoSprites[0], gongGao.GongGaoButton.GetComponent<Image>().sprite);
+        XuanZeGuanKa.Instens.Save();
+
+        ToTitleAgain(zhangHao);
+        ToMap();
+        gongGao = TestGame.Live<YouXiGongGao>();
+        Assert.True(TestGame.Until(() => gongGao.GongGaoNeiRong.text.StartsWith("欢迎来到游戏！")));
+        Assert.True(gongGao.GongGaoButton.gameObject.activeSelf);
+        Assert.False(gongGao.New.activeSelf);
+    }
+
+    // J30: the map's settings: the music button mutes the map's music and pet sounds, the effects button turns the
+    // effects off, and both stay so after a restart (the title's music muted too); the notch button hides itself on a
+    // 16:9 screen.
+    [Fact]
+    public void MapSettingsStayAfterARestart()
+    {
+        TestGame.Fresh();
+        ToTitle();
+        ToMap();
+        GameObject panel = Scenes.Object("SheZhiUI");
+        XuanZeGuanKa.Instens.OpenCloseUI(panel);
+        TestGame.Frames(1);
+        Assert.True(panel.activeSelf);
+        SheZhiYinYue_GuanKa yinYue = panel.GetComponentsInChildren<SheZhiYinYue_GuanKa>(true)[0];
+        SheZhiTeXiao teXiao = panel.GetComponentsInChildren<SheZhiTeXiao>(true)[0];
+        Assert.False(panel.GetComponentsInChildren<SheZhi_QiLiuHai>(true)[0].gameObject.activeSelf);
+        Assert.Equal("声音:开", yinYue.anNiuText.text);
+        Assert.Equal("特效:开", teXiao.anNiuText.text);
+
+        yinYue.OnClick();
+        teXiao.OnClick();
+        Assert.Equal("声音:关", yinYue.anNiuText.text);
+        Assert.Equal("特效:关", teXiao.anNiuText.text);
+        Assert.True(TestGame.Field<AudioSource>(XuanZeGuanKa.Instens, "BGM").mute);
+        Assert.True(TestGame.Field<AudioSource>(XuanZeGuanKa.Instens, "chongWuYinXiao").mute);
+        Assert.Equal(1, PlayerDataModel.GetInstance().IsTeXiao);
+
+        TestGame.Restart();
+        TestGame.Load("Level_00");
+        Assert.True(TestGame.Field<AudioSource>(TestGame.Live<ZhuJieMian>(), "BGM").mute);
+        Assert.Equal(1, PlayerDataModel.GetInstance().IsTeXiao);
+    }
+
+    // J30: from stage 12 the map asks for a review once: PingLun opens the store page and gives 60 gems 0.3 s later, and
+    // the map does not ask again; Escape shows the quit prompt, and quitting through it saves the game.
+    [Fact]
+    public void ReviewOnceForGemsAndQuitSaves()
+    {
+        TestGame.Fresh();
+        string zhangHao = ToTitle();
+        PlayerDataModel.GetInstance().SetLevel(12);
+        ToMap();
+        XuanZeGuanKa map = XuanZeGuanKa.Instens;
+        Assert.True(map.pingLunUIGO.activeSelf);
+        map.PingLun();
+        TestGame.Frames(2);
+        Assert.Equal(0, PlayerDataModel.GetInstance().BaoShi);
+        TestGame.Frames((int)(0.3f / Engine.FrameTime));
+        Assert.Equal(60, PlayerDataModel.GetInstance().BaoShi);
+        Assert.True(Toast("感谢评论，获得+60颗钻石"));
+        TestGame.Load("Level_GuanKa");
+        Assert.False(XuanZeGuanKa.Instens.pingLunUIGO.activeSelf);
+
+        Input.Press(KeyCode.Escape);
+        TestGame.Frames(1);
+        Assert.True(XuanZeGuanKa.Instens.TuiChuTiShiGO.activeSelf);
+        XuanZeGuanKa.Instens.TuiChuYouXi();
+
+        ToTitleAgain(zhangHao);
+        Assert.Equal(60, PlayerDataModel.GetInstance().BaoShi);
+        Assert.Equal(12, PlayerDataModel.GetInstance().GuanKaLevel);
+    }
+
+    // The cheat scene: ZuoBi.Start replaces the account's cloud save with "ZuoBiQiangDang" and wipes the prefs, the
+    // pets' saves and the ES2 folder, and the game saves nothing after; after a restart the login screen has no account
+    // and the account starts anew.
+    [Fact]
+    public void CheatSceneWipesEveryStore()
+    {
+        string dir = TestGame.Fresh();
+        string zhangHao = ToTitle();
+        PlayerDataModel.GetInstance().AddZuanShi(100);
+        ShuJuDate.Instance.SaveGame();
+        Assert.True(Directory.Exists(Path.Combine(dir, "ES2")));
+        Assert.True(PlayerPrefs.HasKey("DateLoadLeiXingKey"));
+
+        TestGame.Load("Level_ZuoBi");
+        Assert.False(Directory.Exists(Path.Combine(dir, "ES2")));
+        Assert.False(PlayerPrefs.HasKey("DateLoadLeiXingKey"));
+        using (var http = new HttpClient())
+        {
+            string XiaZai() => http.PostAsync(TestGame.Server() + "/xiaZai.asp", new FormUrlEncodedContent(new Dictionary<string, string> {
+                ["playerID"] = zhangHao, ["playerMiMa"] = "secret123" })).Result.Content.ReadAsStringAsync().Result;
+            Assert.True(TestGame.Until(() => XiaZai() == "ZuoBiQiangDang", 30));
+        }
+        ShuJuDate.Instance.SaveGame();
+        Assert.False(Directory.Exists(Path.Combine(dir, "ES2")));
+
+        TestGame.Restart();
+        TestGame.Server();
+        TestGame.Load("Level");
+        Assert.Equal("", TestGame.Live<DengLuUI>().ZhangHaoIF.text);
+        Send(TestGame.Live<DengLuUI>(), zhangHao, "secret123");
+        Assert.True(TestGame.Until(() => Scenes.Object("SheZhiNiCheng").activeInHierarchy));
+        Assert.Equal(0, PlayerDataModel.GetInstance().BaoShi);
     }
 }
