@@ -8,7 +8,9 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// 库存上限 10000*(L+1)^2，离线仓库上限与库存上限相同；员工上限 2*L；家园人口上限 4*L，每升一级多4个闲置人口；
 /// 升到L+1的花费：家园 木材4000*L^2 矿石4000*L^2，伐木场 木材5000*L^2 矿石2000*L^2，矿石场 木材2000*L^2 矿石5000*L^2，
 /// 钻石都为 (L/10)*10（建造第一级免费）；增加木材矿石超过上限的部分溢出丢失；
-/// 离线产出按离线时间的整周期数计算，先补满库存，余下进离线仓库（补货时再移入库存）；
+/// 离线：SaveTime记下离线时间，之后在线生产的每个周期把它往后推一个周期（这段已在线产出），
+/// 离线产出按到现在的整周期数计算，先补满库存，余下进离线仓库（补货时再移入库存）；
+/// 发放过至少一个周期才清除离线时间（恢复时服务器时间还没更新，算出零个周期，留到下次发放）；
 /// 自动锻造：每个生产周期，选中的装备等级到达上限时自动锻造一次。
 /// </summary>
 public class ShengChanDataModel
@@ -38,6 +40,7 @@ public class ShengChanDataModel
     private long ziYuanLiXianTime;
     private long liXianMuCai;
     private long liXianKuangShi;
+    private long liXianZhouQi;
     //派遣
     private int zhaoMuCiShu;
     private int paiQianZhuangTai;
@@ -189,17 +192,17 @@ public class ShengChanDataModel
         ObscuredPrefs.SetInt("PaiQianCiShu_Key", ciShu_PaiQian);
         ObscuredPrefs.SetInt("ZiDongDuanZaoHero_Key", ziDongZhuangBei != null ? ziDongZhuangBei.HeroId : -1);
         ObscuredPrefs.SetInt("ZiDongDuanZaoZhuangBei_Key", ziDongZhuangBei != null ? ziDongZhuangBei.ZhuangBeiId : -1);
+        ObscuredPrefs.SetLong("ZiYuanLiXianTime_Key", ziYuanLiXianTime);
     }
 
     /// <summary>
-    /// 记下离线时间（服务器时间毫秒），没有网络时间时不记
+    /// 记下离线时间（服务器时间毫秒），没有网络时间时不记；还有没发放的离线时间时保留它
     /// </summary>
     public void SaveTime()
     {
-        if (TimeGetter.Instance.Time > 0)
+        if (ziYuanLiXianTime <= 0 && TimeGetter.Instance.Time > 0)
         {
             ziYuanLiXianTime = TimeGetter.Instance.Time;
-            ObscuredPrefs.SetLong("ZiYuanLiXianTime_Key", ziYuanLiXianTime);
         }
         BaoCun();
     }
@@ -212,11 +215,15 @@ public class ShengChanDataModel
     public void ShengChanZiYuan()
     {
         shengChanTime += Time.deltaTime;
-        if (shengChanTime < shengChanJianGe * ShengMingShuDate.GetIntance().ZiYuanCD)
+        if (shengChanTime < ZhouQi)
         {
             return;
         }
         shengChanTime = 0;
+        if (ziYuanLiXianTime > 0)
+        {
+            ziYuanLiXianTime += (long)(ZhouQi * 1000);
+        }
 
         if (FaMuChangChanNeng > 0 && muCaiShuLiang < FaMuChangKuCun_Max)
         {
@@ -243,12 +250,14 @@ public class ShengChanDataModel
     {
         liXianMuCai = 0;
         liXianKuangShi = 0;
+        liXianZhouQi = 0;
         long now = TimeGetter.Instance.Time;
         if (ziYuanLiXianTime <= 0 || now <= ziYuanLiXianTime)
         {
             return;
         }
-        long zhouQi = (now - ziYuanLiXianTime) / (long)(shengChanJianGe * ShengMingShuDate.GetIntance().ZiYuanCD * 1000);
+        long zhouQi = (now - ziYuanLiXianTime) / (long)(ZhouQi * 1000);
+        liXianZhouQi = zhouQi;
         liXianMuCai = Math.Min(zhouQi * FaMuChangChanNeng, KongJian(muCaiShuLiang, FaMuChangKuCun_Max) + KongJian(muCaiShuLiang_LiXian, MuCaiShuLiang_LiXian_Max));
         liXianKuangShi = Math.Min(zhouQi * KuangShiChangChanNeng, KongJian(kuangShiShuLiang, KuangShiChangKuCun_Max) + KongJian(kuangShiShuLiang_LiXian, KuangShiShuLiang_LiXian_Max));
     }
@@ -264,10 +273,16 @@ public class ShengChanDataModel
         liXianMuCai = 0;
         liXianKuangShi = 0;
         //已发放，下次离线重新记时
-        ziYuanLiXianTime = 0;
-        ObscuredPrefs.SetLong("ZiYuanLiXianTime_Key", ziYuanLiXianTime);
+        if (liXianZhouQi > 0)
+        {
+            ziYuanLiXianTime = 0;
+        }
+        liXianZhouQi = 0;
         Save();
     }
+
+    //一个生产周期的秒数
+    private float ZhouQi { get { return shengChanJianGe * ShengMingShuDate.GetIntance().ZiYuanCD; } }
 
     private long KongJian(long shuLiang, long max)
     {

@@ -1,20 +1,20 @@
-using System.Reflection;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
 // Issue 8: the home and production data (ShengChanDataModel) driven by ShengChanDataController.
 public class ShengChanTests
 {
-    // A new player on the map, with production loaded as ShuJuDate.LoadOldDate does after login: LoadShengChanDate,
+    // The player on the map, with production loaded as ShuJuDate.LoadOldDate does after login: LoadShengChanDate,
     // and production from LoadOver one second later. The server gives the time.
-    static ShengChanDataModel OnTheMap()
+    static ShengChanDataModel OnTheMap(bool fresh = true)
     {
-        TestGame.Fresh();
+        if (fresh) TestGame.Fresh();
         TestGame.Server();
         TestGame.Load("Level");
         ShengChanDataController.Instance.LoadShengChanDate();
-        TestGame.Load("Level_GuanKa");
         Assert.True(TestGame.Until(() => ShengChanDataModel.GetInstance().IsLoadOver && TimeGetter.Instance.Time > 0));
+        TestGame.Load("Level_GuanKa");
         return ShengChanDataModel.GetInstance();
     }
 
@@ -28,14 +28,14 @@ public class ShengChanTests
         m.AddRenKou_KuangShi(1);
     }
 
-    // The app in the background for a while: no frames run and the server's clock moves on.
-    static void Away(long ms)
+    // The game closed and started again after ms: the close time that the game stored lies ms back. The map grants
+    // what was made in between when it starts (XuanZeGuanKa.Start -> HouTaiLiXianZiYuan).
+    static ShengChanDataModel Away(long ms)
     {
-        Engine.Pause(true);
-        FieldInfo time = typeof(TimeGetter).GetField("time", BindingFlags.Instance | BindingFlags.NonPublic);
-        time.SetValue(TimeGetter.Instance, (long)time.GetValue(TimeGetter.Instance) + ms);
-        Engine.Pause(false);
-        TestGame.Frames(10);
+        Engine.Quit();
+        ObscuredPrefs.SetLong("ZiYuanLiXianTime_Key", ObscuredPrefs.GetLong("ZiYuanLiXianTime_Key", 0) - ms);
+        TestGame.Restart();
+        return OnTheMap(false);
     }
 
     [Fact]
@@ -88,7 +88,7 @@ public class ShengChanTests
         Workers(m);
         long wood = m.MuCaiShuLiang, ore = m.KuangShiShuLiang;
 
-        Away(120000);   // 24 cycles
+        m = Away(120000);   // 24 cycles
         Assert.InRange(m.MuCaiShuLiang - wood, 24 * 20, 25 * 20);
         Assert.InRange(m.KuangShiShuLiang - ore, 24 * 10, 25 * 10);
         Assert.True(TestGame.Field<GameObject>(LiXianZiYuanUIManager.Instens, "liXianUIGO").activeSelf);
@@ -106,7 +106,7 @@ public class ShengChanTests
         long max = m.FaMuChangKuCun_Max;
         m.AddMuCaiShuLiang(max - 1000 - m.MuCaiShuLiang);
 
-        Away(86400000);
+        m = Away(86400000);
         Assert.Equal(max, m.MuCaiShuLiang);
         Assert.Equal(m.MuCaiShuLiang_LiXian_Max, m.MuCaiShuLiang_LiXian);
 
