@@ -6,7 +6,7 @@ using Xunit;
 public class HostTests
 {
     // The README's example, typed into the host: a new player from registration to a tap on the demon.
-    [Fact(Skip = "until the boot scene's pools have their data (Resources/Scenes/Level.json, scdm)")]
+    [Fact]
     public void ExampleTakesANewPlayerFromRegistrationToATapOnTheDemon()
     {
         TestGame.Fresh();
