@@ -1501,6 +1501,7 @@ public class ShenQiBaoShiDateModel : MonoBehaviour
 		// fails and the gem stays in the bag.
 		if (AddBaoShiSuiPian(GetFenJieSuiPianShu(baoShi)))
 		{
+			MoShiKuManager.Instens.AddMoShiShuLiang((long)GetFenJieMoShiShu(baoShi));
 			baoShiTongJi.baoShiShu_FenJie++;
 			string value = JsonUtility.ToJson(baoShiTongJi);
 			ES2.Save(value, baoShiTongJiKey);

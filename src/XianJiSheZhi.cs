@@ -10,7 +10,7 @@ public class XianJiSheZhi : MonoBehaviour
 
     public InputField shuRuKuang;
 
-    private void Enable()
+    private void OnEnable()
     {
         shuRuKuang.text = baoShiUI.XianJiName;
     }

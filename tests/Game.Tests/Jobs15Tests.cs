@@ -356,4 +356,257 @@ public class Jobs15Tests
         Assert.Equal(2, jiNeng[1].JiNengLevel);
         Assert.Equal(20, MoShiKuManager.Instens.MoShiShuLiang);
     }
+
+    // J37: a piece at level 10 has its first socket open (the second opens at 100); the socket opens the inlay panel
+    // listing the hero's gems of the piece's grade; the chosen gem goes in and adds its bonus to the piece's larger
+    // stat; a tap on the filled socket takes it out again.
+    [Fact]
+    public void GemInlaidIntoAnOpenSocketAndTakenOut()
+    {
+        Map(11);
+        ZhuangBei zhuangBei = ZhuangBeiPool.Instens.Hero01ZhuangBei[0];
+        zhuangBei.LevelUP(10);
+        ShenQiBaoShiClass gem = Gem(0, zhuangBei.PinJie, BaoShiXiYouDu.XiYou, 3);
+        long hp = zhuangBei.HpUp, damage = zhuangBei.DamageUp;
+        Open<ZhuangBeiManager>("ZhuangBeiManager");
+        BaoShiDongUI dong = On<BaoShiDongUI>("Dong0");
+        Assert.False(TestGame.Field<Button>(On<BaoShiDongUI>("Dong1"), "myButton").interactable);
+        Assert.Equal("100", On<BaoShiDongUI>("Dong1").jieSuoText.text);
+
+        Press(dong, "myButton");
+        TestGame.Frames(1);
+        BaoShiXiangQianManager xiangQian = BaoShiXiangQianManager.Instens;
+        Assert.True(xiangQian.gameObject.activeSelf);
+        BaoShiIconXiangQian icon = Assert.Single(UnityEngine.Object.FindObjectsOfType<BaoShiIconXiangQian>());
+        Press(icon, "myButton");
+        Assert.Equal(Gems.GetBaoShiName(gem), xiangQian.baoShiNameText.text);
+        Press(xiangQian, "xiangQianButton");
+        Assert.False(xiangQian.gameObject.activeSelf);
+        Assert.True(gem.isZhuangBei);
+        Assert.Same(gem, zhuangBei.GetDongBaoShi(0));
+        Assert.Equal((long)Gems.GetBaoShiJiaCheng(gem), Math.Max(zhuangBei.HpUp - hp, zhuangBei.DamageUp - damage));
+
+        Press(dong, "myButton");
+        Assert.False(gem.isZhuangBei);
+        Assert.Equal(0u, zhuangBei.GetDongBaoShi(0).baoShiLevel);
+        Assert.Equal(damage, zhuangBei.DamageUp);
+    }
+
+    // J37: an inlaid gem is listed again from another socket (open at level 100); there it rises a level for
+    // (grade+1)*(rarity+1)^2*(colour+1)*level shards (a rare gem below level 80 always succeeds), refused while they
+    // are short; it can't be broken down while inlaid; the inlay is saved.
+    [Fact]
+    public void InlaidGemLevelledNotBrokenDownAndSaved()
+    {
+        Map(11, 10000, 10000);
+        ZhuangBei zhuangBei = ZhuangBeiPool.Instens.Hero01ZhuangBei[0];
+        zhuangBei.LevelUP(10);
+        ShenQiBaoShiClass gem = Gem(0, zhuangBei.PinJie, BaoShiXiYouDu.XiYou, 3);
+        Open<ZhuangBeiManager>("ZhuangBeiManager");
+        Press(On<BaoShiDongUI>("Dong0"), "myButton");
+        TestGame.Frames(1);
+        BaoShiXiangQianManager xiangQian = BaoShiXiangQianManager.Instens;
+        Press(UnityEngine.Object.FindObjectOfType<BaoShiIconXiangQian>(), "myButton");
+        Press(xiangQian, "xiangQianButton");
+
+        for (int i = 0; i < 9; i++) Assert.True(zhuangBei.DuanZao());
+        zhuangBei.LevelUP(90);
+        ZhuangBeiManager.Instens.GengXinXinXi();
+        Assert.True(TestGame.Field<Button>(On<BaoShiDongUI>("Dong1"), "myButton").interactable);
+        Press(On<BaoShiDongUI>("Dong1"), "myButton");
+        TestGame.Frames(1);
+        Press(UnityEngine.Object.FindObjectOfType<BaoShiIconXiangQian>(), "myButton");
+        Assert.True(xiangQian.yiXiangQianGO.activeSelf);
+        ulong cost = (zhuangBei.PinJie + 1) * 9 * 3;
+        Assert.Equal("-" + cost, xiangQian.levelUpNeedSuiPianText.text);
+        xiangQian.BaoShiLevelUp();
+        Assert.Equal("宝石碎片或者魔石不足！", CuoWu());
+        Gems.AddBaoShiSuiPian(cost + 5);
+        xiangQian.BaoShiLevelUp();
+        Assert.Equal(4u, gem.baoShiLevel);
+        Assert.Equal(5ul, Gems.BaoShiSuiPian);
+        xiangQian.OpenQueRenFenJieUI();
+        Assert.Equal("该宝石正在装备中，不能分解！", CuoWu());
+        Assert.False(xiangQian.QueRenFenJieUIGO.activeSelf);
+
+        TestGame.Restart();
+        TestGame.Server();
+        TestGame.Load("Level");
+        Assert.True(TestGame.Until(() => TimeGetter.Instance.Time != -1));
+        ShuJuDate.Instance.LoadGame();
+        ShenQiBaoShiClass saved = ZhuangBeiPool.Instens.Hero01ZhuangBei[0].GetDongBaoShi(0);
+        Assert.Equal(gem.baoShiID, saved.baoShiID);
+        Assert.Equal(4u, saved.baoShiLevel);
+        Assert.True(saved.isZhuangBei);
+    }
+
+    // J38: the hero's gem bag shows its gems in the grid; a chosen common gem rises a level (always) for its shards;
+    // a gem broken down gives half its shard value; the one-click breakdown breaks the ticked rarities but the inlaid
+    // gems, and with nothing of those rarities left says so.
+    [Fact]
+    public void HerosGemsLevelledBrokenDownAndBrokenDownByRarity()
+    {
+        Map(11);
+        ShenQiBaoShiClass puTong = Gem(0, 1, BaoShiXiYouDu.PuTong, 2);
+        ShenQiBaoShiClass jingZhi = Gem(0, 1, BaoShiXiYouDu.JingZhi, 2);
+        ShenQiBaoShiClass inlaid = Gem(0, 1, BaoShiXiYouDu.JingZhi, 1);
+        Gems.XiangQianBaoShi(inlaid, true, new[] { 1, 0 });
+        BaoShiShuXingManager manager = Open<BaoShiShuXingManager>("BaoShiShuXingManager");
+        TestGame.Frames(1);
+        Assert.Equal("3/200", manager.baoShiRongLiangText.text);
+        Assert.Equal("红宝石袋", manager.taiTouText.text);
+        BaoShiGeZi geZi = UnityEngine.Object.FindObjectsOfType<BaoShiGeZi>().First(g => TestGame.Field<ShenQiBaoShiClass>(g.BaoShiIcon, "baoShiClass") == puTong);
+
+        Press(geZi.BaoShiIcon, "myButton");
+        Assert.Equal("-4", manager.baoShiNeedSuiPianText.text);
+        Assert.Equal("100.00%", manager.chengGongLvText.text);
+        Gems.AddBaoShiSuiPian(4);
+        manager.BaoShiLevelUp();
+        Assert.Equal(3u, puTong.baoShiLevel);
+        Assert.Equal("0", manager.suiPianShuText.text);
+
+        manager.OpenQueRenFenJieUI();
+        Assert.Equal("+3", manager.queRenSuiPianText.text);
+        manager.FenJieBaoShi();
+        Assert.Equal(3ul, Gems.BaoShiSuiPian);
+        Assert.Equal("2/200", manager.baoShiRongLiangText.text);
+
+        manager.OpenYiJianFenJie();
+        TestGame.Frames(1);
+        YiJianFenJieUI yiJian = TestGame.Live<YiJianFenJieUI>();
+        yiJian.toggles[1].isOn = true;
+        yiJian.SetXiYouDu(1);
+        Assert.Equal("+8", yiJian.suiPianText.text);
+        Press(yiJian, "fenJieButton");
+        Assert.Equal(11ul, Gems.BaoShiSuiPian);
+        Assert.Equal(new[] { inlaid }, Gems.Hero01BaoShiList);
+        Assert.False(yiJian.gameObject.activeSelf);
+
+        manager.OpenYiJianFenJie();
+        Press(yiJian, "fenJieButton");
+        Assert.Equal("没有特定稀有度的宝石可以分解！", CuoWu());
+    }
+
+    // J38: an ancient gem broken down gives the magic stones its panel promises, 10*(grade+1)*(colour+1)*level/2, as
+    // well as its shards.
+    [Fact]
+    public void AncientGemBrokenDownGivesItsMagicStones()
+    {
+        Map(11);
+        ShenQiBaoShiClass yuanGu = Gem(0, 1, BaoShiXiYouDu.YuanGu, 3);
+        BaoShiShuXingManager manager = Open<BaoShiShuXingManager>("BaoShiShuXingManager");
+        TestGame.Frames(1);
+        Press(UnityEngine.Object.FindObjectsOfType<BaoShiGeZi>().First(g => g.BaoShiIcon.gameObject.activeSelf).BaoShiIcon, "myButton");
+        manager.OpenQueRenFenJieUI();
+        Assert.Equal("+30", manager.queRenMoShiText.text);
+        manager.FenJieBaoShi();
+        Assert.Equal(30, MoShiKuManager.Instens.MoShiShuLiang);
+        Assert.Equal(2ul * 36 * 3 / 2, Gems.BaoShiSuiPian);
+    }
+
+    // J39: a dig on the cave's floor costs 1000*(floor+1)^3 wood and 850*(floor+1)^3 ore and one of the day's 20
+    // stamina, and shows the gem found, which is kept in its colour's bag, broken down for shards, or dropped.
+    [Fact]
+    public void CaveFloorDugForGemsKeptBrokenDownAndDropped()
+    {
+        Map(11, 90000, 90000, 0, 2);
+        DiXiaChengUIManager dong = Open<DiXiaChengUIManager>("DiXiaChengUIManager");
+        Assert.Equal("20/20", dong.tiLiText.text);
+        WaDaoBaoShiUI wa = On<WaDaoBaoShiUI>("WaDaoBaoShiUI");
+        Func<int> bags = () => Gems.Hero01BaoShiList.Count + Gems.Hero02BaoShiList.Count + Gems.Hero03BaoShiList.Count
+            + Gems.Hero04BaoShiList.Count + Gems.Hero05BaoShiList.Count + Gems.Hero06BaoShiList.Count;
+
+        Dig(dong);
+        Assert.Equal("19/20", dong.tiLiText.text);
+        Assert.Equal("第一层挖到宝石", wa.BiaoTiNameText.text);
+        Press(wa, "ShouQiButton");
+        Assert.False(wa.gameObject.activeSelf);
+        Assert.Equal(1, bags());
+
+        ShenQiBaoShiClass gem = Dig(dong);
+        ulong suiPian = Gems.GetFenJieSuiPianShu(gem);
+        Press(wa, "FenJieButton");
+        if (dong.queRenFenJieGO.activeSelf) dong.QueDingFenJie();
+        Assert.False(wa.gameObject.activeSelf);
+        Assert.Equal(suiPian, Gems.BaoShiSuiPian);
+        Assert.Equal(1, bags());
+
+        gem = Dig(dong);
+        Press(wa, "GuanBiButton");
+        Assert.True(dong.queRenDiuQiGO.activeSelf);
+        dong.DiuDiaoBaoShi();
+        Assert.True(Toast(Gems.GetBaoShiName(gem) + "已被丢弃！"));
+        Assert.False(wa.gameObject.activeSelf);
+        Assert.Equal(1, bags());
+        Assert.Equal(17, 20 - Gems.BaoShiDongTiLi);
+    }
+
+    // A dig on the current floor's button, charged for that floor; the gem shown.
+    static ShenQiBaoShiClass Dig(DiXiaChengUIManager dong)
+    {
+        int ceng = dong.DangQianCengJi;
+        long muCai = ShengChanDataModel.GetInstance().MuCaiShuLiang, kuangShi = ShengChanDataModel.GetInstance().KuangShiShuLiang;
+        Press(On<BaoShiDongCengUI>("Ceng" + ceng), "myButton");
+        Assert.Equal(muCai - 1000L * (ceng + 1) * (ceng + 1) * (ceng + 1), ShengChanDataModel.GetInstance().MuCaiShuLiang);
+        Assert.Equal(kuangShi - 850L * (ceng + 1) * (ceng + 1) * (ceng + 1), ShengChanDataModel.GetInstance().KuangShiShuLiang);
+        Assert.True(dong.DangQianCengJi == ceng + 1 || dong.DangQianCengJi == 0);
+        TestGame.Frames(1);
+        return TestGame.Field<ShenQiBaoShiClass>(dong, "baoShi");
+    }
+
+    // J39: each dig goes a floor deeper (90 % on the first) or back to the top; after the day's 20 digs the cave refuses
+    // and charges nothing, and the way back up is closed; the stamina comes back at the day's reset.
+    [Fact]
+    public void CaveStaminaRunsOutAfterTwentyDigsUntilTheDaysReset()
+    {
+        Map(11, 90000, 90000, 0, 2);
+        DiXiaChengUIManager dong = Open<DiXiaChengUIManager>("DiXiaChengUIManager");
+        int deeper = 0;
+        for (int i = 0; i < 20; i++)
+        {
+            Dig(dong);
+            if (dong.DangQianCengJi == 1) deeper++;
+            dong.FanHuiDiYiCeng();
+        }
+        Assert.InRange(deeper, 1, 20);
+        Assert.Equal(90000 - 20 * 1000, Scdm.MuCaiShuLiang);
+        Assert.Equal("0/20", dong.tiLiText.text);
+
+        Press(On<BaoShiDongCengUI>("Ceng0"), "myButton");
+        Assert.Equal("宝石精灵体力不足！明天再来吧！", CuoWu());
+        Assert.Equal(90000 - 20 * 1000, Scdm.MuCaiShuLiang);
+        dong.OpenFanHuiUI(true);
+        Assert.Equal("宝石精灵正在睡美容觉，请勿打扰！", CuoWu());
+        Assert.True(On<BaoShiDongCengUI>("Ceng0").zheZhaoGo.activeSelf);
+
+        FieldInfo time = typeof(TimeGetter).GetField("time", BindingFlags.Instance | BindingFlags.NonPublic);
+        time.SetValue(TimeGetter.Instance, Gems.BaoShiDongChongZhiTime);
+        XuanZeGuanKa.Instens.OpenCloseUI(dong.gameObject);
+        XuanZeGuanKa.Instens.OpenCloseUI(dong.gameObject);
+        Assert.Equal("20/20", dong.tiLiText.text);
+        Dig(dong);
+        Assert.Equal("19/20", dong.tiLiText.text);
+    }
+
+    // J39: the sacrifice's name typed in its panel is kept; the panel opened again on a later visit shows it, so closing
+    // it unchanged keeps the name.
+    [Fact]
+    public void SacrificesNameKeptWhenItsPanelIsClosedAgain()
+    {
+        Map(11);
+        DiXiaChengUIManager dong = Open<DiXiaChengUIManager>("DiXiaChengUIManager");
+        dong.OpenXianJiSheZhi();
+        XianJiSheZhi xianJi = On<XianJiSheZhi>("XianJiSheZhi");
+        xianJi.shuRuKuang.text = "阿宝";
+        xianJi.CloseUI();
+        Assert.Equal("阿宝", dong.XianJiName);
+
+        TestGame.Load("Level_GuanKa");
+        dong = Open<DiXiaChengUIManager>("DiXiaChengUIManager");
+        dong.OpenXianJiSheZhi();
+        xianJi = On<XianJiSheZhi>("XianJiSheZhi");
+        Assert.Equal("阿宝", xianJi.shuRuKuang.text);
+        xianJi.CloseUI();
+        Assert.Equal("阿宝", dong.XianJiName);
+    }
 }
