@@ -15,11 +15,10 @@ public class Jobs15Tests
     static string CuoWu() => TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text;
     static bool Toast(string s) => UnityEngine.Object.FindObjectsOfType<UI_TiShi>().Any(t => TestGame.Field<Text>(t, "tiShiText").text == s);
     static T On<T>(string name) where T : Component => Scenes.Object(name).GetComponent<T>();
-    static string Text(object script, string field) => TestGame.Field<Text>(script, field).text;
     static void Press(object script, string button) => TestGame.Field<Button>(script, button).onClick.Invoke();
 
-    // A player with a save of its own on this device, the server's clock known, on the map with the stage reached;
-    // the save holds the wood and ore (storage of that level) and the diamonds; save writes more of it before loading.
+    // A player with a save of its own on this device, the server's clock known, on the map with the stage reached; the
+    // save holds the wood and ore (the yard and the mine at level cangKu) and the diamonds; save writes more before it loads.
     static void Map(int stage, long muCai = 0, long kuangShi = 0, int zuanShi = 0, int cangKu = 0, Action save = null)
     {
         TestGame.Fresh();
@@ -32,7 +31,8 @@ public class Jobs15Tests
         ObscuredPrefs.SetLong("KuangShiShuLiang_Key", kuangShi);
         save?.Invoke();
         ShuJuDate.Instance.LoadGame();
-        Assert.True(TestGame.Until(() => Scdm.IsLoadOver));
+        TestGame.Frames(31);
+        Assert.True(Scdm.IsLoadOver);
         Pdm.SetLevel(stage);
         Pdm.AddZuanShi(zuanShi);
         TestGame.Load("Level_GuanKa");
@@ -71,7 +71,7 @@ public class Jobs15Tests
         Assert.Equal("物资不足!!", CuoWu());
         Assert.Equal(1, Scdm.JiaYuanLevel);
 
-        ZiYuanUI_ShengChan faMu = Open<ZiYuanUI_ShengChan>("ZiYuanUI_ShengChan");
+        ZiYuanUI_ShengChan faMu = Open<ZiYuanUI_ShengChan>("FaMuChangUI");
         faMu.AddYuanGong(1);
         Assert.Equal("宿舍人口已上限！！", CuoWu());
         Assert.Equal(0, Scdm.RenKou_FaMuChang);
