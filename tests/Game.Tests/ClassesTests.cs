@@ -18,7 +18,8 @@ public class ClassesTests
         ui.MyButton.onClick.Invoke();
     }
 
-    // J1/J2: a registered account's save is loaded by ChuangJianPlayer after the next login.
+    // J1/J2: after a login ChuangJianPlayer loads the account's save: a new account goes on to the nickname, a named one
+    // to the title screen, with what was saved before.
     [Fact]
     public void LoginLoadsTheAccountsSave()
     {
@@ -26,8 +27,12 @@ public class ClassesTests
         TestGame.Server();
         TestGame.Load("Level");
         SendAccount(TestGame.Live<ZhuCeUI>(), "saver@example.com", "secret123");
-        // A new account goes on to the nickname screen.
         Assert.True(TestGame.Until(() => TestGame.Live<SheZhiNiCheng>() != null));
+        TestGame.Frames(1);
+        var niCheng = TestGame.Live<SheZhiNiCheng>();
+        TestGame.Field<InputField>(niCheng, "inputField").text = "Xiaoming";
+        TestGame.Field<Button>(niCheng, "button").onClick.Invoke();
+        Assert.True(TestGame.Until(() => SceneManager.GetActiveScene().name == "Level_00"), Hint());
         PlayerDataModel.GetInstance().AddZuanShi(123);
         ShuJuDate.Instance.SaveGame();
 
@@ -37,8 +42,8 @@ public class ClassesTests
         Assert.Equal(0, PlayerDataModel.GetInstance().BaoShi);
         SendAccount(TestGame.Live<DengLuUI>(), "saver@example.com", "secret123");
 
-        Assert.True(TestGame.Until(() => PlayerDataModel.GetInstance().BaoShi == 123));
-        Assert.True(PlayerData.GetInstance().DateLoadLeiXing);
+        Assert.True(TestGame.Until(() => SceneManager.GetActiveScene().name == "Level_00"));
+        Assert.Equal(123, PlayerDataModel.GetInstance().BaoShi);
     }
 
     // J7: when the last hero falls on an elite stage, the defeat opens GameGUI's game-over screen a second later.
@@ -53,6 +58,7 @@ public class ClassesTests
         PlayerDataModel.GetInstance().LoadLevel_Int = 1;
         PlayerDataModel.GetInstance().SetGameNanDu(1);
         PlayerDataModel.GetInstance().SaveLoadLevel();
+        PlayerPrefs.SetInt("DuiBai_Key", 1); // past the first battle's tutorial, which pauses the game
         TestGame.Load("Level_Loading");
         TestGame.Frames(2);
         Assert.Equal("Level_01", SceneManager.GetActiveScene().name);
