@@ -56,7 +56,8 @@ public static class Program
                 else if (w[0] == "screen") Screen(output);
                 else if (w[0] == "click") Click(w[1], w.Length > 2 ? w[2] : null);
                 else if (w[0] == "type") Type(w[1], w.Length > 2 ? w[2] : "");
-                else output.WriteLine("? click Class.Method [argument] | type Class.field text | frames N | screen | quit");
+                else if (w[0] == "touch" || w[0] == "leave") Touch(w[1], w[2], w[0] == "touch");
+                else output.WriteLine("? click Class.Method [argument] | type Class.field text | touch/leave Class Tag-or-object | frames N | screen | quit");
             }
             catch (Exception e) { output.WriteLine("? " + e.Message); }
         }
@@ -130,6 +131,14 @@ public static class Program
         if (field is InputField input) Play(() => input.text = text);
         else if (field is Toggle toggle) Play(() => toggle.isOn = text == "on");
         else throw new ArgumentException(target + " is no InputField or Toggle");
+    }
+
+    // The player drags the map so that an object (the first live one of that tag, or the object of that name) comes onto the
+    // live script's object (touch) or off it (leave), e.g. the cave's reticle: touch MoShiKu_Player GuaiWu.
+    static void Touch(string target, string other, bool enter)
+    {
+        GameObject go = GameObject.FindWithTag(other) ?? Scenes.Object(other) ?? throw new ArgumentException("no object " + other);
+        Scenes.Touch(Live(target).Item1.gameObject, go, enter);
     }
 
     // The live script of that class (that class itself before its subclasses), and the member named after the dot.

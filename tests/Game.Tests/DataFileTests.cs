@@ -38,7 +38,7 @@ public class DataFileTests
 
     // A floor of the magic cave: its monsters take their name and HP from MoShiKu/MoShiKuGuaiDate (entry 0: 史莱姆,
     // HP 100 / 300 / 1000 by rarity; on floor 1 HPMax is HP * (rarity + 1)).
-    [Fact(Skip = "until the host's Level_MoShiKu has ShengWuPool's prefabs and spawn points (requests-host.md)")]
+    [Fact]
     public void AMagicCaveFloorSpawnsMonstersWithTheDataOfItsFile()
     {
         TestGame.Fresh();
