@@ -223,7 +223,10 @@ public class MoShiKuChongWu : MonoBehaviour
                         {
                             j += Time.deltaTime;
                             jiNengImage.fillAmount = j / chongWu.JiNengCD;
-                            if (j >= chongWu.JiNengCD)
+                            // This frame's hit may have killed the one creature in range: the skill
+                            // waits for a target.
+                            fanWeiNeiConst = MoShiKuManager.Instens.MoShiKuShengWu.Count;
+                            if (j >= chongWu.JiNengCD && (zhuGongConst > 0 || fanWeiNeiConst > 0))
                             {
                                 j = 0;
                                 ShiFangJiNeng();

@@ -1297,9 +1297,9 @@ public class MoShiKuManager : MonoBehaviour
             isPaiQian = true;
             ES2.Save(isPaiQian, isPaiQianKey);
 
-            // The saved payout is the raw paiQianShouYi field, fixed at the moment of dispatch. It
-            // is not the PaiQianShouYi property, which scales by tower level and guard count.
-            shouYi_Save = paiQianShouYi;
+            // The saved payout is the one the dispatch panel shows, fixed at the moment of dispatch:
+            // PaiQianShouYi scales by tower level and guard count.
+            shouYi_Save = PaiQianShouYi;
             ES2.Save(shouYi_Save, paiQianShouYiKey);
 
             // The end time is now plus 3,600,000 ms. For example, a Time of 1,000,000 gives an end

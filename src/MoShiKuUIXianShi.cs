@@ -418,6 +418,7 @@ public class MoShiKuUIXianShi : MonoBehaviour
     private void ChuangJianRenWu()
     {
         renWuShu = 0;
+        IsRenWuWanCheng = false;
         // 待任务完成数据
         float zuoBiao_Y = 0;
         MoShiKuManager.Instens.SetMaoXianChengGongBool(false);
@@ -557,8 +558,8 @@ public class MoShiKuUIXianShi : MonoBehaviour
             }
         }
        
-        // IsRenWuWanCheng latches so the boss is summoned once per floor; it is reset only by
-        // GameStart.
+        // IsRenWuWanCheng latches so the boss is summoned once per floor; GameStart and each new
+        // floor's task reset it.
         if (Instens.RenWuShu>= Instens.RenWuMax &&!isGameOver && !IsRenWuWanCheng)
         {
             IsRenWuWanCheng = true;

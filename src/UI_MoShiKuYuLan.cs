@@ -446,9 +446,10 @@ public class UI_MoShiKuYuLan : MonoBehaviour
         //冒险
         maoXianButton.onClick.AddListener(QuMaoXian);
 
-        // Listeners are added only in Start, so they are never registered twice. The shuoMing,
-        // paiQian and quXiaoPaiQian buttons get no listener here.
+        // Listeners are added only in Start, so they are never registered twice.
         gouMaiTiLiButton.onClick.AddListener(GouMaiTiLi);
+        paiQianButton.onClick.AddListener(PaiQian);
+        quXiaoPaiQianButton.onClick.AddListener(QuXiaoPaiQian);
 
         #endregion
 
