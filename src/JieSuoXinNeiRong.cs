@@ -75,10 +75,10 @@ public class JieSuoXinNeiRong : MonoBehaviour
         this.UI_JieSuoNeiRongGO.SetActive(false);
     }
 
-    private void Start()
+    private void Awake()
     {
-        // The saved step must be loaded before the first check. OnEnable also runs before Start,
-        // and at that point it sees step 0.
+        // The saved step must be loaded before the first check, which OnEnable makes right after
+        // Awake.
         jieSuoNeiRong = ObscuredPrefs.GetInt("JieSuoNeiRong_Key", 0);
         OpenJieSuoNeiRong();
     }
