@@ -20,8 +20,7 @@ public class SMShopManager : MonoBehaviour {
     private Text duiBaiText;
 
     /// <summary>
-    /// Goods at indices 0 to 5 are always shown on a reset; any further item appears only when it
-    /// is the stored random pick.
+    /// Goods below index 5 are always shown; from index 5 on, only the stored random pick appears.
     /// </summary>
     private const int suiJiIdMin = 5;
     [SerializeField]
@@ -99,9 +98,9 @@ public class SMShopManager : MonoBehaviour {
             // random pick is shown again.
             if (TimeGetter.Instance.Time >= chongZhiTime)		//重置启球商店
             {
-                ChongZhiShangDian();
-                // Resets the stored shop state after the goods have been reset.
+                // Resets the stored shop state first, so the goods read the new day's stock and pick.
                 PlayerDataModel.GetInstance().ChongZhiQiQiuShangPin();
+                ChongZhiShangDian();
             }
             else
             {
@@ -127,9 +126,7 @@ public class SMShopManager : MonoBehaviour {
             suiJiShangPinInt = PlayerDataModel.GetInstance().QiQiuSuiJiShangPinID;
             for (int i = 0; i < suoYouShangPin.Length; i++)
             {
-                // Uses the 0-to-5 cutoff from suiJiIdMin, while JiHuoSuiJiShangPin hard-codes 4,
-                // so index 5 shows after a reset but not on a plain reload.
-                if (i <= suiJiIdMin || i == suiJiShangPinInt)
+                if (i < suiJiIdMin || i == suiJiShangPinInt)
                 {
                     suoYouShangPin[i].SetActive(true);
                     suoYouShangPin[i].GetComponent<SMShopShangPin>().ChongZhi();

@@ -147,6 +147,7 @@ public class SMShopShangPin : MonoBehaviour
     public void ChongZhi()
     {
         kuCun = PlayerDataModel.GetInstance().QiQiuShangPinKuCun[shangPinID];
+        GengXinXiXi();
     }
 
     /// <summary>

@@ -225,4 +225,294 @@ public class Jobs14Tests
         Assert.Equal(200, Pdm.BaoShi);
         Assert.Equal(0, SkinIcon(1).PiFu.Level);
     }
+    // The app opened again and the same account logged in (the save stored by the game's save timer first).
+    static void LogInAgain()
+    {
+        string zhangHao = ShuJuDate.Instance.PlayerZhangHao;
+        ShuJuDate.Instance.SaveGame();
+        TestGame.Restart();
+        TestGame.Server();
+        TestGame.Load("Level");
+        DengLuUI ui = TestGame.Live<DengLuUI>();
+        Assert.True(TestGame.Until(() => TimeGetter.Instance.Time != -1 && ui.YanZhengMaText.text.Length == 4));
+        ui.ZhangHaoIF.text = zhangHao;
+        ui.MiMaIF.text = "secret123";
+        ui.YanZhengMaIF.text = ui.YanZhengMaText.text;
+        ui.MyButton.onClick.Invoke();
+        Assert.True(TestGame.Until(() => Scenes.Object("SheZhiNiCheng").activeInHierarchy));
+        TestGame.Load("Level_GuanKa");
+        TestGame.Frames(1);
+    }
+
+    // A panel closed and opened again (its OnEnable runs anew).
+    static void Reopen(string panel)
+    {
+        Scenes.Object(panel).SetActive(false);
+        Open(panel);
+    }
+
+    // J21: the stage achievement's three tiers are claimed in turn (10, 30, 50 diamonds); then it shows done and pays no
+    // more, also after a restart.
+    [Fact]
+    public void AchievementTiersClaimedInTurnUntilDone()
+    {
+        Map(() => Pdm.SetLevel(62));
+        Open("ChengJiu");
+        ChengJiu cj = On<ChengJiu>("ChengJiu04");
+        int baoShi = Pdm.BaoShi;
+        cj.OnClick();
+        cj.OnClick();
+        cj.OnClick();
+        Assert.Equal(baoShi + 90, Pdm.BaoShi);
+        Assert.Equal("已达成", cj.transform.Find("Button/Text").GetComponent<Text>().text);
+        cj.OnClick();
+        Assert.Equal(baoShi + 90, Pdm.BaoShi);
+
+        LogInAgain();
+        Open("ChengJiu");
+        cj = On<ChengJiu>("ChengJiu04");
+        cj.OnClick();
+        Assert.Equal(baoShi + 90, Pdm.BaoShi);
+        Assert.Equal(4u, ChengJiuPool.Instance.GetChengJiuLevel(4));
+    }
+
+    // J22: a chest opened with keys costs its keys and pays diamonds by its kind (wooden 1, golden 50, plain 1-50);
+    // short of keys it is refused; three chests show without the life tree; the daily reset closes them again.
+    [Fact]
+    public void ChestOpenedWithKeysUntilTheDailyReset()
+    {
+        Map(() => Pdm.AddYaoShi(15));
+        BaoZangManager m = Open("BaoZangManager").GetComponent<BaoZangManager>();
+        Button kaiQi = TestGame.Field<Button>(m, "kaiQiButton");
+        BaoXiangXuanZe[] chests = Enumerable.Range(0, 9).Select(i => On<BaoXiangXuanZe>("BaoXiang" + i)).ToArray();
+        Assert.Equal(3, chests.Count(c => c.gameObject.activeSelf));
+        uint kind = Pdm.DaoZeiBaoXiangLeiXingInt[0];
+        int baoShi = Pdm.BaoShi;
+
+        chests[0].OnClick();
+        kaiQi.onClick.Invoke();
+        Assert.Equal(5, Pdm.DaoZeiYaoShi);
+        Assert.True(chests[0].IsOpen);
+        Assert.Equal(1, Pdm.KaiXiangCiShu);
+        int zuanShi = Pdm.BaoShi - baoShi;
+        Assert.InRange(zuanShi, kind == 2 ? 50 : 1, kind == 1 ? 1 : 50);
+
+        chests[1].OnClick();
+        kaiQi.onClick.Invoke();
+        Assert.Equal("盗贼钥匙数量不足！！", CuoWu());
+        Assert.Equal(5, Pdm.DaoZeiYaoShi);
+        Assert.False(chests[1].IsOpen);
+
+        Later(TimeGetter.Instance.QiuYu());
+        Reopen("BaoZangManager");
+        Assert.False(chests[0].IsOpen);
+        Assert.True(TestGame.Field<Button>(chests[0], "myButton").interactable);
+    }
+
+    // J23: the ad for keys pays 10 keys up to the keys' cap (50); a life-tree member gets the reward with no ad shown, and
+    // the tree raises the cap.
+    [Fact]
+    public void KeysFromAnAdUpToTheCap()
+    {
+        Map(() => Pdm.AddYaoShi(45));
+        Open("FreeZuanShi");
+        FreeZuanShi keys = On<FreeZuanShi>("FreeYaoShi");
+        keys.GuanKanGuangGao();
+        Assert.Equal(50, Pdm.DaoZeiYaoShi);
+        Assert.True(Toast("获得盗贼钥匙+ 10枚"));
+        Assert.Equal(0f, Time.timeScale);
+        TestGame.Frames(2);
+        Assert.Equal(1, Pdm.KanGuangGaoCiShu);
+
+        XuanZeGuanKa.Instens.zhiFuShiJieShu();
+        Later(300000);
+        TestGame.Frames(1);
+        keys.GuanKanGuangGao();
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(2, Pdm.KanGuangGaoCiShu);
+        Assert.Equal(60, Pdm.DaoZeiYaoShi);
+    }
+
+    // J24: a diamond pack that would pass the diamond cap can't be bought: its button is off while smaller packs stay on.
+    [Fact]
+    public void DiamondPacksPastTheCapAreOff()
+    {
+        Map(() => Pdm.AddZuanShi(Pdm.BaoShi_Max - 1000));
+        ZuanShiShop shop = Open("ZuanShiShop").GetComponent<ZuanShiShop>();
+        TestGame.Frames(1);
+        Assert.True(TestGame.Field<Button>(shop, "zhiFuButton01").interactable);
+        Assert.True(TestGame.Field<Button>(shop, "zhiFuButton02").interactable);
+        Assert.False(TestGame.Field<Button>(shop, "zhiFuButton03").interactable);
+        Assert.False(TestGame.Field<Button>(shop, "zhiFuButton05").interactable);
+
+        Pdm.RemoveZuanShi(1000);
+        TestGame.Frames(1);
+        Assert.True(TestGame.Field<Button>(shop, "zhiFuButton03").interactable);
+        Assert.False(TestGame.Field<Button>(shop, "zhiFuButton06").interactable);
+    }
+
+    // J25: the life tree (set as a paid purchase sets it, by the store's handler) bears fruit once a day: 50 diamonds, then
+    // no fruit until the daily reset.
+    [Fact]
+    public void LifeTreeFruitOnceADay()
+    {
+        Map();
+        XuanZeGuanKa.Instens.zhiFuShiJieShu();
+        Open("ShengMingZhiShuUI");
+        Button guoShi = TestGame.Field<Button>(On<ShengMingZhiShu>("Shu"), "guoShiButton");
+        Assert.True(guoShi.gameObject.activeSelf);
+        int baoShi = Pdm.BaoShi;
+        guoShi.onClick.Invoke();
+        Assert.Equal(baoShi + 50, Pdm.BaoShi);
+        Assert.False(guoShi.gameObject.activeSelf);
+
+        TestGame.Load("Level_GuanKa");
+        Open("ShengMingZhiShuUI");
+        guoShi = TestGame.Field<Button>(On<ShengMingZhiShu>("Shu"), "guoShiButton");
+        Assert.False(guoShi.gameObject.activeSelf);
+        Later(TimeGetter.Instance.QiuYu() + 1);
+        TestGame.Load("Level_GuanKa");
+        Open("ShengMingZhiShuUI");
+        Assert.True(TestGame.Field<Button>(On<ShengMingZhiShu>("Shu"), "guoShiButton").gameObject.activeSelf);
+    }
+
+    // J25: the tree's options: the auto-replay delay steps within 1-10 s and is kept after a restart; the extra-reward
+    // switch shows for tree members only and flips.
+    [Fact]
+    public void LifeTreeOptions()
+    {
+        Map();
+        Open("ShengMingZhiShuUI").GetComponent<ShengMingZhiShuUI>().OpenSheZhi();
+        TestGame.Frames(1);
+        SheZhiZiDongTime time = On<SheZhiZiDongTime>("ZiDongTime");
+        for (int i = 0; i < 6; i++) time.SetTime(1);
+        Assert.Equal("10秒", time.text.text);
+        for (int i = 0; i < 12; i++) time.SetTime(-1);
+        Assert.Equal("1秒", time.text.text);
+        Assert.False(Scenes.Object("ZiDongGuangGao").activeSelf);
+
+        XuanZeGuanKa.Instens.zhiFuShiJieShu();
+        LogInAgain();
+        Open("ShengMingZhiShuUI").GetComponent<ShengMingZhiShuUI>().OpenSheZhi();
+        TestGame.Frames(1);
+        Assert.Equal(1f, ShengMingShuDate.GetIntance().ZiDongTime);
+        SheZhi_ZiDongGuangGao jiangLi = On<SheZhi_ZiDongGuangGao>("ZiDongGuangGao");
+        Assert.True(jiangLi.gameObject.activeSelf);
+        jiangLi.OnClick();
+        Assert.Equal("自动打开额外奖励:开", jiangLi.anNiuText.text);
+        Assert.True(ShengMingShuDate.GetIntance().IsZiDongJiangLi);
+    }
+
+    // J26: a long code is refused while the server's switch keeps long codes off; an empty field asks for a code; the code
+    // of a gift pack past its date is refused and pays nothing.
+    [Fact]
+    public void GiftCodesRefused()
+    {
+        Map();
+        DuiHuanLiBao duiHuan = Open("DuiHuanLiBao").GetComponent<DuiHuanLiBao>();
+        TestGame.Frames(5);
+        InputField input = TestGame.Field<InputField>(duiHuan, "inputField");
+        int baoShi = Pdm.BaoShi;
+        input.text = new string('0', 32);
+        duiHuan.LingQuLiBao();
+        Assert.Equal("礼包码错误！", CuoWu());
+        input.text = "";
+        duiHuan.LingQuLiBao();
+        Assert.Equal("请输入礼包码！", CuoWu());
+
+        // A pack of the pool, as the scene would hold one, whose date has passed.
+        var liBao = new GameObject("LiBao_GuoQi").AddComponent<LiBaoClass>();
+        foreach (var (f, v) in new (string, object)[] { ("liBaoDuiHuanMa", "GQ2020"), ("liBaoShuLiang", 100), ("guoQiTime", new[] { 2020, 1, 1 }) })
+            typeof(LiBaoClass).GetField(f, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(liBao, v);
+        TestGame.Field<System.Collections.Generic.List<LiBaoClass>>(LiBaoPool.Instens, "suoYouLiBao").Add(liBao);
+        input.text = "GQ2020";
+        duiHuan.LingQuLiBao();
+        Assert.Equal("兑换码已过期！！", CuoWu());
+        Assert.Equal(baoShi, Pdm.BaoShi);
+    }
+
+    // J27: five taps on the diamond shop's header open the supporters' panel; the server's list holds nothing for this
+    // player, so its button stays a refresh and a tap grants nothing.
+    [Fact]
+    public void SupportersRewardHoldsNoneForThePlayer()
+    {
+        Map();
+        Button taiTou = TestGame.Field<Button>(Open("ZuanShiShop").GetComponent<ZuanShiShop>(), "taiTouButton");
+        GameObject panel = Scenes.Object("ZhiChiManager");
+        for (int i = 0; i < 4; i++) taiTou.onClick.Invoke();
+        Assert.False(panel.activeSelf);
+        taiTou.onClick.Invoke();
+        Assert.True(panel.activeSelf);
+
+        ZhiChiManager zhiChi = panel.GetComponent<ZhiChiManager>();
+        Assert.True(TestGame.Until(() => zhiChi.lingQuButton.interactable));
+        Assert.Equal("刷新", zhiChi.buttonText.text);
+        int baoShi = Pdm.BaoShi;
+        zhiChi.lingQuButton.onClick.Invoke();
+        Assert.True(TestGame.Until(() => zhiChi.lingQuButton.interactable));
+        Assert.Equal("刷新", zhiChi.buttonText.text);
+        Assert.Equal(baoShi, Pdm.BaoShi);
+        Assert.True(zhiChi.zhiFuUI.activeSelf);
+    }
+
+    // J31: the mystery shop is on the map past stage 49 only; a good bought costs its price, pays and takes one from the
+    // day's stock; sold out it is refused; wood past the yard's stock asks first, then pays on the confirm.
+    [Fact]
+    public void MysteryShopSellsFromTheDaysStock()
+    {
+        Map(() => Pdm.SetLevel(49));
+        Assert.False(TestGame.Field<GameObject>(TestGame.Live<ShenMiShopDian>(), "shenMiShopGO").activeSelf);
+        Pdm.SetLevel(50);
+        TestGame.Load("Level_GuanKa");
+        TestGame.Frames(1);
+        Assert.True(TestGame.Field<GameObject>(TestGame.Live<ShenMiShopDian>(), "shenMiShopGO").activeSelf);
+
+        Pdm.AddZuanShi(500);
+        Open("SMShopManager");
+        TestGame.Frames(1);
+        SMShopShangPin feng = On<SMShopShangPin>("ShangPin03");
+        Button gouMai = TestGame.Field<Button>(feng, "gouMaiButton");
+        for (int i = 0; i < 3; i++) gouMai.onClick.Invoke();
+        Assert.Equal(350, Pdm.BaoShi);
+        Assert.Equal(15, Pdm.JinHuaShi(ShuXing.Feng));
+        Assert.Equal("缺货", Text(feng, "kuCunText"));
+        gouMai.onClick.Invoke();
+        Assert.Equal("这个商品已经卖完！", CuoWu());
+        Assert.Equal(350, Pdm.BaoShi);
+
+        SMShopShangPin muCai = On<SMShopShangPin>("ShangPin00");
+        ShengChanDataModel.GetInstance().AddMuCaiShuLiang(ShengChanDataModel.GetInstance().FaMuChangKuCun_Max - 1000);
+        long wood = ShengChanDataModel.GetInstance().MuCaiShuLiang;
+        TestGame.Field<Button>(muCai, "gouMaiButton").onClick.Invoke();
+        Assert.True(TestGame.Field<GameObject>(muCai, "tiShiUI").activeSelf);
+        Assert.Equal(350, Pdm.BaoShi);
+        muCai.GouMaiMuCai();
+        Assert.Equal(330, Pdm.BaoShi);
+        Assert.True(ShengChanDataModel.GetInstance().MuCaiShuLiang > wood);
+    }
+
+    // J31: at the daily reset the shop restocks: the good sold out today is for sale again when the shop is opened after
+    // it; five goods and the day's pick show, the same on every opening that day.
+    [Fact]
+    public void MysteryShopRestocksAtTheDailyReset()
+    {
+        Map(() => { Pdm.SetLevel(50); Pdm.AddZuanShi(500); });
+        Open("SMShopManager");
+        TestGame.Frames(1);
+        SMShopShangPin feng = On<SMShopShangPin>("ShangPin03");
+        Button gouMai = TestGame.Field<Button>(feng, "gouMaiButton");
+        for (int i = 0; i < 3; i++) gouMai.onClick.Invoke();
+        Assert.Equal("缺货", Text(feng, "kuCunText"));
+
+        Later(TimeGetter.Instance.QiuYu());
+        Reopen("SMShopManager");
+        Assert.Equal("库存:3", Text(feng, "kuCunText"));
+        string[] shown = Enumerable.Range(0, 13).Select(i => "ShangPin" + i.ToString("00")).Where(n => Scenes.Object(n).activeSelf).ToArray();
+        Assert.Equal(6, shown.Length);
+        gouMai.onClick.Invoke();
+        Assert.Equal(300, Pdm.BaoShi);
+        Assert.Equal(20, Pdm.JinHuaShi(ShuXing.Feng));
+        Reopen("SMShopManager");
+        Assert.Equal(shown, Enumerable.Range(0, 13).Select(i => "ShangPin" + i.ToString("00")).Where(n => Scenes.Object(n).activeSelf));
+    }
 }
