@@ -177,6 +177,29 @@ public class Jobs14Tests
         Assert.Equal("+20", Text(On<QianDaoRenWu>("QianDao1"), "jiangLiText"));
     }
 
+    // J20: in battle (stage 2), day 1's task offers the teleport to its stage 1, which loads that battle through the
+    // loading scene.
+    [Fact]
+    public void SignInTaskTeleportsFromTheBattle()
+    {
+        NewPlayer(() => { Pdm.SetLevel(2); Pdm.LoadLevel_Int = 2; Pdm.SaveLoadLevel(); });
+        TestGame.Load("Level_Loading");
+        TestGame.Frames(2);
+        Assert.Equal("Level_01", Scene());
+        Scenes.Object("QianDaoJieMian").SetActive(true);
+        TestGame.Frames(1);
+        QianDaoRenWu day1 = On<QianDaoRenWu>("QianDao1");
+        Assert.Equal("去完成", Text(day1, "lingQuButtonText"));
+        day1.LingQuJiangLi();
+        QianDaoJieMian jieMian = Scenes.Object("QianDaoJieMian").GetComponent<QianDaoJieMian>();
+        Assert.True(jieMian.TiaoZhuanUI.activeSelf);
+
+        jieMian.TiaoZhuanButton.onClick.Invoke();
+        TestGame.Frames(2);
+        Assert.Equal("Level_01", Scene());
+        Assert.Equal(1, Pdm.LoadLevel_Int);
+    }
+
     // J20: a day left out breaks the streak: the tasks start again from day 1.
     [Fact]
     public void MissedDayStartsTheSignInAgain()
@@ -277,7 +300,7 @@ public class Jobs14Tests
     }
 
     // J22: a chest opened with keys costs its keys and pays diamonds by its kind (wooden 1, golden 50, plain 1-50);
-    // short of keys it is refused; three chests show without the life tree; the daily reset closes them again.
+    // short of keys it is refused; the daily reset closes them again; three chests show, six with the life tree.
     [Fact]
     public void ChestOpenedWithKeysUntilTheDailyReset()
     {
@@ -307,6 +330,10 @@ public class Jobs14Tests
         Reopen("BaoZangManager");
         Assert.False(chests[0].IsOpen);
         Assert.True(TestGame.Field<Button>(chests[0], "myButton").interactable);
+
+        XuanZeGuanKa.Instens.zhiFuShiJieShu();
+        Reopen("BaoZangManager");
+        Assert.Equal(6, chests.Count(c => c.gameObject.activeSelf));
     }
 
     // J23: the ad for keys pays 10 keys up to the keys' cap (50); a life-tree member gets the reward with no ad shown, and
