@@ -129,8 +129,9 @@ public class PluginJobTests
 
         GameObject panel = TestGame.Field<GameObject>(manager, "jieSuanUI");
         Text text = TestGame.Field<Text>(manager, "jieSuanText");
-        Assert.True(FramesUntil(() => panel.activeSelf, 40 * 30));
         Animator animator = panel.GetComponent<Animator>();
+        // The round runs out of time (30 s), and 1.5 s later JieSuan opens the result panel.
+        Assert.True(FramesUntil(() => animator.parameters.ContainsKey("KaiShi"), 35 * 30));
         var shown = new List<int>();
         while (!animator.parameters.ContainsKey("ZhenDong") && shown.Count < 60)
         {
