@@ -34,15 +34,13 @@ public class PluginJobTests
         Assert.Equal(stage == 0 ? "Level_GuanKa" : "Level_01", SceneManager.GetActiveScene().name);
     }
 
-    // The settings panel of the battle opened, as its button does, with the two button sprites the scene gives.
+    // The settings panel of the battle opened, as its button does.
     static SheZhiMusic OpenSheZhi()
     {
         GameObject panel = Scenes.Object("SheZhiUI");
-        SheZhiMusic music = panel.GetComponent<SheZhiMusic>();
-        music.anNiuSprite = new[] { new Sprite(), new Sprite() };
         panel.SetActive(true);
         TestGame.Frames(1);
-        return music;
+        return panel.GetComponent<SheZhiMusic>();
     }
 
     // Issue 4: the music switched off in the settings is still off after a restart (MusicManager reads ObscuredPrefs).
@@ -73,7 +71,7 @@ public class PluginJobTests
     }
 
     // Issue 4: the rarities ticked for the one-click gem breakdown are still ticked after a restart (read back through ES2).
-    [Fact(Skip = "waits on host/Scenes.cs: Level_GuanKa's YiJianFenJieUI object (requests-host.md, from plugins)")]
+    [Fact]
     public void BreakdownRaritiesStayTickedAfterARestart()
     {
         TestGame.Fresh();
@@ -103,7 +101,7 @@ public class PluginJobTests
 
     // Issue 4: after a capture round the result counts up from 0% to the success rate (ChongWuManager.JieSuan's
     // DOTween.To) and, when it gets there, IsChengGong shakes the result panel.
-    [Fact(Skip = "waits on host/Scenes.cs: Level_ChongWu's HRSlider and HRHotRect, and on a catchable pet in the Level data (requests-host.md, requests-scdm.md)")]
+    [Fact]
     public void CaptureResultCountsUpToTheSuccessRate()
     {
         TestGame.Fresh();
