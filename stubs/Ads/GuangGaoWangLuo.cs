@@ -7,17 +7,23 @@ internal sealed class GuangGaoWangLuo : MonoBehaviour
 {
     private static GuangGaoWangLuo dangQian;
     private readonly List<Action> daiBan = new List<Action>();
+    public bool UnityBoFang; // a Unity ad is on screen
 
-    public static void XiaYiZhen(Action a)
+    public static GuangGaoWangLuo DangQian
     {
-        if (dangQian == null)
+        get
         {
-            var go = new GameObject("GuangGaoWangLuo");
-            DontDestroyOnLoad(go);
-            dangQian = go.AddComponent<GuangGaoWangLuo>();
+            if (dangQian == null)
+            {
+                var go = new GameObject("GuangGaoWangLuo");
+                DontDestroyOnLoad(go);
+                dangQian = go.AddComponent<GuangGaoWangLuo>();
+            }
+            return dangQian;
         }
-        dangQian.daiBan.Add(a);
     }
+
+    public void XiaYiZhen(Action a) => daiBan.Add(a);
 
     private void Update()
     {

@@ -5,14 +5,15 @@ public static class UnityAdsHelper
 {
     public static bool isSupported => true;
     public static bool isInitialized => true;
-    public static bool isShowing { get; private set; }
+    public static bool isShowing => GuangGaoWangLuo.DangQian.UnityBoFang;
 
     public static void ShowAd(string zoneID, Action handleFinished, Action handleSkipped, Action handleFailed)
     {
-        isShowing = true;
-        GuangGaoWangLuo.XiaYiZhen(() =>
+        GuangGaoWangLuo wangLuo = GuangGaoWangLuo.DangQian;
+        wangLuo.UnityBoFang = true;
+        wangLuo.XiaYiZhen(() =>
         {
-            isShowing = false;
+            wangLuo.UnityBoFang = false;
             handleFinished?.Invoke();
         });
     }

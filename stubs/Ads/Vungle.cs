@@ -17,7 +17,7 @@ public static class Vungle
 
     public static void init(string appId, string[] placementIds)
     {
-        GuangGaoWangLuo.XiaYiZhen(() =>
+        GuangGaoWangLuo.DangQian.XiaYiZhen(() =>
         {
             onInitializeEvent?.Invoke();
             foreach (string id in placementIds) adPlayableEvent?.Invoke(id, true);
@@ -28,7 +28,7 @@ public static class Vungle
 
     public static void playAd(string placementId)
     {
-        GuangGaoWangLuo.XiaYiZhen(() =>
+        GuangGaoWangLuo.DangQian.XiaYiZhen(() =>
         {
             onAdStartedEvent?.Invoke(placementId);
             onAdFinishedEvent?.Invoke(placementId, new AdFinishedEventArgs { IsCompletedView = true });
