@@ -5,8 +5,6 @@ using Xunit;
 
 public class ServerJobTests
 {
-    internal const string NoPools = "login needs the boot scene's pools data (scdm, host)";
-
     internal static string Hint() => TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text;
 
     // The boot scene's account screen: register (ZhuCeUI) or log in (DengLuUI) with the captcha that the screen shows.
@@ -56,7 +54,7 @@ public class ServerJobTests
     }
 
     // J1: a new account registered, then, after a restart, a wrong password refused and the right one let in.
-    [Fact(Skip = ServerJobTests.NoPools)]
+    [Fact]
     public void RegisteredAccountLogsInWithItsPasswordOnly()
     {
         TestGame.Fresh();
@@ -82,7 +80,7 @@ public class ServerJobTests
     }
 
     // J1: an account that exists already is not registered again.
-    [Fact(Skip = ServerJobTests.NoPools)]
+    [Fact]
     public void AnExistingAccountIsNotRegisteredAgain()
     {
         TestGame.Fresh();
@@ -98,7 +96,7 @@ public class ServerJobTests
     }
 
     // J4: the save backed up, a second upload too soon refused, and the backup restored over a later save.
-    [Fact(Skip = ServerJobTests.NoPools)]
+    [Fact]
     public void SaveIsBackedUpAndRestored()
     {
         TestGame.Fresh();
@@ -129,7 +127,7 @@ public class ServerJobTests
     }
 
     // J4: before the backup info comes in, the download is left to the server; with nothing stored the save stays.
-    [Fact(Skip = ServerJobTests.NoPools)]
+    [Fact]
     public void DownloadWithNoBackupLeavesTheSave()
     {
         TestGame.Fresh();

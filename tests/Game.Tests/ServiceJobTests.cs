@@ -42,7 +42,7 @@ public class ServiceJobTests
     }
 
     // J23: an ad watched for free diamonds pays 10 once; a second claim during the cool-down pays nothing.
-    [Fact(Skip = ServerJobTests.NoPools)]
+    [Fact]
     public void FreeDiamondsPayOnceThenWaitForTheCoolDown()
     {
         TestGame.Fresh();
@@ -63,7 +63,7 @@ public class ServiceJobTests
     }
 
     // J23: the cool-down is kept in the save: after a restart the claim still waits.
-    [Fact(Skip = ServerJobTests.NoPools)]
+    [Fact]
     public void FreeDiamondsCoolDownOutlivesARestart()
     {
         TestGame.Fresh();
@@ -91,7 +91,7 @@ public class ServiceJobTests
     }
 
     // J23: once the day's views are used (every ad of the game counts one), no claim pays.
-    [Fact(Skip = ServerJobTests.NoPools)]
+    [Fact]
     public void NoFreeDiamondsPastTheDaysViews()
     {
         TestGame.Fresh();
@@ -111,7 +111,7 @@ public class ServiceJobTests
     }
 
     // J24: the store answers a purchase unpaid; the failure handler grants nothing.
-    [Fact(Skip = ServerJobTests.NoPools)]
+    [Fact]
     public void UnpaidPurchaseGrantsNothing()
     {
         TestGame.Fresh();
@@ -132,7 +132,7 @@ public class ServiceJobTests
     }
 
     // J24: the handler of a paid purchase, called by the test, grants 120 diamonds times the promotion's multiplier.
-    [Fact(Skip = ServerJobTests.NoPools)]
+    [Fact]
     public void PaidPurchaseHandlerGrantsDiamondsTimesThePromotion()
     {
         TestGame.Fresh();
