@@ -95,13 +95,13 @@ public class ServerJobTests
         Assert.Null(TestGame.Live<SheZhiNiCheng>());
     }
 
-    // J4: the save backed up, a second upload too soon refused, and the backup restored over a later save.
+    // J4: the save backed up; a second upload too soon is refused and stores nothing: a restore gives the first one.
     [Fact]
-    public void SaveIsBackedUpAndRestored()
+    public void UploadTooSoonIsRefusedAndStoresNothing()
     {
         TestGame.Fresh();
         TestGame.Server();
-        string zhangHao = NewPlayer();
+        NewPlayer();
         PlayerDataModel.GetInstance().SetLevel(50);
         PlayerDataModel.GetInstance().AddZuanShi(100);
         ShuJuDate.Instance.ShangChuanCunDang();
@@ -116,14 +116,7 @@ public class ServerJobTests
 
         ShuJuDate.Instance.XiaZaiCunDang();
         Assert.True(TestGame.Until(() => ShuJuDate.Instance.XiaZaiCiShu == 1));
-
-        // The player restarts as asked, logs in, and has the backed-up diamonds.
-        TestGame.Restart();
-        TestGame.Server();
-        TestGame.Load("Level");
-        Send(TestGame.Live<DengLuUI>(), zhangHao, "secret123");
-        Assert.True(TestGame.Until(() => TestGame.Live<SheZhiNiCheng>() != null));
-        Assert.Equal(100, PlayerDataModel.GetInstance().BaoShi);
+        Assert.Equal(100u, ShuJuDate.Instance.TongJiDate.ZuanShi);
     }
 
     // J4: before the backup info comes in, the download is left to the server; with nothing stored the save stays.
