@@ -250,6 +250,7 @@ public class UP_Heros : MonoBehaviour
                 teXiaoAnimator.SetTrigger("ShengJi");
                 MusicManager.instance.PlaySingle_01(shengJiSound);
                 PlayerDataModel.GetInstance().GetZhanDouLi();
+                SetGameCenter();
             }
             else
             {

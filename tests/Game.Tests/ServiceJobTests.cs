@@ -175,4 +175,25 @@ public class ServiceJobTests
         Assert.Contains("Init Succeeded Available products count: 8", log.ToString());
         Assert.Equal(0, Engine.ExceptionCount);
     }
+
+    // J50: a hero's level-up in battle reports the hero's progress (its level as a share of 30) to Game Center.
+    [Fact]
+    public void HeroLevelUpReportsItsProgressToGameCenter()
+    {
+        TestGame.Fresh();
+        TestGame.Load("Level");
+        ShuJuDate.Instance.SetZhangHao("player@example.com", "secret123");
+        TestGame.Live<ChuangJianPlayer>().DengLuChengGong();
+        Pdm.LoadLevel_Int = 1;
+        TestGame.Load("Level_01");
+        TestGame.Frames(2);
+        UP_Heros up = Scenes.Object("UP_Heros01").GetComponent<UP_Heros>();
+        Pdm.AddZuanShi(1000);
+        up.OnClick();
+        Pdm.AddJingYan(1000000);
+
+        up.OnClick();
+
+        Assert.Equal(2 / 30f * 100, TestGame.Live<GameCenterExample>().ChengJiu[5], 3);
+    }
 }
