@@ -135,7 +135,7 @@ public class Jobs14Tests
         Assert.Equal("去完成", Text(day1, "lingQuButtonText"));
         day1.LingQuJiangLi();
         Assert.False(panel.activeSelf);
-        Assert.Equal(1, Pdm.LoadLevel_Int);
+        Assert.Equal(day1.guanKaID, Pdm.LoadLevel_Int);
         XuanZeGuanKa.Instens.CloseGuanKa();
 
         for (int i = 0; i < 10; i++) Pdm.AddQianDaoJinDu();
@@ -144,7 +144,7 @@ public class Jobs14Tests
         Assert.Equal("领取", Text(day1, "lingQuButtonText"));
         day1.LingQuJiangLi();
         TestGame.Frames(1);
-        Assert.Equal(baoShi + 10, Pdm.BaoShi);
+        Assert.Equal(baoShi + day1.RenWuJiangLi, Pdm.BaoShi);
         Assert.True(TestGame.Field<GameObject>(day1, "yiLingQuGO").activeSelf);
         Assert.True(TestGame.Field<GameObject>(day2, "dengDaiShiJianGO").activeSelf);
         Assert.Equal(1, Pdm.QianDaoDengDai);
@@ -166,19 +166,20 @@ public class Jobs14Tests
         Open("UI_JiangLi");
         QianDaoRenWu day7 = On<QianDaoRenWu>("QianDao7");
         Assert.Equal("领取", Text(day7, "lingQuButtonText"));
+        int jiangLi = day7.RenWuJiangLi, yaoShiJiangLi = day7.YaoShiJiangLi, day1 = On<QianDaoRenWu>("QianDao1").RenWuJiangLi;
 
         day7.LingQuJiangLi();
-        Assert.Equal(baoShi + 100, Pdm.BaoShi);
-        Assert.Equal(yaoShi + 10, Pdm.DaoZeiYaoShi);
-        Assert.Equal(10, Enum.GetValues(typeof(ShuXing)).Cast<ShuXing>().Sum(x => Pdm.JinHuaShi(x)));
+        Assert.Equal(baoShi + jiangLi, Pdm.BaoShi);
+        Assert.Equal(yaoShi + yaoShiJiangLi, Pdm.DaoZeiYaoShi);
+        Assert.Equal(yaoShiJiangLi, Enum.GetValues(typeof(ShuXing)).Cast<ShuXing>().Sum(x => Pdm.JinHuaShi(x)));
         Assert.Equal(2, Pdm.QianDaoLevel);
         Assert.Equal(0, Pdm.QianDaoTianShu);
         TestGame.Frames(1);
-        Assert.Equal("+20", Text(On<QianDaoRenWu>("QianDao1"), "jiangLiText"));
+        Assert.Equal("+" + 2 * day1, Text(On<QianDaoRenWu>("QianDao1"), "jiangLiText"));
     }
 
-    // J20: in battle (stage 2), day 1's task offers the teleport to its stage 1, which loads that battle through the
-    // loading scene.
+    // J20: in battle (stage 2), day 1's task offers the teleport to its stage (stage 1), which loads that battle through
+    // the loading scene.
     [Fact]
     public void SignInTaskTeleportsFromTheBattle()
     {
@@ -197,7 +198,7 @@ public class Jobs14Tests
         jieMian.TiaoZhuanButton.onClick.Invoke();
         TestGame.Frames(2);
         Assert.Equal("Level_01", Scene());
-        Assert.Equal(1, Pdm.LoadLevel_Int);
+        Assert.Equal(day1.guanKaID, Pdm.LoadLevel_Int);
     }
 
     // J20: a day left out breaks the streak: the tasks start again from day 1.
@@ -216,11 +217,20 @@ public class Jobs14Tests
     static PiFuIcon SkinIcon(int n) => PlayerUI_PiFu.Instance.FuJi.GetComponentsInChildren<PiFuIcon>().Single(i => i.PiFu.PiFuId == n);
 
     // J18: the player's skin is bought with diamonds once its stage is passed and then worn; a skin of a later stage
-    // cannot be bought yet, and a hero's skin is refused when the diamonds are short.
+    // cannot be bought yet, and a hero's skin is refused when the diamonds are short (prices and stages: the pool's).
     [Fact]
     public void SkinBoughtWithDiamondsThenWorn()
     {
-        Map(() => { Pdm.SetLevel(21); Pdm.AddZuanShi(700); });
+        PiFu p1 = null, p2 = null, h1 = null;
+        Map(() =>
+        {
+            p1 = ZhuangBeiPool.Instens.PlayerPiFu[1];
+            p2 = ZhuangBeiPool.Instens.PlayerPiFu[2];
+            h1 = ZhuangBeiPool.Instens.GetHeroPiFuList(0)[1];
+            Pdm.SetLevel(p1.JieSuoLevel + 1);
+            Pdm.AddZuanShi(p1.NeedZuanShi + h1.NeedZuanShi - 1);
+        });
+        Assert.True(p2.JieSuoLevel > p1.JieSuoLevel + 1);
         Open("PlayerUIManager");
         PlayerUIManager.Instance.SetCaiDanID(3);
         TestGame.Frames(1);
@@ -228,12 +238,12 @@ public class Jobs14Tests
 
         SkinIcon(2).GetComponent<Button>().onClick.Invoke();
         Assert.False(tab.BuyButton.interactable);
-        Assert.EndsWith("(需通关第40关才可购买)", tab.PiFuNameText.text);
+        Assert.EndsWith("(需通关第" + p2.JieSuoLevel + "关才可购买)", tab.PiFuNameText.text);
 
         SkinIcon(1).GetComponent<Button>().onClick.Invoke();
         tab.BuyButton.onClick.Invoke();
-        Assert.Equal(200, Pdm.BaoShi);
-        Assert.Equal(1, SkinIcon(1).PiFu.Level);
+        Assert.Equal(h1.NeedZuanShi - 1, Pdm.BaoShi);
+        Assert.Equal(1, p1.Level);
         Assert.True(Toast("皮肤购买成功,英雄属性增强～"));
         tab.ZhuangBeiButton.onClick.Invoke();
         Assert.Equal(1, PlayerData.GetInstance().PiFuXuanZe);
@@ -245,8 +255,8 @@ public class Jobs14Tests
         SkinIcon(1).GetComponent<Button>().onClick.Invoke();
         tab.BuyButton.onClick.Invoke();
         Assert.Equal("钻石不足！", CuoWu());
-        Assert.Equal(200, Pdm.BaoShi);
-        Assert.Equal(0, SkinIcon(1).PiFu.Level);
+        Assert.Equal(h1.NeedZuanShi - 1, Pdm.BaoShi);
+        Assert.Equal(0, h1.Level);
     }
     // The app opened again and the same account logged in (the save stored by the game's save timer first).
     static void LogInAgain()
@@ -274,28 +284,28 @@ public class Jobs14Tests
         Open(panel);
     }
 
-    // J21: the stage achievement's three tiers are claimed in turn (10, 30, 50 diamonds); then it shows done and pays no
-    // more, also after a restart.
+    // J21: the stage achievement's three tiers are claimed in turn, each paying its diamonds; then it shows done and pays
+    // no more, also after a restart.
     [Fact]
     public void AchievementTiersClaimedInTurnUntilDone()
     {
         Map(() => Pdm.SetLevel(62));
         Open("ChengJiu");
         ChengJiu cj = On<ChengJiu>("ChengJiu04");
-        int baoShi = Pdm.BaoShi;
+        int baoShi = Pdm.BaoShi, jiangLi = (int)ChengJiuPool.Instance.SuoYouChengJiu.ChengJius[4].ChengJiuJiangLi.Sum(x => x);
         cj.OnClick();
         cj.OnClick();
         cj.OnClick();
-        Assert.Equal(baoShi + 90, Pdm.BaoShi);
+        Assert.Equal(baoShi + jiangLi, Pdm.BaoShi);
         Assert.Equal("已达成", cj.transform.Find("Button/Text").GetComponent<Text>().text);
         cj.OnClick();
-        Assert.Equal(baoShi + 90, Pdm.BaoShi);
+        Assert.Equal(baoShi + jiangLi, Pdm.BaoShi);
 
         LogInAgain();
         Open("ChengJiu");
         cj = On<ChengJiu>("ChengJiu04");
         cj.OnClick();
-        Assert.Equal(baoShi + 90, Pdm.BaoShi);
+        Assert.Equal(baoShi + jiangLi, Pdm.BaoShi);
         Assert.Equal(4u, ChengJiuPool.Instance.GetChengJiuLevel(4));
     }
 
@@ -304,17 +314,19 @@ public class Jobs14Tests
     [Fact]
     public void ChestOpenedWithKeysUntilTheDailyReset()
     {
-        Map(() => Pdm.AddYaoShi(15));
+        Map();
+        BaoXiangXuanZe[] chests = Enumerable.Range(0, 9).Select(i => On<BaoXiangXuanZe>("BaoXiang" + i)).ToArray();
+        int need = chests[0].NeedYaoShi;
+        Pdm.AddYaoShi(2 * need - 1);
         BaoZangManager m = Open("BaoZangManager").GetComponent<BaoZangManager>();
         Button kaiQi = TestGame.Field<Button>(m, "kaiQiButton");
-        BaoXiangXuanZe[] chests = Enumerable.Range(0, 9).Select(i => On<BaoXiangXuanZe>("BaoXiang" + i)).ToArray();
         Assert.Equal(3, chests.Count(c => c.gameObject.activeSelf));
         uint kind = Pdm.DaoZeiBaoXiangLeiXingInt[0];
         int baoShi = Pdm.BaoShi;
 
         chests[0].OnClick();
         kaiQi.onClick.Invoke();
-        Assert.Equal(5, Pdm.DaoZeiYaoShi);
+        Assert.Equal(need - 1, Pdm.DaoZeiYaoShi);
         Assert.True(chests[0].IsOpen);
         Assert.Equal(1, Pdm.KaiXiangCiShu);
         int zuanShi = Pdm.BaoShi - baoShi;
@@ -323,7 +335,7 @@ public class Jobs14Tests
         chests[1].OnClick();
         kaiQi.onClick.Invoke();
         Assert.Equal("盗贼钥匙数量不足！！", CuoWu());
-        Assert.Equal(5, Pdm.DaoZeiYaoShi);
+        Assert.Equal(need - 1, Pdm.DaoZeiYaoShi);
         Assert.False(chests[1].IsOpen);
 
         Later(TimeGetter.Instance.QiuYu());
@@ -482,6 +494,13 @@ public class Jobs14Tests
         Assert.True(zhiChi.zhiFuUI.activeSelf);
     }
 
+    // A good of the mystery shop as the scene holds it: its price, what one buys, the day's stock.
+    static (SMShopShangPin, int, int, int) Good(string name)
+    {
+        SMShopShangPin g = On<SMShopShangPin>(name);
+        return (g, TestGame.Field<int>(g, "shangPinJiaGe"), TestGame.Field<int>(g, "shuLiang"), TestGame.Field<int>(g, "kuCunMax"));
+    }
+
     // J31: the mystery shop is on the map past stage 49 only; a good bought costs its price, pays and takes one from the
     // day's stock; sold out it is refused; wood past the yard's stock asks first, then pays on the confirm.
     [Fact]
@@ -494,27 +513,28 @@ public class Jobs14Tests
         TestGame.Frames(1);
         Assert.True(TestGame.Field<GameObject>(TestGame.Live<ShenMiShopDian>(), "shenMiShopGO").activeSelf);
 
-        Pdm.AddZuanShi(500);
         Open("SMShopManager");
         TestGame.Frames(1);
-        SMShopShangPin feng = On<SMShopShangPin>("ShangPin03");
+        var (feng, jiaGe, shuLiang, kuCun) = Good("ShangPin03");
+        var (muCai, muCaiJiaGe, _, _) = Good("ShangPin00");
+        Pdm.AddZuanShi(jiaGe * (kuCun + 1) + muCaiJiaGe);
+        int rest = jiaGe + muCaiJiaGe;
         Button gouMai = TestGame.Field<Button>(feng, "gouMaiButton");
-        for (int i = 0; i < 3; i++) gouMai.onClick.Invoke();
-        Assert.Equal(350, Pdm.BaoShi);
-        Assert.Equal(15, Pdm.JinHuaShi(ShuXing.Feng));
+        for (int i = 0; i < kuCun; i++) gouMai.onClick.Invoke();
+        Assert.Equal(rest, Pdm.BaoShi);
+        Assert.Equal(shuLiang * kuCun, Pdm.JinHuaShi(ShuXing.Feng));
         Assert.Equal("缺货", Text(feng, "kuCunText"));
         gouMai.onClick.Invoke();
         Assert.Equal("这个商品已经卖完！", CuoWu());
-        Assert.Equal(350, Pdm.BaoShi);
+        Assert.Equal(rest, Pdm.BaoShi);
 
-        SMShopShangPin muCai = On<SMShopShangPin>("ShangPin00");
-        ShengChanDataModel.GetInstance().AddMuCaiShuLiang(ShengChanDataModel.GetInstance().FaMuChangKuCun_Max - 1000);
+        ShengChanDataModel.GetInstance().AddMuCaiShuLiang(ShengChanDataModel.GetInstance().FaMuChangKuCun_Max - 1);
         long wood = ShengChanDataModel.GetInstance().MuCaiShuLiang;
         TestGame.Field<Button>(muCai, "gouMaiButton").onClick.Invoke();
         Assert.True(TestGame.Field<GameObject>(muCai, "tiShiUI").activeSelf);
-        Assert.Equal(350, Pdm.BaoShi);
+        Assert.Equal(rest, Pdm.BaoShi);
         muCai.GouMaiMuCai();
-        Assert.Equal(330, Pdm.BaoShi);
+        Assert.Equal(jiaGe, Pdm.BaoShi);
         Assert.True(ShengChanDataModel.GetInstance().MuCaiShuLiang > wood);
     }
 
@@ -523,22 +543,23 @@ public class Jobs14Tests
     [Fact]
     public void MysteryShopRestocksAtTheDailyReset()
     {
-        Map(() => { Pdm.SetLevel(50); Pdm.AddZuanShi(500); });
+        Map(() => Pdm.SetLevel(50));
         Open("SMShopManager");
         TestGame.Frames(1);
-        SMShopShangPin feng = On<SMShopShangPin>("ShangPin03");
+        var (feng, jiaGe, shuLiang, kuCun) = Good("ShangPin03");
+        Pdm.AddZuanShi(jiaGe * (kuCun + 1));
         Button gouMai = TestGame.Field<Button>(feng, "gouMaiButton");
-        for (int i = 0; i < 3; i++) gouMai.onClick.Invoke();
+        for (int i = 0; i < kuCun; i++) gouMai.onClick.Invoke();
         Assert.Equal("缺货", Text(feng, "kuCunText"));
 
         Later(TimeGetter.Instance.QiuYu());
         Reopen("SMShopManager");
-        Assert.Equal("库存:3", Text(feng, "kuCunText"));
+        Assert.Equal("库存:" + kuCun, Text(feng, "kuCunText"));
         string[] shown = Enumerable.Range(0, 13).Select(i => "ShangPin" + i.ToString("00")).Where(n => Scenes.Object(n).activeSelf).ToArray();
         Assert.Equal(6, shown.Length);
         gouMai.onClick.Invoke();
-        Assert.Equal(300, Pdm.BaoShi);
-        Assert.Equal(20, Pdm.JinHuaShi(ShuXing.Feng));
+        Assert.Equal(0, Pdm.BaoShi);
+        Assert.Equal(shuLiang * (kuCun + 1), Pdm.JinHuaShi(ShuXing.Feng));
         Reopen("SMShopManager");
         Assert.Equal(shown, Enumerable.Range(0, 13).Select(i => "ShangPin" + i.ToString("00")).Where(n => Scenes.Object(n).activeSelf));
     }
