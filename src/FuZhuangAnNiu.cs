@@ -307,8 +307,8 @@ public class FuZhuangAnNiu : MonoBehaviour
     /// </summary>
     private void ZhuangBei()
     {
-        // This call passes heroID, counted from 1, unlike the 0-based pool index used in Init.
-        ZhuangBeiPool.Instens.HeroZhuangBeiPiFu(heroID, fuZhuangId);
+        // heroID is counted from 1; the pool's hero list, as in Init, from 0.
+        ZhuangBeiPool.Instens.HeroZhuangBeiPiFu(heroID - 1, fuZhuangId);
         isZhuangBei = true;
         fuZhuangManager.SetContent(heroName, piFuName, neiRong, image, bianHaoID, isZhuangBei);
         heroManager.HeroSprite = image;

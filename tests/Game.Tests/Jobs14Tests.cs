@@ -57,6 +57,35 @@ public class Jobs14Tests
         f.SetValue(TimeGetter.Instance, (long)f.GetValue(TimeGetter.Instance) + ms);
     }
 
+    // J18: in battle, a hero's costume is bought with diamonds and then worn by that hero.
+    [Fact]
+    public void CostumeBoughtAndWornInBattle()
+    {
+        PiFu piFu = null;
+        NewPlayer(() =>
+        {
+            HeroPool.Instens.SuoYouHero[0].HeroLevelUp();
+            piFu = ZhuangBeiPool.Instens.GetHeroPiFuList(0)[1];
+            Pdm.SetLevel(piFu.JieSuoLevel + 1);
+            Pdm.AddZuanShi(piFu.NeedZuanShi);
+            Pdm.LoadLevel_Int = 1;
+            Pdm.SaveLoadLevel();
+        });
+        TestGame.Load("Level_Loading");
+        TestGame.Frames(2);
+        Scenes.Object("FuZhuangManager").SetActive(true);
+        TestGame.Frames(1);
+        FuZhuangAnNiu anNiu = On<FuZhuangAnNiu>("FuZhuang_1_1");
+        anNiu.OnClick();
+        anNiu.GouMai();
+        Assert.Equal(0, Pdm.BaoShi);
+        Assert.Equal(1, piFu.Level);
+
+        anNiu.zhuangBeiButton.onClick.Invoke();
+        Assert.Equal(1, HeroPool.Instens.SuoYouHero[0].PiFuXUanZe);
+        Assert.Equal(0, HeroPool.Instens.SuoYouHero[1].PiFuXUanZe);
+    }
+
     // J19: the stage's button opens its panel; elite is refused before the first playthrough; the battle of that stage
     // is entered through the loading scene.
     [Fact]
