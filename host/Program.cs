@@ -132,13 +132,13 @@ public static class Program
         else throw new ArgumentException(target + " is no InputField or Toggle");
     }
 
-    // The live script of that class (that class itself before its subclasses), and the member named after the dot.
+    // The live script of that class (that class itself before its subclasses; "Class#n": the n-th one, from 0), and the member named after the dot.
     static (MonoBehaviour, string) Live(string target)
     {
-        string[] p = target.Split('.', 2);
-        Type type = Scenes.Class(p[0]) ?? throw new ArgumentException("no class " + p[0]);
+        string[] p = target.Split('.', 2), c = p[0].Split('#');
+        Type type = Scenes.Class(c[0]) ?? throw new ArgumentException("no class " + c[0]);
         var live = UnityEngine.Object.FindObjectsOfType(type).Cast<MonoBehaviour>().OrderBy(b => b.GetType() == type ? 0 : 1);
-        return (live.FirstOrDefault() ?? throw new ArgumentException("no live " + p[0]), p.Length > 1 ? p[1] : "");
+        return (live.Skip(c.Length > 1 ? int.Parse(c[1]) : 0).FirstOrDefault() ?? throw new ArgumentException("no live " + p[0]), p.Length > 1 ? p[1] : "");
     }
 
     static object Member(object script, string name)
