@@ -132,9 +132,10 @@ public static class Program
         else throw new ArgumentException(target + " is no InputField or Toggle");
     }
 
-    // The live script of that class (that class itself before its subclasses; "Class#n": the n-th one, from 0), and the member named after the dot.
+    // The live script of that class (that class itself before its subclasses), and the member named after the dot.
     static (MonoBehaviour, string) Live(string target)
     {
+        // "Class#n": the n-th live one (from 0, in the order they were made).
         string[] p = target.Split('.', 2), c = p[0].Split('#');
         Type type = Scenes.Class(c[0]) ?? throw new ArgumentException("no class " + c[0]);
         var live = UnityEngine.Object.FindObjectsOfType(type).Cast<MonoBehaviour>().OrderBy(b => b.GetType() == type ? 0 : 1);
