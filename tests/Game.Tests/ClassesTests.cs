@@ -7,16 +7,6 @@ public class ClassesTests
 {
     static string Hint() => TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text;
 
-    // The account screen of the boot scene: register (ZhuCeUI) or log in (DengLuUI) with the captcha the screen shows.
-    static void SendAccount(DengLuUI ui, string zhangHao, string miMa)
-    {
-        Assert.True(TestGame.Until(() => ui.YanZhengMaText.text.Length == 4));
-        ui.ZhangHaoIF.text = zhangHao;
-        ui.MiMaIF.text = miMa;
-        if (ui is ZhuCeUI zhuCe) zhuCe.QueRenMiMaIF.text = miMa;
-        ui.YanZhengMaIF.text = ui.YanZhengMaText.text;
-        ui.MyButton.onClick.Invoke();
-    }
 
     // J1/J2: after a login ChuangJianPlayer loads the account's save: a new account goes on to the nickname, a named one
     // to the title screen, with what was saved before.
@@ -26,7 +16,7 @@ public class ClassesTests
         TestGame.Fresh();
         TestGame.Server();
         TestGame.Load("Level");
-        SendAccount(TestGame.Live<ZhuCeUI>(), "saver@example.com", "secret123");
+        ServerJobTests.Send(TestGame.Live<ZhuCeUI>(), "saver@example.com", "secret123");
         Assert.True(TestGame.Until(() => TestGame.Live<SheZhiNiCheng>() != null));
         TestGame.Frames(1);
         var niCheng = TestGame.Live<SheZhiNiCheng>();
@@ -40,7 +30,7 @@ public class ClassesTests
         TestGame.Server();
         TestGame.Load("Level");
         Assert.Equal(0, PlayerDataModel.GetInstance().BaoShi);
-        SendAccount(TestGame.Live<DengLuUI>(), "saver@example.com", "secret123");
+        ServerJobTests.Send(TestGame.Live<DengLuUI>(), "saver@example.com", "secret123");
 
         Assert.True(TestGame.Until(() => SceneManager.GetActiveScene().name == "Level_00"));
         Assert.Equal(123, PlayerDataModel.GetInstance().BaoShi);
@@ -53,7 +43,7 @@ public class ClassesTests
         TestGame.Fresh();
         TestGame.Server();
         TestGame.Load("Level");
-        SendAccount(TestGame.Live<ZhuCeUI>(), "loser@example.com", "secret123");
+        ServerJobTests.Send(TestGame.Live<ZhuCeUI>(), "loser@example.com", "secret123");
         Assert.True(TestGame.Until(() => TestGame.Live<SheZhiNiCheng>() != null));
         PlayerDataModel.GetInstance().LoadLevel_Int = 1;
         PlayerDataModel.GetInstance().SetGameNanDu(1);

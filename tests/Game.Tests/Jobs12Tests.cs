@@ -16,16 +16,6 @@ public class Jobs12Tests
     static bool Toast(string s) => UnityEngine.Object.FindObjectsOfType<UI_TiShi>().Any(t => TestGame.Field<Text>(t, "tiShiText").text == s);
     static string NewZhangHao() => "j12" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.com";
 
-    // The account screen's button (ZhuCeUI registers, DengLuUI logs in) with the captcha that the screen shows.
-    static void Send(DengLuUI ui, string zhangHao, string miMa)
-    {
-        Assert.True(TestGame.Until(() => ui.YanZhengMaText.text.Length == 4));
-        ui.ZhangHaoIF.text = zhangHao;
-        ui.MiMaIF.text = miMa;
-        if (ui is ZhuCeUI zhuCe) zhuCe.QueRenMiMaIF.text = miMa;
-        ui.YanZhengMaIF.text = ui.YanZhengMaText.text;
-        ui.MyButton.onClick.Invoke();
-    }
 
     // A name typed on the nickname screen (SheZhiNiCheng or the map's SheZhiNiCheng_01) and its button, once the
     // screen's Update has enabled it.
@@ -45,7 +35,7 @@ public class Jobs12Tests
         TestGame.Server();
         TestGame.Load("Level");
         string zhangHao = NewZhangHao();
-        Send(TestGame.Live<ZhuCeUI>(), zhangHao, "secret123");
+        ServerJobTests.Send(TestGame.Live<ZhuCeUI>(), zhangHao, "secret123");
         GameObject sheZhi = Scenes.Object("SheZhiNiCheng");
         Assert.True(TestGame.Until(() => sheZhi.activeInHierarchy));
         Name(sheZhi.GetComponent<SheZhiNiCheng>(), "Xiaoming");
@@ -59,7 +49,7 @@ public class Jobs12Tests
         TestGame.Restart();
         TestGame.Server();
         TestGame.Load("Level");
-        Send(TestGame.Live<DengLuUI>(), zhangHao, "secret123");
+        ServerJobTests.Send(TestGame.Live<DengLuUI>(), zhangHao, "secret123");
         Assert.True(TestGame.Until(() => Scene() == "Level_00"));
     }
 
@@ -137,7 +127,7 @@ public class Jobs12Tests
         TestGame.Fresh();
         TestGame.Server();
         TestGame.Load("Level");
-        Send(TestGame.Live<ZhuCeUI>(), NewZhangHao(), "secret123");
+        ServerJobTests.Send(TestGame.Live<ZhuCeUI>(), NewZhangHao(), "secret123");
         GameObject go = Scenes.Object("SheZhiNiCheng");
         Assert.True(TestGame.Until(() => go.activeInHierarchy));
         TestGame.Frames(1);
@@ -244,7 +234,7 @@ public class Jobs12Tests
         TestGame.Restart();
         TestGame.Server();
         TestGame.Load("Level");
-        Send(TestGame.Live<DengLuUI>(), zhangHao, "secret123");
+        ServerJobTests.Send(TestGame.Live<DengLuUI>(), zhangHao, "secret123");
         Assert.True(TestGame.Until(() => PlayerDataModel.GetInstance().BaoShi != 0));
         Assert.Equal(100, PlayerDataModel.GetInstance().BaoShi);
         Assert.Equal(50, PlayerDataModel.GetInstance().GuanKaLevel);
@@ -428,7 +418,7 @@ public class Jobs12Tests
         TestGame.Server();
         TestGame.Load("Level");
         Assert.Equal("", TestGame.Live<DengLuUI>().ZhangHaoIF.text);
-        Send(TestGame.Live<DengLuUI>(), zhangHao, "secret123");
+        ServerJobTests.Send(TestGame.Live<DengLuUI>(), zhangHao, "secret123");
         Assert.True(TestGame.Until(() => Scenes.Object("SheZhiNiCheng").activeInHierarchy));
         Assert.Equal(0, PlayerDataModel.GetInstance().BaoShi);
     }

@@ -8,16 +8,6 @@ using Xunit;
 
 public class PluginJobTests
 {
-    // The account screen of the boot scene: register (ZhuCeUI) or log in (DengLuUI) with the captcha the screen shows.
-    static void SendAccount(DengLuUI ui, string zhangHao, string miMa)
-    {
-        Assert.True(TestGame.Until(() => ui.YanZhengMaText.text.Length == 4));
-        ui.ZhangHaoIF.text = zhangHao;
-        ui.MiMaIF.text = miMa;
-        if (ui is ZhuCeUI zhuCe) zhuCe.QueRenMiMaIF.text = miMa;
-        ui.YanZhengMaIF.text = ui.YanZhengMaText.text;
-        ui.MyButton.onClick.Invoke();
-    }
 
     // From the boot scene to the map (stage 0, Level_GuanKa) or the battle (stage 1, Level_01), with a new account or by
     // logging in to the account again.
@@ -25,7 +15,7 @@ public class PluginJobTests
     {
         TestGame.Server();
         TestGame.Load("Level");
-        SendAccount(newAccount ? TestGame.Live<ZhuCeUI>() : TestGame.Live<DengLuUI>(), zhangHao, "secret123");
+        ServerJobTests.Send(newAccount ? TestGame.Live<ZhuCeUI>() : TestGame.Live<DengLuUI>(), zhangHao, "secret123");
         // The account has no nickname yet, so the login goes on to the nickname screen.
         Assert.True(TestGame.Until(() => TestGame.Live<SheZhiNiCheng>() != null));
         PlayerDataModel.GetInstance().LoadLevel_Int = stage;
