@@ -7,7 +7,6 @@ public class ClassesTests
 {
     static string Hint() => TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text;
 
-
     // J1/J2: after a login ChuangJianPlayer loads the account's save: a new account goes on to the nickname, a named one
     // to the title screen, with what was saved before.
     [Fact]

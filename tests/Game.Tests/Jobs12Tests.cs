@@ -16,7 +16,6 @@ public class Jobs12Tests
     static bool Toast(string s) => UnityEngine.Object.FindObjectsOfType<UI_TiShi>().Any(t => TestGame.Field<Text>(t, "tiShiText").text == s);
     static string NewZhangHao() => "j12" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.com";
 
-
     // A name typed on the nickname screen (SheZhiNiCheng or the map's SheZhiNiCheng_01) and its button, once the
     // screen's Update has enabled it.
     static void Name(MonoBehaviour screen, string name)
