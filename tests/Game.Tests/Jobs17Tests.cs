@@ -15,7 +15,8 @@ public class Jobs17Tests
     static string Scene() => SceneManager.GetActiveScene().name;
     static string CuoWu() => TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text;
     static bool Toast(string s) => UnityEngine.Object.FindObjectsOfType<UI_TiShi>().Any(t => TestGame.Field<Text>(t, "tiShiText").text == s);
-    const int Rabbit = 71;   // a legendary pet whose skill sets its target on fire
+    // The first legendary battle pet whose skill sets its target on fire (the pool's content).
+    static int Pet => ChongWuPool.Instens.SuoYouChongWu.First(c => c.IsZhanDou && c.XiYouDu == XiYouDu.ChuanShuo && c.XieDaiJiNeng == JiNeng.penHuo).ChongWuID;
 
     // A player with a save of its own, on the map with the server's clock; heroes at the given levels (hero 1 first).
     static void Map(params int[] heroLevels)
@@ -35,10 +36,10 @@ public class Jobs17Tests
     }
 
     // The same, with the pet caught `times` times (rank = times) before the game started again.
-    static void MapWithPet(int pet, int times)
+    static void MapWithPet(int times)
     {
         Map();
-        for (int i = 0; i < times; i++) ChongWuPool.Instens.ZhuBuChengGong(ChongWuPool.Instens.SuoYouChongWu[pet]);
+        for (int i = 0; i < times; i++) ChongWuPool.Instens.ZhuBuChengGong(ChongWuPool.Instens.SuoYouChongWu[Pet]);
         TestGame.Restart();
         Start();
     }
@@ -75,12 +76,12 @@ public class Jobs17Tests
         return done();
     }
 
-    // A run: the rank-10 rabbit in the first slot, the camp's adventure button, the cave's start button.
+    // A run: the pet in the first slot, the camp's adventure button, the cave's start button.
     static MoShiKuUIXianShi Run()
     {
-        MapWithPet(Rabbit, 10);
+        MapWithPet(1);
         UI_MoShiKuYuLan camp = Open<UI_MoShiKuYuLan>("UI_MoShiKuYuLan");
-        Send(0, Rabbit);
+        Send(0, Pet);
         camp.maoXianButton.onClick.Invoke();
         TestGame.Frames(1);
         Assert.Equal("Level_MoShiKu", Scene());
@@ -177,10 +178,10 @@ public class Jobs17Tests
     [Fact]
     public void CampDispatchesAPetAndCollectsTheStonesAnHourLater()
     {
-        MapWithPet(Rabbit, 1);
+        MapWithPet(1);
         UI_MoShiKuYuLan camp = Open<UI_MoShiKuYuLan>("UI_MoShiKuYuLan");
-        Send(0, Rabbit);
-        Assert.Equal(Rabbit, Ku.GetWaKuangChongWu(0).ChongWuID);
+        Send(0, Pet);
+        Assert.Equal(Pet, Ku.GetWaKuangChongWu(0).ChongWuID);
         Assert.False(Scenes.Object("XuanZeChongWu").activeSelf);
 
         camp.paiQianButton.onClick.Invoke();
@@ -205,9 +206,9 @@ public class Jobs17Tests
     [Fact]
     public void StaminaIsSpentByDispatchesAndBoughtBackWithinTheDailyStock()
     {
-        MapWithPet(Rabbit, 1);
+        MapWithPet(1);
         UI_MoShiKuYuLan camp = Open<UI_MoShiKuYuLan>("UI_MoShiKuYuLan");
-        Send(0, Rabbit);
+        Send(0, Pet);
         Pdm.AddZuanShi(400);
         camp.gouMaiTiLiButton.onClick.Invoke();
         TestGame.Frames(1);
@@ -242,7 +243,7 @@ public class Jobs17Tests
     [Fact]
     public void PickLevelUpTakesStonesAndGemsAndRaisesTheStoneCapAndTheDispatchPay()
     {
-        MapWithPet(Rabbit, 1);
+        MapWithPet(1);
         UI_MoShiKuYuLan camp = Open<UI_MoShiKuYuLan>("UI_MoShiKuYuLan");
         Ku.AddMoShiShuLiang(500);
         camp.shengJiButton.onClick.Invoke();
@@ -255,7 +256,7 @@ public class Jobs17Tests
         Assert.Equal((2, 15L, 0), (Ku.MoGaoLevel, Ku.MoShiShuLiang, Pdm.BaoShi));
         Assert.Equal(("魔石库存：200", "170", "220"), (camp.moShiMaxText.text, camp.needMoShiText.text, camp.needZuanShiText.text));
 
-        Send(0, Rabbit);
+        Send(0, Pet);
         camp.paiQianButton.onClick.Invoke();
         Assert.Equal("+10", camp.paiQianShouYiText.text);
         camp.chuFaButton.onClick.Invoke();
@@ -289,11 +290,11 @@ public class Jobs17Tests
         Assert.Equal("魔物碎片不足！", CuoWu());
         Ku.AddMoWuSuiPian(600);
         pet.gouMaiButton.onClick.Invoke();
-        Assert.Equal((100L, 1), (Ku.MoWuSuiPianShuLiang, ChongWuPool.Instens.SuoYouChongWu[Rabbit].JinJie));
+        Assert.Equal((100L, 1), (Ku.MoWuSuiPianShuLiang, ChongWuPool.Instens.SuoYouChongWu[71].JinJie));
     }
 
     // J46: the run from the camp: the adventure takes a stamina point, the pets kill the monsters dragged into their
-    // range (the rabbit's skill sets the lord on fire), the task done summons the floor's lord, whose death ends the
+    // range (the pet's skill sets the lord on fire), the task done summons the floor's lord, whose death ends the
     // floor with two golden keys (a win with no pet lost) and the next difficulty; a golden chest held under the
     // reticle opens its panel, where a key opens it; back on the map the keys are gone.
     [Fact]
@@ -340,10 +341,11 @@ public class Jobs17Tests
         Assert.Equal((1L, 6), (Ku.MoShiShuLiang, ui.RenWuShu));
 
         MoShiKuChongWu pet = TestGame.Live<MoShiKuChongWu>();
-        foreach (var (f, v) in new[] { ("s", pet.Speed), ("j", ChongWuPool.Instens.SuoYouChongWu[Rabbit].JiNengCD) })
-            typeof(MoShiKuChongWu).GetField(f, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pet, v - 0.01f);
         GameObject slime = GameObject.FindWithTag("GuaiWu");
         Scenes.Touch(TestGame.Live<PlayerGongJiFanWei>().gameObject, slime, true);
+        Assert.True(Until(() => TestGame.Field<long>(slime.GetComponent<MoShiKuGuaiWu>(), "HP") < 100, 60));
+        foreach (var (f, v) in new[] { ("s", pet.Speed), ("j", ChongWuPool.Instens.SuoYouChongWu[Pet].JiNengCD) })
+            typeof(MoShiKuChongWu).GetField(f, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pet, v - 0.01f);
         TestGame.Frames(2);
         Assert.True(slime == null);
         Assert.Equal(0, Engine.ExceptionCount);
