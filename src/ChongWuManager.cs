@@ -381,7 +381,7 @@ public class ChongWuManager : MonoBehaviour
     string ShiBaiKey;
 
     // Use this for initialization
-    const string MiMa = "PLACEHOLDER_KEY";
+    const string MiMa = "PLACEHLD";
     void Start()
     {
         // The save key is derived from a fixed string, so it is the same every run and the count
