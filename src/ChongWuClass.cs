@@ -670,7 +670,7 @@ public class ChongWuClass : MonoBehaviour
 
         if (isZhanDou)
         {
-            ChongWuPool.Instens.RemoveKeZhuaChongWu(this);
+            ChongWuPool.Instens.RemoveZhanDouChongWu(this);
         }
 
         if (wasXieDai)

@@ -34,6 +34,19 @@ public class Jobs16Tests
         return XuanZeGuanKa.Instens;
     }
 
+    // The game closed (it saves on quit) and opened again on the map.
+    static void Reopen()
+    {
+        Engine.Quit();
+        TestGame.Restart();
+        TestGame.Server();
+        TestGame.Load("Level");
+        Assert.True(TestGame.Until(() => TimeGetter.Instance.Time != -1));
+        ShuJuDate.Instance.LoadGame();
+        TestGame.Load("Level_GuanKa");
+        TestGame.Frames(1);
+    }
+
     // A pet caught (the catch, the egg and the instant catch all end in ZhuBuChengGong).
     static ChongWuClass Catch(int id)
     {
@@ -41,25 +54,13 @@ public class Jobs16Tests
         return Pet(id);
     }
 
-    // The resources of one level-up or evolution, and the step itself, until the pet is at its last stage's cap.
-    static void MaxOut(ChongWuClass c)
+    // A pet at its last stage's level cap, as a save holds it after all its level-ups and evolutions.
+    static ChongWuClass AtCap(ChongWuClass c)
     {
-        while (!c.IsBeiHeCheng())
-        {
-            if (c.Level < c.LevelMax)
-            {
-                Pdm.AddJingYan(c.NeedEXP);
-                ShengChanDataModel.GetInstance().AddMuCaiShuLiang(c.NeedMuCai);
-                ShengChanDataModel.GetInstance().AddKuangShiShuLiang(c.NeedKuangShi);
-                Assert.True(c.LevelUp());
-            }
-            else
-            {
-                Pdm.AddSiLiao(c.NeedSiLiao);
-                Pdm.AddZuanShi(c.NeedZuanShi);
-                Assert.True(c.JinHuaUp());
-            }
-        }
+        SetField(c, "jinHua", c.ChongWuName.Length - 1);
+        SetField(c, "level", c.LevelMax);
+        Assert.True(c.IsBeiHeCheng());
+        return c;
     }
 
     static void SetField(object o, string name, object value)
@@ -144,5 +145,120 @@ public class Jobs16Tests
         Assert.Null(Pool.XieDaiChongWu);
         TestGame.Frames(1);
         Assert.False(TestGame.Field<GameObject>(map, "xieDaiChongWuGO").activeSelf);
+    }
+
+    static int Frames(float seconds) => (int)Math.Round(seconds / Engine.FrameTime);
+
+    // J40: the pet carried into battle shows on its bar and hits the boss every HitCD seconds, half as hard against a boss
+    // of the element that beats its own (the first boss's wind beats earth); its skill bar fills in JiNengCD seconds and,
+    // without the auto-skill, waits for the pet's button: the speed skill halves the time between hits for 5 seconds. Left
+    // behind in the battle's pet book, its bar goes.
+    [Fact]
+    public void CarriedPetFightsTheBoss()
+    {
+        Map();
+        ChongWuClass di = Catch(3);
+        ChongWuUI ui = OpenBook();
+        ui.XuanZeShuXing((int)ShuXing.Di);
+        ui.XieDaiButton();
+        Pdm.LoadLevel_Int = 1;
+        TestGame.Load("Level_01");
+        TestGame.Frames(1);
+        int errors = Engine.ExceptionCount;
+        GameObject bar = Scenes.Object("ChongWuGongJi");
+        Assert.True(bar.activeSelf);
+        ChongWuGongJi gongJi = bar.GetComponent<ChongWuGongJi>();
+        Assert.Equal("等级:1", Text(gongJi, "chongWuLevelText"));
+        Assert.Equal(5, di.Damage);
+        long shuChu = Pdm.chongWu01ShuChu;
+
+        TestGame.Frames(Frames(1.9f));
+        Assert.Equal(shuChu, Pdm.chongWu01ShuChu);
+        TestGame.Frames(Frames(0.2f));
+        Assert.Equal(shuChu + 2, Pdm.chongWu01ShuChu);
+
+        GameObject icon = TestGame.Field<GameObject>(gongJi, "chongWuJiNengIcon");
+        Assert.False(icon.activeSelf);
+        TestGame.Frames(Frames(8f));
+        Assert.True(icon.activeSelf);
+        Assert.Equal(shuChu + 10, Pdm.chongWu01ShuChu);
+        gongJi.ShiFangJiNeng();
+        Assert.False(icon.activeSelf);
+        Assert.True(gongJi.buffJiSuIcon.activeSelf);
+        TestGame.Frames(Frames(4.5f));
+        Assert.Equal(shuChu + 18, Pdm.chongWu01ShuChu);
+        TestGame.Frames(Frames(0.6f));
+        Assert.False(gongJi.buffJiSuIcon.activeSelf);
+        Assert.Equal(2, gongJi.HitSpeed);
+
+        GameObject book = Scenes.Object("ChongWuUI");
+        GameManager.instance.GetComponent<GameGUI>().OpenCloseUI(book);
+        book.GetComponent<ChongWuUI>().XuanZeShuXing((int)ShuXing.Di);
+        book.GetComponent<ChongWuUI>().BuXieDaiButton();
+        Assert.False(bar.activeSelf);
+        Assert.Equal(errors, Engine.ExceptionCount);
+    }
+
+    // The fusion screen opened from the map, on the first fusion pet (its icon: the wind fusion pet, from pets 0 and 6).
+    static HeChengManager OpenFusion()
+    {
+        GameObject panel = Scenes.Object("HeChengManager");
+        XuanZeGuanKa.Instens.OpenCloseUI(panel);
+        TestGame.Frames(1);
+        TestGame.Field<Button>(Scenes.Object("GaoJi0").GetComponent<GaoJiChongWuIcon>(), "myButton").onClick.Invoke();
+        return panel.GetComponent<HeChengManager>();
+    }
+
+    // J41: two wind pets at their last stage's cap fuse, after the prompt (their ranks are below 10), into the wind fusion
+    // pet for 100 diamonds and 10 wind stones: it keeps 10-15 % of their hero-attack bonus; they go back to unowned, out of
+    // the battle pets too (the magic cave's choice); the success screen shows the rate. Releasing the fusion pet refunds its costs times its rank.
+    [Fact]
+    public void TwoMaxedPetsFuseAndTheFusionIsReleased()
+    {
+        Map();
+        Catch(0);
+        Catch(6);
+        Reopen();
+        int errors = Engine.ExceptionCount;
+        ChongWuClass a = AtCap(Pet(0)), b = AtCap(Pet(6));
+        Assert.Contains(a, Pool.ZhanDouChongWu);
+        long jiCheng = a.DamageUp + b.DamageUp;
+        Pdm.AddZuanShi(100 - Pdm.BaoShi);
+        Pdm.AddJinHuaShi(ShuXing.Feng, 10);
+        ChongWuClass_GaoJi gaoJi = (ChongWuClass_GaoJi)Pet(83);
+        Assert.Same(gaoJi, Pool.HeChengChongWu[0]);
+        HeChengManager he = OpenFusion();
+        Assert.Equal("满级", Text(Scenes.Object("NeedChongWu0").GetComponent<ChongWuIcon>(), "chongWuLevelText"));
+        Assert.False(Shown(he, "fangShengButton"));
+
+        TestGame.Field<Button>(he, "heChengButton").onClick.Invoke();
+        Assert.True(TestGame.Field<GameObject>(he, "heChengTiShiGO").activeSelf);
+        he.QueRenHeCheng();
+        Assert.Equal(0, Pdm.BaoShi);
+        Assert.Equal(0, Pdm.JinHuaShi(ShuXing.Feng));
+        Assert.Equal(1, gaoJi.JinJie);
+        Assert.Equal(new[] { 0, 0 }, new[] { a.JinJie, b.JinJie });
+        Assert.Equal(new[] { 1, 1 }, new[] { a.Level, b.Level });
+        Assert.Equal(new ChongWuClass[] { gaoJi }, Pool.YiZhuaChongWu[ShuXing.Feng]);
+        Assert.DoesNotContain(a, Pool.ZhanDouChongWu);
+        Assert.DoesNotContain(b, Pool.ZhanDouChongWu);
+        Text jiChengText = TestGame.Field<Text>(Scenes.Object("HeChengChengGong").GetComponent<HeChengChengGongUI>(), "jiChengText");
+        Assert.True(jiChengText.gameObject.activeInHierarchy);
+        float lv = TestGame.Field<float>(he, "jiChengLv");
+        Assert.InRange(lv, 0.1f, 0.15f);
+        Assert.Equal("继承率:" + (lv * 100).ToString("0.00") + "%", jiChengText.text);
+        Assert.Equal((long)(jiCheng * lv), gaoJi.DamageUpJiChu);
+
+        TestGame.Field<Button>(Scenes.Object("GaoJi0").GetComponent<GaoJiChongWuIcon>(), "myButton").onClick.Invoke();
+        Assert.True(Shown(he, "fangShengButton"));
+        he.FangShengTiShi();
+        he.FangSheng();
+        Assert.Equal(100, Pdm.BaoShi);
+        Assert.Equal(10, Pdm.JinHuaShi(ShuXing.Feng));
+        Assert.Equal(0, gaoJi.JinJie);
+        Assert.Equal(0, gaoJi.DamageUpJiChu);
+        Assert.Empty(Pool.YiZhuaChongWu[ShuXing.Feng]);
+        Assert.True(Toast("放生成功，返回100钻石，10风之石"));
+        Assert.Equal(errors, Engine.ExceptionCount);
     }
 }
