@@ -261,4 +261,355 @@ public class Jobs16Tests
         Assert.True(Toast("放生成功，返回100钻石，10风之石"));
         Assert.Equal(errors, Engine.ExceptionCount);
     }
+
+    // J41 rules: the fusion is refused, paying nothing, while a material is below its last stage's cap, while a material
+    // is carried, or with too few diamonds or stones; materials all at rank 10 fuse at once, without the prompt; a fusion
+    // pet out on a magic-cave adventure cannot be released.
+    [Fact]
+    public void FusionRefusalsAndReleaseOnAdventure()
+    {
+        Map();
+        ChongWuClass a = Catch(0), b = Catch(6);
+        ChongWuClass_GaoJi gaoJi = (ChongWuClass_GaoJi)Pet(83);
+        Pdm.AddZuanShi(100 - Pdm.BaoShi);
+        Pdm.AddJinHuaShi(ShuXing.Feng, 10);
+        HeChengManager he = OpenFusion();
+        Button heCheng = TestGame.Field<Button>(he, "heChengButton");
+        void Refused(string tiShi)
+        {
+            heCheng.onClick.Invoke();
+            Assert.Equal(tiShi, CuoWu());
+            Assert.False(TestGame.Field<GameObject>(he, "heChengTiShiGO").activeSelf);
+            Assert.Equal(0, gaoJi.JinJie);
+            Assert.Equal(100, Pdm.BaoShi);
+            Assert.Equal(10, Pdm.JinHuaShi(ShuXing.Feng));
+        }
+        AtCap(a);
+        Refused("需要的宠物进化和等级未满！！");
+        AtCap(b);
+        b.XieDaiChongWu();
+        Refused("请取消携带被合成的宠物！");
+        b.BuXieDai();
+        Pdm.RemoveZuanShi(1);
+        heCheng.onClick.Invoke();
+        Assert.Equal("钻石或进化石不足！！", CuoWu());
+        Pdm.AddZuanShi(1);
+        Pdm.RemoveJinHuaShi(ShuXing.Feng, 1);
+        heCheng.onClick.Invoke();
+        Assert.Equal("钻石或进化石不足！！", CuoWu());
+        Pdm.AddJinHuaShi(ShuXing.Feng, 1);
+        Assert.Equal(0, gaoJi.JinJie);
+
+        for (int i = 1; i < 10; i++)
+        {
+            Catch(0);
+            Catch(6);
+        }
+        heCheng.onClick.Invoke();
+        Assert.False(TestGame.Field<GameObject>(he, "heChengTiShiGO").activeSelf);
+        Assert.Equal(1, gaoJi.JinJie);
+        Assert.Equal(0, a.JinJie);
+        Assert.Equal(0, Pdm.BaoShi);
+
+        gaoJi.SetMaoXian(0, true);
+        he.FangShengTiShi();
+        Assert.Equal("您的这个宠物正在魔石窟中冒险，不能放生！", CuoWu());
+        Assert.False(TestGame.Field<GameObject>(he, "fangShengTiShiGO").activeSelf);
+    }
+
+    // J42: the egg screen (stage 50, the server's time): too few diamonds are refused; cracking the egg costs 60 diamonds
+    // and gives one of the catchable pets; the button hides, and the egg stays open when the screen opens again that day.
+    [Fact]
+    public void CrackTheDailyEgg()
+    {
+        XuanZeGuanKa map = Map();
+        int errors = Engine.ExceptionCount;
+        GameObject panel = Scenes.Object("ChongWuDanManager");
+        map.OpenCloseUI(panel);
+        TestGame.Frames(1);
+        ChongWuDanManager danManager = panel.GetComponent<ChongWuDanManager>();
+        Button zaDan = TestGame.Field<Button>(danManager, "zaDanButton");
+        Assert.True(zaDan.gameObject.activeSelf);
+        Assert.True(TestGame.Field<Button>(danManager, "dianJiButton").interactable);
+        Pdm.AddZuanShi(59 - Pdm.BaoShi);
+        zaDan.onClick.Invoke();
+        Assert.Equal("钻石不足！！", CuoWu());
+        Assert.Equal(0, Pool.YiYouShuLiang);
+
+        Pdm.AddZuanShi(1);
+        zaDan.onClick.Invoke();
+        Assert.Equal(0, Pdm.BaoShi);
+        ChongWuClass got = Pool.YiZhuaChongWu.Values.SelectMany(l => l).Single();
+        Assert.True(got.IsKeZhuaBool);
+        Assert.Equal(1, got.JinJie);
+        Assert.True(Toast("恭喜获得" + got.CWName));
+        Assert.False(zaDan.gameObject.activeSelf);
+        Assert.True(Pool.DanIsOpens[0]);
+
+        map.OpenCloseUI(panel);
+        map.OpenCloseUI(panel);
+        TestGame.Frames(1);
+        Assert.True(Scenes.Object("Dan0").GetComponent<Dan>().IsOpen);
+        Assert.False(zaDan.gameObject.activeSelf);
+        Assert.Equal(errors, Engine.ExceptionCount);
+    }
+
+    // The stage-50 unlock: below it the map shows no catches left, no pet count and no pet food, pet food is not sold, the
+    // egg screen's button is off and the egg refused; from stage 50 the next map shows the bush, the 5 catches of the day,
+    // the pets owned and the pet food.
+    [Fact]
+    public void PetsUnlockAtStage50()
+    {
+        XuanZeGuanKa map = Map(49);
+        Pdm.AddZuanShi(500 - Pdm.BaoShi);
+        Catch(0);
+        TestGame.Frames(1);
+        Assert.False(TestGame.Field<GameObject>(map, "keZhuaChongWuGO").activeSelf);
+        Assert.False(TestGame.Field<GameObject>(map, "chongWuShuGO").activeSelf);
+        Assert.False(TestGame.Field<GameObject>(map, "siLiaoGO").activeSelf);
+        map.buySiLiao01(10);
+        Assert.Equal("解锁宠物巢穴后才能购买！", CuoWu());
+        CuoWu();
+        map.buySiLiao02(90);
+        Assert.Equal("解锁宠物巢穴后才能购买！", CuoWu());
+        GameObject panel = Scenes.Object("ChongWuDanManager");
+        map.OpenCloseUI(panel);
+        TestGame.Frames(1);
+        ChongWuDanManager danManager = panel.GetComponent<ChongWuDanManager>();
+        Assert.False(TestGame.Field<Button>(danManager, "dianJiButton").interactable);
+        TestGame.Field<Button>(danManager, "zaDanButton").onClick.Invoke();
+        Assert.Equal("未联网或者未解锁宠物系统！", CuoWu());
+        Assert.Equal(500, Pdm.BaoShi);
+        Assert.Equal(0, Pdm.ChongWuSiLiao);
+        Assert.Equal(1, Pool.YiYouShuLiang);
+        GameObject caoCong = TestGame.Field<GameObject>(ShuaChongWuDian.Instens, "caoCong");
+        Assert.False(caoCong.activeSelf);
+
+        Pdm.SetLevel(50);
+        TestGame.Load("Level_GuanKa");
+        TestGame.Frames(1);
+        map = XuanZeGuanKa.Instens;
+        Assert.True(TestGame.Field<GameObject>(ShuaChongWuDian.Instens, "caoCong").activeSelf);
+        Assert.Equal("5/5", Text(map, "keZhuaShutext"));
+        Assert.Equal("1/87", Text(map, "chongWuShuText"));
+        Assert.Equal("0/99", Text(map, "siLiaoText"));
+    }
+
+    // J43 pet food for diamonds (from stage 50): one for the price its button gives, ten for the other's; refused with no
+    // more diamonds than the price, and when the food would pass its cap (99 without the life tree), paying nothing.
+    [Fact]
+    public void PetFoodForDiamonds()
+    {
+        XuanZeGuanKa map = Map();
+        Pdm.AddZuanShi(1000 - Pdm.BaoShi);
+        map.buySiLiao01(10);
+        Assert.True(Toast("购买成功，宠物饲料+1"));
+        map.buySiLiao02(90);
+        Assert.True(Toast("购买成功，宠物饲料+10"));
+        Assert.Equal(11, Pdm.ChongWuSiLiao);
+        Assert.Equal(900, Pdm.BaoShi);
+
+        Pdm.AddSiLiao(78);
+        map.buySiLiao02(90);
+        Assert.Equal(99, Pdm.ChongWuSiLiao);
+        map.buySiLiao01(10);
+        Assert.Equal("您的宠物饲料将到达上限，请消耗一部分再买吧。", CuoWu());
+        Pdm.RemoveSiLiao(1);
+        map.buySiLiao02(90);
+        Assert.Equal("您的宠物饲料将到达上限，请消耗一部分再买吧。", CuoWu());
+        Assert.Equal(810, Pdm.BaoShi);
+        map.buySiLiao01(10);
+        Assert.Equal(99, Pdm.ChongWuSiLiao);
+
+        Pdm.RemoveZuanShi(Pdm.BaoShi - 5);
+        Pdm.RemoveSiLiao(50);
+        map.buySiLiao01(10);
+        Assert.Equal("钻石不足！", CuoWu());
+        Assert.Equal(49, Pdm.ChongWuSiLiao);
+        Assert.Equal(5, Pdm.BaoShi);
+    }
+
+    // J43 the instant catch: its button shows only with the life tree (a purchase: the test calls the store's handler
+    // itself); it asks for 25 pet food and 15 diamonds, refused when short, and catches one of the catchable pets at once,
+    // using one of the day's catches (7 with the tree).
+    [Fact]
+    public void InstantCatchWithTheLifeTree()
+    {
+        XuanZeGuanKa map = Map();
+        GameObject panel = Scenes.Object("ZhuaChongUI");
+        map.OpenCloseUI(panel);
+        TestGame.Frames(1);
+        ZhuaChongUI zhuaChong = panel.GetComponent<ZhuaChongUI>();
+        Assert.False(zhuaChong.ziDongZhuaButton.gameObject.activeSelf);
+        map.OpenCloseUI(panel);
+        map.zhiFuShiJieShu();
+        map.OpenCloseUI(panel);
+        TestGame.Frames(1);
+        Assert.True(zhuaChong.ziDongZhuaButton.gameObject.activeSelf);
+        Assert.Equal(7, Pool.ZhuaCiShu);
+
+        Pdm.AddSiLiao(24);
+        Pdm.AddZuanShi(15 - Pdm.BaoShi);
+        zhuaChong.ZiDongZhuaChong();
+        Assert.Equal("饲料不足！！", CuoWu());
+        Pdm.AddSiLiao(1);
+        Pdm.RemoveZuanShi(1);
+        zhuaChong.ZiDongZhuaChong();
+        Assert.Equal("钻石不足！！", CuoWu());
+        Assert.False(zhuaChong.ziDongUI.activeSelf);
+        Pdm.AddZuanShi(1);
+        zhuaChong.ZiDongZhuaChong();
+        Assert.True(zhuaChong.ziDongUI.activeSelf);
+        zhuaChong.QueDingYiJianZhua();
+        Assert.False(panel.activeSelf);
+        Assert.Equal(0, Pdm.ChongWuSiLiao);
+        Assert.Equal(0, Pdm.BaoShi);
+        Assert.Equal(6, Pool.ZhuaCiShu);
+        ChongWuClass got = Pool.YiZhuaChongWu.Values.SelectMany(l => l).Single();
+        Assert.True(Toast("恭喜抓到 " + got.CWName));
+    }
+
+    // Frames, without waiting for the server, until the condition holds (at most n).
+    static bool FramesUntil(Func<bool> done, int n)
+    {
+        for (int i = 0; i < n && !done(); i++) Engine.Frame();
+        return done();
+    }
+
+    // The capture scene after "ready": the bar shows and the pointer runs (HRController wakes with its panel).
+    static HRController Ready(ChongWuManager manager)
+    {
+        TestGame.Frames(Frames(2.2f));
+        Assert.True(TestGame.Field<GameObject>(manager, "xinShouTiShi").activeSelf);
+        manager.CloseJiaoXue();
+        manager.Realy();
+        GameObject zhuaBu = TestGame.Field<GameObject>(manager, "zhuaBuUI");
+        Assert.True(FramesUntil(() => zhuaBu.activeSelf, Frames(4f)));
+        TestGame.Frames(1);
+        return zhuaBu.GetComponentInChildren<HRController>();
+    }
+
+    // A tap when the pointer is that near the hot zone's middle (a share of its width): inside, or well outside.
+    static void Tap(HRController hr, bool inside)
+    {
+        HRSlider slider = TestGame.Field<HRSlider>(hr, "slider");
+        HRHotRect zone = TestGame.Field<HRHotRect>(hr, "hotRect");
+        float Off() => Math.Abs(slider.Position - (zone.MinPosition + zone.MaxPosition) / 2) / (zone.MaxPosition - zone.MinPosition);
+        Assert.True(FramesUntil(() => inside ? Off() < 0.15f : Off() > 0.5f + 0.1f / (zone.MaxPosition - zone.MinPosition), Frames(5f)));
+        Input.Press(KeyCode.Mouse0);
+        TestGame.Frames(2);
+    }
+
+    // J43: at stage 50 the bush stands on the map; its catch screen takes 10 pet food and one of the day's catches and goes
+    // to Level_ChongWu; a catchable pet shows up, the tutorial closes, and after "ready" the pointer runs along the bar:
+    // taps in the hot zone fill the success bar, and a full bar ends the round at once and always catches (the chance is
+    // (rate - 50) x 2 %); back on the map the pet is owned.
+    [Fact]
+    public void CatchAPetInTheCaptureGame()
+    {
+        XuanZeGuanKa map = Map();
+        Assert.True(TestGame.Field<GameObject>(ShuaChongWuDian.Instens, "caoCong").activeSelf);
+        Pdm.AddSiLiao(10 - Pdm.ChongWuSiLiao);
+        GameObject panel = Scenes.Object("ZhuaChongUI");
+        map.OpenCloseUI(panel);
+        TestGame.Frames(1);
+        ZhuaChongUI zhuaChong = panel.GetComponent<ZhuaChongUI>();
+        zhuaChong.ZhuaChong();
+        Assert.True(zhuaChong.shouDongUI.activeSelf);
+        zhuaChong.QueDingZhua();
+        Assert.Equal(0, Pdm.ChongWuSiLiao);
+        Assert.Equal(4, Pool.ZhuaCiShu);
+        Assert.True(FramesUntil(() => Scene() == "Level_ChongWu", Frames(1f)));
+        int errors = Engine.ExceptionCount;
+
+        ChongWuManager manager = TestGame.Live<ChongWuManager>();
+        ChongWuClass pet = TestGame.Field<ChongWuClass>(manager, "chongWu");
+        Assert.Contains(pet, Pool.KeZhuaChongWu);
+        HRController hr = Ready(manager);
+        for (int taps = 0; hr.ChengGongLv() < 100; taps++)
+        {
+            Assert.True(taps < 15);
+            int before = hr.ChengGongLv();
+            Tap(hr, true);
+            Assert.True(hr.ChengGongLv() > before);
+        }
+        Assert.False(TestGame.Field<GameObject>(manager, "zhuaBuUI").activeSelf);
+        Assert.True(FramesUntil(() => pet.JinJie == 1, Frames(5f)));
+        Assert.True(Toast("恭喜获得 " + pet.CWName));
+        Assert.Equal(errors, Engine.ExceptionCount);
+        Assert.True(FramesUntil(() => Scene() == "Level_GuanKa", Frames(5f)));
+        Assert.Contains(pet, Pool.YiZhuaChongWu[pet.ShuXing]);
+    }
+
+    // J43 rules: a tap outside the hot zone costs a heart and the third miss ends the round at once (the pet's heart is
+    // broken); with the bar at 50 % or less the pet always escapes, and the failure is counted: the player's count, and the
+    // capture's own, which adds 20 % to the chance of the next rounds.
+    [Fact]
+    public void MissesBreakThePetsHeartAndItEscapes()
+    {
+        Map();
+        TestGame.Load("Level_ChongWu");
+        ChongWuManager manager = TestGame.Live<ChongWuManager>();
+        ChongWuClass pet = TestGame.Field<ChongWuClass>(manager, "chongWu");
+        Assert.Equal(0, TestGame.Field<int>(manager, "shiBaiCiShu"));
+        HRController hr = Ready(manager);
+        for (int xin = 2; xin >= 0; xin--)
+        {
+            Tap(hr, false);
+            Assert.Equal(xin, TestGame.Field<int>(hr, "chongWuXin"));
+            Assert.Equal(0, hr.ChengGongLv());
+        }
+        Assert.False(TestGame.Field<GameObject>(manager, "zhuaBuUI").activeSelf);
+        Assert.True(Toast("宠物已经对你伤透了心！！"));
+        Assert.True(FramesUntil(() => Toast("很遗憾，宠物逃走了"), Frames(6f)));
+        Assert.Equal(1, Pdm.ChongWuShiBai);
+        Assert.True(FramesUntil(() => Scene() == "Level_GuanKa", Frames(4f)));
+        Assert.Equal(0, pet.JinJie);
+
+        TestGame.Load("Level_ChongWu");
+        Assert.Equal(1, TestGame.Field<int>(TestGame.Live<ChongWuManager>(), "shiBaiCiShu"));
+    }
+
+    // J40 rules (ranks): a pet caught again rises one rank, shown as "+rank" from 2, and its hero bonuses grow with the
+    // rank; at rank 10 it leaves the catchable pets and more catches change nothing; a rank past 10, which only a tampered
+    // save holds, sends the player to the cheat scene on the next catch.
+    [Fact]
+    public void CatchesRaiseTheRankToTen()
+    {
+        Map();
+        ChongWuClass feng = Catch(0);
+        Assert.Equal(5, feng.DamageUp);
+        Assert.Equal(20, feng.HPUp);
+        Catch(0);
+        ChongWuUI ui = OpenBook();
+        ui.XuanZeShuXing((int)ShuXing.Feng);
+        Assert.Equal("风狐+2", Text(ui, "chongWuNameText"));
+        Assert.Equal(10, feng.DamageUp);
+        Assert.Equal(40, feng.HPUp);
+        for (int i = 2; i < 10; i++) Catch(0);
+        Assert.Equal(10, feng.JinJie);
+        Assert.DoesNotContain(feng, Pool.KeZhuaChongWu);
+        Catch(0);
+        Assert.Equal(10, feng.JinJie);
+        Assert.Equal(11, Pool.ZhuaChongZongShu);
+        Assert.Equal("Level_GuanKa", Scene());
+
+        SetField(feng, "jinJie", 11);
+        Catch(0);
+        TestGame.Frames(1);
+        Assert.Equal("Level_ZuoBi", Scene());
+    }
+
+    // Anti-cheat: more than 35 catches left (only a tampered save holds that: a day has 5 to 9) sends the player to the
+    // cheat scene when the map opens.
+    [Fact]
+    public void TamperedCatchCountSendsToTheCheatScene()
+    {
+        Map();
+        SetField(Pool, "zhuaCiShu", -31);
+        Assert.Equal(36, Pool.ZhuaCiShu);
+        TestGame.Load("Level_GuanKa");
+        TestGame.Frames(1);
+        Assert.Equal("Level_ZuoBi", Scene());
+    }
 }
