@@ -18,31 +18,45 @@ public class Jobs16Tests
     static bool Shown(object script, string field) => TestGame.Field<Component>(script, field).gameObject.activeSelf;
     static ChongWuClass Pet(int id) => Pool.SuoYouChongWu[id];
 
-    // A player (a save of its own, past the first battle's dialogue) on the map at that stage, with the server's time.
+    static string zhangHao;
+
+    // The account screen's button (ZhuCeUI registers, DengLuUI logs in) with the captcha that the screen shows; the game
+    // then loads the account's save. The nickname screen is left alone.
+    static void Send(DengLuUI ui)
+    {
+        Assert.True(TestGame.Until(() => ui.YanZhengMaText.text.Length == 4));
+        ui.ZhangHaoIF.text = zhangHao;
+        ui.MiMaIF.text = "secret123";
+        if (ui is ZhuCeUI zhuCe) zhuCe.QueRenMiMaIF.text = "secret123";
+        ui.YanZhengMaIF.text = ui.YanZhengMaText.text;
+        ui.MyButton.onClick.Invoke();
+        Assert.True(TestGame.Until(() => Scenes.Object("SheZhiNiCheng").activeInHierarchy && TimeGetter.Instance.Time != -1));
+    }
+
+    // A new player (registered: the game logs the new account in, with the server's time) on the map at that stage, past
+    // the first battle's dialogue.
     static XuanZeGuanKa Map(int stage = 50)
     {
         TestGame.Fresh();
         TestGame.Server();
         TestGame.Load("Level");
-        Assert.True(TestGame.Until(() => TimeGetter.Instance.Time != -1));
-        PlayerPrefs.SetInt("DuiBai_Key", 1);
-        ShuJuDate.Instance.LoadGame();
+        zhangHao = "j16" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.com";
+        Send(TestGame.Live<ZhuCeUI>());
         Pdm.SetLevel(stage);
-        Pdm.LoadLevel_Int = 0;
+        PlayerPrefs.SetInt("DuiBai_Key", 1);
         TestGame.Load("Level_GuanKa");
         TestGame.Frames(1);
         return XuanZeGuanKa.Instens;
     }
 
-    // The game closed (it saves on quit) and opened again on the map.
+    // The game closed (it saves on quit) and opened again: logged in to the account, on the map.
     static void Reopen()
     {
         Engine.Quit();
         TestGame.Restart();
         TestGame.Server();
         TestGame.Load("Level");
-        Assert.True(TestGame.Until(() => TimeGetter.Instance.Time != -1));
-        ShuJuDate.Instance.LoadGame();
+        Send(TestGame.Live<DengLuUI>());
         TestGame.Load("Level_GuanKa");
         TestGame.Frames(1);
     }
