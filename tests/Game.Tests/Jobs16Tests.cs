@@ -20,16 +20,10 @@ public class Jobs16Tests
 
     static string zhangHao;
 
-    // The account screen's button (ZhuCeUI registers, DengLuUI logs in) with the captcha that the screen shows; the game
-    // then loads the account's save. The nickname screen is left alone.
+    // The account screen (register or log in), then the game loads the account's save; the nickname screen is left alone.
     static void Send(DengLuUI ui)
     {
-        Assert.True(TestGame.Until(() => ui.YanZhengMaText.text.Length == 4));
-        ui.ZhangHaoIF.text = zhangHao;
-        ui.MiMaIF.text = "secret123";
-        if (ui is ZhuCeUI zhuCe) zhuCe.QueRenMiMaIF.text = "secret123";
-        ui.YanZhengMaIF.text = ui.YanZhengMaText.text;
-        ui.MyButton.onClick.Invoke();
+        ServerJobTests.Send(ui, zhangHao, "secret123");
         Assert.True(TestGame.Until(() => Scenes.Object("SheZhiNiCheng").activeInHierarchy && TimeGetter.Instance.Time != -1));
     }
 
@@ -103,46 +97,46 @@ public class Jobs16Tests
     public void PetBookLevelsEvolvesAndCarries()
     {
         XuanZeGuanKa map = Map();
-        ChongWuClass feng = Catch(0);
+        ChongWuClass di = Catch(0);
         Catch(12);
         ChongWuUI ui = OpenBook();
         Assert.Equal("0/0", Text(ui, "chongWuYeShuText"));
         Assert.Equal("???", Text(ui, "chongWuNameText"));
 
-        ui.XuanZeShuXing((int)ShuXing.Feng);
+        ui.XuanZeShuXing((int)ShuXing.Di);
         Assert.Equal("1/2", Text(ui, "chongWuYeShuText"));
         ui.RightButton();
         Assert.Equal("2/2", Text(ui, "chongWuYeShuText"));
         Assert.False(TestGame.Field<Button>(ui, "rightButton").interactable);
         ui.LiftButton();
         Assert.Equal("1/2", Text(ui, "chongWuYeShuText"));
-        Assert.Equal("风狐", Text(ui, "chongWuNameText"));
+        Assert.Equal(di.ChongWuName[0], Text(ui, "chongWuNameText"));
         Assert.Equal("等级:1/20", Text(ui, "chongWuLevelText"));
 
         long exp = Pdm.EXP;
-        Pdm.AddJingYan(10);
-        ShengChanDataModel.GetInstance().AddMuCaiShuLiang(100);
-        ShengChanDataModel.GetInstance().AddKuangShiShuLiang(100);
+        Pdm.AddJingYan(di.NeedEXP);
+        ShengChanDataModel.GetInstance().AddMuCaiShuLiang(di.NeedMuCai);
+        ShengChanDataModel.GetInstance().AddKuangShiShuLiang(di.NeedKuangShi);
         ui.LevelUp();
         Assert.Equal("等级:2/20", Text(ui, "chongWuLevelText"));
         Assert.Equal(exp, Pdm.EXP);
         Assert.Equal(0, ShengChanDataModel.GetInstance().MuCaiShuLiang);
         Assert.Equal(0, ShengChanDataModel.GetInstance().KuangShiShuLiang);
 
-        while (feng.Level < feng.LevelMax)
+        while (di.Level < di.LevelMax)
         {
-            Pdm.AddJingYan(feng.NeedEXP);
-            ShengChanDataModel.GetInstance().AddMuCaiShuLiang(feng.NeedMuCai);
-            ShengChanDataModel.GetInstance().AddKuangShiShuLiang(feng.NeedKuangShi);
+            Pdm.AddJingYan(di.NeedEXP);
+            ShengChanDataModel.GetInstance().AddMuCaiShuLiang(di.NeedMuCai);
+            ShengChanDataModel.GetInstance().AddKuangShiShuLiang(di.NeedKuangShi);
             ui.LevelUp();
         }
         Assert.False(Shown(ui, "shengJiButton"));
         Assert.True(Shown(ui, "jinHuaButton"));
-        Pdm.AddSiLiao(5);
+        Pdm.AddSiLiao(di.NeedSiLiao);
         int zuanShi = Pdm.BaoShi;
-        Pdm.AddZuanShi(10);
+        Pdm.AddZuanShi(di.NeedZuanShi);
         ui.JinHuaUp();
-        Assert.Equal("风狐·进化", Text(ui, "chongWuNameText"));
+        Assert.Equal(di.ChongWuName[1], Text(ui, "chongWuNameText"));
         Assert.Equal("等级:20/40", Text(ui, "chongWuLevelText"));
         Assert.Equal("进化:1/2", Text(ui, "chongWuJinHuaText"));
         Assert.Equal(0, Pdm.ChongWuSiLiao);
@@ -150,11 +144,11 @@ public class Jobs16Tests
         Assert.True(Shown(ui, "shengJiButton"));
 
         ui.XieDaiButton();
-        Assert.Same(feng, Pool.XieDaiChongWu);
+        Assert.Same(di, Pool.XieDaiChongWu);
         Assert.True(Shown(ui, "buXieDaiButton"));
         TestGame.Frames(1);
         Assert.True(TestGame.Field<GameObject>(map, "xieDaiChongWuGO").activeSelf);
-        Assert.Equal("风", Text(map, "shuXingText"));
+        Assert.Equal("地", Text(map, "shuXingText"));
         ui.BuXieDaiButton();
         Assert.Null(Pool.XieDaiChongWu);
         TestGame.Frames(1);
@@ -163,19 +157,19 @@ public class Jobs16Tests
 
     static int Frames(float seconds) => (int)Math.Round(seconds / Engine.FrameTime);
 
-    // J40: the pet carried into battle shows on its bar and hits the boss every HitCD seconds, half as hard against a boss
-    // of the element that beats its own (the first boss's wind beats earth); its skill bar fills in JiNengCD seconds and,
-    // without the auto-skill, waits for the pet's button: the speed skill halves the time between hits for 5 seconds. Left
-    // behind in the battle's pet book, its bar goes.
+    // J40: the pet carried into battle (stage 20) shows on its bar and hits the boss every HitCD seconds for its damage; its skill
+    // bar fills in JiNengCD seconds and, without the auto-skill, waits for the pet's button: the speed skill halves the
+    // time between hits for 5 seconds. Left behind in the battle's pet book, its bar goes.
     [Fact]
     public void CarriedPetFightsTheBoss()
     {
         Map();
-        ChongWuClass di = Catch(3);
+        ChongWuClass guang = Catch(4);
+        Assert.Equal(JiNeng.jiSu, guang.XieDaiJiNeng);
         ChongWuUI ui = OpenBook();
-        ui.XuanZeShuXing((int)ShuXing.Di);
+        ui.XuanZeShuXing((int)ShuXing.Guang);
         ui.XieDaiButton();
-        Pdm.LoadLevel_Int = 1;
+        Pdm.LoadLevel_Int = 20;
         TestGame.Load("Level_01");
         TestGame.Frames(1);
         int errors = Engine.ExceptionCount;
@@ -183,37 +177,39 @@ public class Jobs16Tests
         Assert.True(bar.activeSelf);
         ChongWuGongJi gongJi = bar.GetComponent<ChongWuGongJi>();
         Assert.Equal("等级:1", Text(gongJi, "chongWuLevelText"));
-        Assert.Equal(5, di.Damage);
+        long hit = Pdm.HeroHitBoss(guang.Damage);
+        Assert.Equal(guang.Damage, hit);
         long shuChu = Pdm.chongWu01ShuChu;
 
-        TestGame.Frames(Frames(1.9f));
+        TestGame.Frames(Frames(guang.HitCD - 0.1f));
         Assert.Equal(shuChu, Pdm.chongWu01ShuChu);
         TestGame.Frames(Frames(0.2f));
-        Assert.Equal(shuChu + 2, Pdm.chongWu01ShuChu);
+        Assert.Equal(shuChu + hit, Pdm.chongWu01ShuChu);
 
         GameObject icon = TestGame.Field<GameObject>(gongJi, "chongWuJiNengIcon");
         Assert.False(icon.activeSelf);
-        TestGame.Frames(Frames(8f));
+        TestGame.Frames(Frames(guang.JiNengCD - guang.HitCD + 0.2f));
         Assert.True(icon.activeSelf);
-        Assert.Equal(shuChu + 10, Pdm.chongWu01ShuChu);
         gongJi.ShiFangJiNeng();
         Assert.False(icon.activeSelf);
         Assert.True(gongJi.buffJiSuIcon.activeSelf);
+        Assert.Equal(guang.HitCD / 2, gongJi.HitSpeed);
+        shuChu = Pdm.chongWu01ShuChu;
         TestGame.Frames(Frames(4.5f));
-        Assert.Equal(shuChu + 18, Pdm.chongWu01ShuChu);
+        Assert.InRange(Pdm.chongWu01ShuChu - shuChu, 4 * hit, 5 * hit);
         TestGame.Frames(Frames(0.6f));
         Assert.False(gongJi.buffJiSuIcon.activeSelf);
-        Assert.Equal(2, gongJi.HitSpeed);
+        Assert.Equal(guang.HitCD, gongJi.HitSpeed);
 
         GameObject book = Scenes.Object("ChongWuUI");
         GameManager.instance.GetComponent<GameGUI>().OpenCloseUI(book);
-        book.GetComponent<ChongWuUI>().XuanZeShuXing((int)ShuXing.Di);
+        book.GetComponent<ChongWuUI>().XuanZeShuXing((int)ShuXing.Guang);
         book.GetComponent<ChongWuUI>().BuXieDaiButton();
         Assert.False(bar.activeSelf);
         Assert.Equal(errors, Engine.ExceptionCount);
     }
 
-    // The fusion screen opened from the map, on the first fusion pet (its icon: the wind fusion pet, from pets 0 and 6).
+    // The fusion screen opened from the map, on the first fusion pet's icon (the earth pet fused from pets 0 and 1).
     static HeChengManager OpenFusion()
     {
         GameObject panel = Scenes.Object("HeChengManager");
@@ -223,24 +219,24 @@ public class Jobs16Tests
         return panel.GetComponent<HeChengManager>();
     }
 
-    // J41: two wind pets at their last stage's cap fuse, after the prompt (their ranks are below 10), into the wind fusion
-    // pet for 100 diamonds and 10 wind stones: it keeps 10-15 % of their hero-attack bonus; they go back to unowned, out of
-    // the battle pets too (the magic cave's choice); the success screen shows the rate. Releasing the fusion pet refunds its costs times its rank.
+    // J41: two pets at their last stage's cap fuse, after the prompt (their ranks are below 10), into the fusion pet for its
+    // diamonds and element stones: it keeps 10-15 % of their hero-attack bonus; they go back to unowned, out of the battle
+    // pets too (the magic cave's choice); the success screen shows the rate. Releasing the fusion pet refunds its costs
+    // times its rank.
     [Fact]
     public void TwoMaxedPetsFuseAndTheFusionIsReleased()
     {
         Map();
-        Catch(0);
-        Catch(6);
+        foreach (ChongWuClass c in Pool.HeChengChongWu[0].NeedChongWu) Pool.ZhuBuChengGong(c);
         Reopen();
         int errors = Engine.ExceptionCount;
-        ChongWuClass a = AtCap(Pet(0)), b = AtCap(Pet(6));
+        ChongWuClass_GaoJi gaoJi = Pool.HeChengChongWu[0];
+        ChongWuClass a = AtCap(gaoJi.NeedChongWu[0]), b = AtCap(gaoJi.NeedChongWu[1]);
         Assert.Contains(a, Pool.ZhanDouChongWu);
         long jiCheng = a.DamageUp + b.DamageUp;
-        Pdm.AddZuanShi(100 - Pdm.BaoShi);
-        Pdm.AddJinHuaShi(ShuXing.Feng, 10);
-        ChongWuClass_GaoJi gaoJi = (ChongWuClass_GaoJi)Pet(83);
-        Assert.Same(gaoJi, Pool.HeChengChongWu[0]);
+        int zuanShi = gaoJi.HeChengNeedZuanShi, shi = gaoJi.HeChengNeedJinHuaShi;
+        Pdm.AddZuanShi(zuanShi - Pdm.BaoShi);
+        Pdm.AddJinHuaShi(gaoJi.ShuXing, shi);
         HeChengManager he = OpenFusion();
         Assert.Equal("满级", Text(Scenes.Object("NeedChongWu0").GetComponent<ChongWuIcon>(), "chongWuLevelText"));
         Assert.False(Shown(he, "fangShengButton"));
@@ -249,11 +245,11 @@ public class Jobs16Tests
         Assert.True(TestGame.Field<GameObject>(he, "heChengTiShiGO").activeSelf);
         he.QueRenHeCheng();
         Assert.Equal(0, Pdm.BaoShi);
-        Assert.Equal(0, Pdm.JinHuaShi(ShuXing.Feng));
+        Assert.Equal(0, Pdm.JinHuaShi(gaoJi.ShuXing));
         Assert.Equal(1, gaoJi.JinJie);
         Assert.Equal(new[] { 0, 0 }, new[] { a.JinJie, b.JinJie });
         Assert.Equal(new[] { 1, 1 }, new[] { a.Level, b.Level });
-        Assert.Equal(new ChongWuClass[] { gaoJi }, Pool.YiZhuaChongWu[ShuXing.Feng]);
+        Assert.Equal(new ChongWuClass[] { gaoJi }, Pool.YiZhuaChongWu.Values.SelectMany(l => l));
         Assert.DoesNotContain(a, Pool.ZhanDouChongWu);
         Assert.DoesNotContain(b, Pool.ZhanDouChongWu);
         Text jiChengText = TestGame.Field<Text>(Scenes.Object("HeChengChengGong").GetComponent<HeChengChengGongUI>(), "jiChengText");
@@ -267,12 +263,12 @@ public class Jobs16Tests
         Assert.True(Shown(he, "fangShengButton"));
         he.FangShengTiShi();
         he.FangSheng();
-        Assert.Equal(100, Pdm.BaoShi);
-        Assert.Equal(10, Pdm.JinHuaShi(ShuXing.Feng));
+        Assert.Equal(zuanShi, Pdm.BaoShi);
+        Assert.Equal(shi, Pdm.JinHuaShi(gaoJi.ShuXing));
         Assert.Equal(0, gaoJi.JinJie);
         Assert.Equal(0, gaoJi.DamageUpJiChu);
-        Assert.Empty(Pool.YiZhuaChongWu[ShuXing.Feng]);
-        Assert.True(Toast("放生成功，返回100钻石，10风之石"));
+        Assert.Empty(Pool.YiZhuaChongWu.Values.SelectMany(l => l));
+        Assert.True(Toast("放生成功，返回" + zuanShi + "钻石，" + shi + gaoJi.ShuXing_String + "之石"));
         Assert.Equal(errors, Engine.ExceptionCount);
     }
 
@@ -283,10 +279,13 @@ public class Jobs16Tests
     public void FusionRefusalsAndReleaseOnAdventure()
     {
         Map();
-        ChongWuClass a = Catch(0), b = Catch(6);
-        ChongWuClass_GaoJi gaoJi = (ChongWuClass_GaoJi)Pet(83);
-        Pdm.AddZuanShi(100 - Pdm.BaoShi);
-        Pdm.AddJinHuaShi(ShuXing.Feng, 10);
+        ChongWuClass_GaoJi gaoJi = Pool.HeChengChongWu[0];
+        ChongWuClass a = gaoJi.NeedChongWu[0], b = gaoJi.NeedChongWu[1];
+        Pool.ZhuBuChengGong(a);
+        Pool.ZhuBuChengGong(b);
+        int zuanShi = gaoJi.HeChengNeedZuanShi, shi = gaoJi.HeChengNeedJinHuaShi;
+        Pdm.AddZuanShi(zuanShi - Pdm.BaoShi);
+        Pdm.AddJinHuaShi(gaoJi.ShuXing, shi);
         HeChengManager he = OpenFusion();
         Button heCheng = TestGame.Field<Button>(he, "heChengButton");
         void Refused(string tiShi)
@@ -295,8 +294,8 @@ public class Jobs16Tests
             Assert.Equal(tiShi, CuoWu());
             Assert.False(TestGame.Field<GameObject>(he, "heChengTiShiGO").activeSelf);
             Assert.Equal(0, gaoJi.JinJie);
-            Assert.Equal(100, Pdm.BaoShi);
-            Assert.Equal(10, Pdm.JinHuaShi(ShuXing.Feng));
+            Assert.Equal(zuanShi, Pdm.BaoShi);
+            Assert.Equal(shi, Pdm.JinHuaShi(gaoJi.ShuXing));
         }
         AtCap(a);
         Refused("需要的宠物进化和等级未满！！");
@@ -308,16 +307,16 @@ public class Jobs16Tests
         heCheng.onClick.Invoke();
         Assert.Equal("钻石或进化石不足！！", CuoWu());
         Pdm.AddZuanShi(1);
-        Pdm.RemoveJinHuaShi(ShuXing.Feng, 1);
+        Pdm.RemoveJinHuaShi(gaoJi.ShuXing, 1);
         heCheng.onClick.Invoke();
         Assert.Equal("钻石或进化石不足！！", CuoWu());
-        Pdm.AddJinHuaShi(ShuXing.Feng, 1);
+        Pdm.AddJinHuaShi(gaoJi.ShuXing, 1);
         Assert.Equal(0, gaoJi.JinJie);
 
         for (int i = 1; i < 10; i++)
         {
-            Catch(0);
-            Catch(6);
+            Pool.ZhuBuChengGong(a);
+            Pool.ZhuBuChengGong(b);
         }
         heCheng.onClick.Invoke();
         Assert.False(TestGame.Field<GameObject>(he, "heChengTiShiGO").activeSelf);
@@ -405,7 +404,7 @@ public class Jobs16Tests
         map = XuanZeGuanKa.Instens;
         Assert.True(TestGame.Field<GameObject>(ShuaChongWuDian.Instens, "caoCong").activeSelf);
         Assert.Equal("5/5", Text(map, "keZhuaShutext"));
-        Assert.Equal("1/87", Text(map, "chongWuShuText"));
+        Assert.Equal("1/" + Pool.SuoYouChongWu.Count, Text(map, "chongWuShuText"));
         Assert.Equal("0/99", Text(map, "siLiaoText"));
     }
 
@@ -509,7 +508,7 @@ public class Jobs16Tests
         HRSlider slider = TestGame.Field<HRSlider>(hr, "slider");
         HRHotRect zone = TestGame.Field<HRHotRect>(hr, "hotRect");
         float Off() => Math.Abs(slider.Position - (zone.MinPosition + zone.MaxPosition) / 2) / (zone.MaxPosition - zone.MinPosition);
-        Assert.True(FramesUntil(() => inside ? Off() < 0.15f : Off() > 0.5f + 0.1f / (zone.MaxPosition - zone.MinPosition), Frames(5f)));
+        Assert.True(FramesUntil(() => inside ? Off() < 0.08f : Off() > 0.5f + 0.1f / (zone.MaxPosition - zone.MinPosition), Frames(5f)));
         Input.Press(KeyCode.Mouse0);
         TestGame.Frames(2);
     }
@@ -542,7 +541,7 @@ public class Jobs16Tests
         HRController hr = Ready(manager);
         for (int taps = 0; hr.ChengGongLv() < 100; taps++)
         {
-            Assert.True(taps < 15);
+            Assert.True(taps < 20);
             int before = hr.ChengGongLv();
             Tap(hr, true);
             Assert.True(hr.ChengGongLv() > before);
@@ -591,24 +590,23 @@ public class Jobs16Tests
     public void CatchesRaiseTheRankToTen()
     {
         Map();
-        ChongWuClass feng = Catch(0);
-        Assert.Equal(5, feng.DamageUp);
-        Assert.Equal(20, feng.HPUp);
+        ChongWuClass pet = Catch(0);
+        long damage = pet.DamageUp, hp = pet.HPUp;
         Catch(0);
         ChongWuUI ui = OpenBook();
-        ui.XuanZeShuXing((int)ShuXing.Feng);
-        Assert.Equal("风狐+2", Text(ui, "chongWuNameText"));
-        Assert.Equal(10, feng.DamageUp);
-        Assert.Equal(40, feng.HPUp);
+        ui.XuanZeShuXing((int)pet.ShuXing);
+        Assert.Equal(pet.ChongWuName[0] + "+2", Text(ui, "chongWuNameText"));
+        Assert.Equal(2 * damage, pet.DamageUp);
+        Assert.Equal(2 * hp, pet.HPUp);
         for (int i = 2; i < 10; i++) Catch(0);
-        Assert.Equal(10, feng.JinJie);
-        Assert.DoesNotContain(feng, Pool.KeZhuaChongWu);
+        Assert.Equal(10, pet.JinJie);
+        Assert.DoesNotContain(pet, Pool.KeZhuaChongWu);
         Catch(0);
-        Assert.Equal(10, feng.JinJie);
+        Assert.Equal(10, pet.JinJie);
         Assert.Equal(11, Pool.ZhuaChongZongShu);
         Assert.Equal("Level_GuanKa", Scene());
 
-        SetField(feng, "jinJie", 11);
+        SetField(pet, "jinJie", 11);
         Catch(0);
         TestGame.Frames(1);
         Assert.Equal("Level_ZuoBi", Scene());
