@@ -489,7 +489,7 @@ public class Jobs16Tests
         return done();
     }
 
-    // The capture scene after "ready": the bar shows and the pointer runs (HRController wakes with its panel).
+    // The capture scene after "ready": the bar shows and the pointer runs.
     static HRController Ready(ChongWuManager manager)
     {
         TestGame.Frames(Frames(2.2f));
@@ -499,7 +499,7 @@ public class Jobs16Tests
         GameObject zhuaBu = TestGame.Field<GameObject>(manager, "zhuaBuUI");
         Assert.True(FramesUntil(() => zhuaBu.activeSelf, Frames(4f)));
         TestGame.Frames(1);
-        return zhuaBu.GetComponentInChildren<HRController>();
+        return TestGame.Live<HRController>();
     }
 
     // A tap when the pointer is that near the hot zone's middle (a share of its width): inside, or well outside.
