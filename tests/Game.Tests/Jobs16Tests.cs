@@ -382,6 +382,7 @@ public class Jobs16Tests
         Assert.False(TestGame.Field<GameObject>(map, "siLiaoGO").activeSelf);
         map.buySiLiao01(10);
         Assert.Equal("解锁宠物巢穴后才能购买！", CuoWu());
+        TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text = "";
         map.buySiLiao02(90);
         Assert.Equal("解锁宠物巢穴后才能购买！", CuoWu());
         GameObject panel = Scenes.Object("ChongWuDanManager");
