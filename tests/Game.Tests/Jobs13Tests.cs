@@ -136,6 +136,210 @@ public class Jobs13Tests
         Assert.Equal(2 * BossPool.Instens.SuoYouBoss[50].Damage, demons.bossDamage);
     }
 
+    // J7: the heroes strike the boss by themselves; its death clip drops the chest, the chest opens and the cleared
+    // screen pays the stage's experience, a first clear its gems and the next stage; the clear time is the new best.
+    [Fact]
+    public void HeroesKillTheBossAndTheClearedScreenPays()
+    {
+        DemonsManager demons = Battle(1, 0, false, 40);
+        Chances(1, -1, -1);
+        GameObject cleared = Scenes.Object("TongGuanJieMian");
+
+        Assert.True(TestGame.Until(() => cleared.activeSelf, Frames(6)));
+
+        Assert.True(demons.isDead);
+        long hit = TestGame.Field<long>(Hero(1), "heroDamage");
+        Assert.Equal(2 * hit, Pdm.hero01ShuChu);
+        Assert.Equal(2 * hit + 4000, Pdm.EXP);
+        Assert.Equal("经验+4K", Scenes.Object("EXP").transform.Find("Name/Name_Text").GetComponent<Text>().text);
+        Assert.Equal(1, Pdm.BaoShi);
+        Assert.Equal(2, Pdm.GuanKaLevel);
+        Assert.Equal(demons.bossTime_Float, BossPool.Instens.SuoYouBoss[0].ZuiSuTongGuan[0]);
+        Assert.Equal(0UL, Pdm.BossShengYuHp);
+    }
+
+    // J7: a hero crits for three times its damage (no crit: once).
+    [Fact]
+    public void AHeroCritHitsThreeTimesAsHard()
+    {
+        DemonsManager demons = Battle(1, 1, false, 10);
+        Chances(1, -1, -1);
+        long hit = TestGame.Field<long>(Hero(1), "heroDamage");
+        ulong hp = demons.bossHP;
+
+        TestGame.Frames(Frames(1.2f));
+        Assert.Equal(hp - (ulong)hit, demons.bossHP);
+        Chances(1, -1, 1);
+        TestGame.Frames(Frames(1.2f));
+        Assert.Equal(hp - (ulong)(4 * hit), demons.bossHP);
+    }
+
+    // J7: the boss strikes a hero every attack cool-down; a hero that dodges, or whose shield takes the blow, loses nothing.
+    [Fact]
+    public void TheBossHitsAHeroUnlessItDodgesOrItsShieldBreaks()
+    {
+        DemonsManager demons = Battle(1, 0, false, 10);
+        Slow(1);
+        Chances(1, -1, -1);
+        HeroManager hero = Hero(1);
+        long hp = hero.HeroHP;
+
+        TestGame.Frames(Frames(3));
+        Assert.Equal(hp - demons.bossDamage, hero.HeroHP);
+
+        hero.AddShengDun();
+        TestGame.Frames(Frames(3));
+        Assert.Equal(hp - demons.bossDamage, hero.HeroHP);
+        Assert.False(hero.isShengDun);
+
+        Chances(1, 1, -1);
+        TestGame.Frames(Frames(3));
+        Assert.Equal(hp - demons.bossDamage, hero.HeroHP);
+    }
+
+    // The boss casts its skill when its skill bar is full (stage 1: 10 s).
+    static void BossCasts(DemonsManager demons, JiNeng skill)
+    {
+        demons.JN_List.Clear();
+        demons.JN_List.Add(skill);
+        TestGame.Frames(Frames(demons.bossJN_Time + 0.1f));
+    }
+
+    // J7: a frozen hero stops; five taps on it break the ice. A sleeping hero stops until a blow wakes it.
+    [Fact]
+    public void FrozenHeroesThawAfterFiveTapsAndSleepersWakeWhenHit()
+    {
+        DemonsManager demons = Battle(1, 0, false, 10);
+        Slow(1);
+        Chances(1, -1, -1);
+        HeroManager hero = Hero(1);
+
+        BossCasts(demons, JiNeng.bingDong_DanTi);
+        Assert.True(hero.heroIsBingDong_Bool && hero.heroIsDebuff);
+        for (int i = 0; i < 4; i++) hero.OnClick();
+        Assert.True(hero.heroIsBingDong_Bool);
+        hero.OnClick();
+        Assert.False(hero.heroIsBingDong_Bool);
+
+        BossCasts(demons, JiNeng.sleep_DanTi);
+        Assert.True(hero.heroIsSleep_Bool);
+        float bar = TestGame.Field<float>(hero, "i_GJ");
+        TestGame.Frames(10);
+        Assert.Equal(bar, TestGame.Field<float>(hero, "i_GJ"));
+        hero.BossHitHero(1);
+        Assert.False(hero.heroIsSleep_Bool);
+    }
+
+    // J7: a devoured hero is freed by 20 taps on the demon; the boss's dispel makes it immune to the heroes' debuffs.
+    [Fact]
+    public void TwentyTapsFreeADevouredHeroAndADispelledBossShrugsOffSilence()
+    {
+        DemonsManager demons = Battle(1, 0, false, 10, 10);
+        Slow(1);
+        Slow(2);
+        Chances(1, -1, -1);
+        Chances(2, -1, -1);
+        HeroManager hero = Hero(1);
+        demons.herosList.Remove(Hero(2).gameObject);
+
+        BossCasts(demons, JiNeng.tunShi_DanTi);
+        Assert.True(hero.heroIsTunShi_Bool);
+        for (int i = 0; i < 19; i++) demons.OnClick();
+        TestGame.Frames(1);
+        Assert.True(hero.heroIsTunShi_Bool);
+        demons.OnClick();
+        TestGame.Frames(1);
+        Assert.False(hero.heroIsTunShi_Bool);
+
+        BossCasts(demons, JiNeng.bossQuSan);
+        Assert.True(demons.BossIsQuSan);
+        Hero(2).ShiFangJiNeng(2);
+        Assert.False(demons.BossIsChenMo);
+    }
+
+    // J7: the boss summons a ghost egg; ten taps kill it and it goes back to the pool, to hatch again at the next summon.
+    // An egg left alone bursts after its skill time and hurts every hero for 60% of its HP.
+    [Fact]
+    public void SummonedEggsDieToTapsOrBurstOnTheHeroes()
+    {
+        DemonsManager demons = Battle(1, 0, false, 10);
+        Slow(1);
+        Chances(1, -1, -1);
+
+        BossCasts(demons, JiNeng.zhaoHuanGuiDan_All);
+        ZHW_GuiDan egg = TestGame.Live<ZHW_GuiDan>();
+        Assert.NotNull(egg);
+        Button button = TestGame.Field<Button>(egg, "myButton");
+        for (int i = 0; i < 10; i++) button.onClick.Invoke();
+        TestGame.Frames(Frames(0.5f));
+        Assert.False(egg.gameObject.activeSelf);
+
+        demons.JN_List.Clear();
+        demons.bossHit_Time = 1000;
+        BossZhaoHuanPool.Instens.ZhaoHuan(0, 1);
+        Assert.True(egg.gameObject.activeSelf);
+        long hp = Hero(1).HeroHP;
+        TestGame.Frames(Frames(10));
+        Assert.Equal(hp - (long)(TestGame.Field<long>(Hero(1), "heroHPMax") * 0.6f), Hero(1).HeroHP);
+        TestGame.Frames(Frames(0.5f));
+        Assert.False(egg.gameObject.activeSelf);
+    }
+
+    // J7: the boss's defence divides the heroes' hits by 10 for 30 s.
+    [Fact]
+    public void TheBossDefenceCutsTheHeroesHitsTenfold()
+    {
+        DemonsManager demons = Battle(1, 1, false, 10);
+        Chances(1, -1, -1);
+        demons.JN_List.Clear();
+        demons.JN_List.Add(JiNeng.bossFangYu);
+        long hit = TestGame.Field<long>(Hero(1), "heroDamage");
+
+        Assert.True(TestGame.Until(() => demons.BossIsFangYu, Frames(demons.bossJN_Time + 0.2f)));
+        ulong hp = demons.bossHP;
+        TestGame.Frames(Frames(1.2f));
+
+        Assert.Equal(hp - (ulong)(hit / 10), demons.bossHP);
+        Assert.Equal(10, demons.FangYuJiaCheng);
+    }
+
+    // J7: when the last hero falls on a normal stage below 50, the fight goes on: no defeat.
+    [Fact]
+    public void LosingEveryHeroOnANormalStageIsNoDefeat()
+    {
+        DemonsManager demons = Battle(1, 0, false, 1);
+        Chances(1, -1, -1);
+
+        Hero(1).ShangHaiBaiFenBi(1);
+        Assert.True(Hero(1).heroIsDead_Bool);
+        Assert.Empty(demons.herosList);
+        TestGame.Frames(Frames(1.5f));
+
+        Assert.False(Pdm.IsGameOver);
+        Assert.False(Scenes.Object("GameOver").activeSelf);
+    }
+
+    // J7: the power-up buffs (their timer shows while the buff is on): double experience for the buff's time, then
+    // single again.
+    [Fact]
+    public void ADoubleExperienceBuffLastsItsTime()
+    {
+        DemonsManager demons = Battle(1, 0, false, 1);
+        Slow(1);
+        UIBuff buff = Scenes.Object("UIBuff").GetComponent<UIBuff>();
+        buff.buffID = 4;
+        buff.buffCD = 10;
+
+        buff.gameObject.SetActive(true);
+        buff.SetBuff();
+        demons.OnClick();
+        Assert.Equal(2, Pdm.EXP);
+        TestGame.Frames(Frames(10));
+        Assert.False(buff.gameObject.activeSelf);
+        demons.OnClick();
+        Assert.Equal(3, Pdm.EXP);
+    }
+
     static HeroManager Hero(int id) => Scenes.Object("Hero0" + id).GetComponent<HeroManager>();
 
     // A serialized value of a pool's content or a scene object, as the scene or a save would give it.
