@@ -340,6 +340,102 @@ public class Jobs13Tests
         Assert.Equal(3, Pdm.EXP);
     }
 
+    // J8: the rage bar fills over the skill cool-down and shows the skill button; the player's tap (no artifact level)
+    // fires skill 1 at once: hero 1 strikes three times for its damage times its level; the rage starts again.
+    [Fact]
+    public void AFullRageBarLetsThePlayerFireTheHerosSkill()
+    {
+        DemonsManager demons = Battle(1, 0, false, 3);
+        Slow(1);
+        HeroManager hero = Hero(1);
+        GameObject button = TestGame.Field<GameObject>(hero, "jiNengButton01_GO");
+        Assert.False(button.activeSelf);
+
+        Assert.True(TestGame.Until(() => button.activeSelf, Frames(HeroPool.Instens.SuoYouHero[0].SpellCD + 0.1f)));
+        ulong hp = demons.bossHP;
+        TestGame.Frames(Frames(1));
+        Assert.Equal(hp, demons.bossHP);
+
+        hero.OpenJiNengXuanZe();
+        TestGame.Frames(Frames(0.6f));
+
+        long skill = TestGame.Field<long>(hero, "heroDamage") * 3;
+        Assert.Equal(hp - (ulong)(3 * skill), demons.bossHP);
+        Assert.Equal(3 * skill, Pdm.hero01ShuChu);
+        Assert.False(button.activeSelf);
+        Assert.True(hero.HeroNuQiTiao_Float < 0.1f);
+        Assert.Equal("三连击", TestGame.Field<Text>(TeXieManager.Instens, "JiNengName_Text").text);
+    }
+
+    // J8: a skill picked in the skill settings fires by itself whenever the rage bar is full, and is kept in the save;
+    // the settings' pet button switches the pet's own auto-skill.
+    [Fact]
+    public void APickedSkillFiresByItself()
+    {
+        DemonsManager demons = Battle(1, 0, false, 3);
+        Slow(1);
+        GameObject panel = Scenes.Object("JiNengSheZhi");
+        GameGUI.instance.OpenCloseUI(panel);
+        JiNengXuanZeAnNiu xuanZe = panel.GetComponentInChildren<JiNengXuanZeAnNiu>();
+        ulong hp = demons.bossHP;
+
+        xuanZe.SetJiNengXuanZe(1);
+        TestGame.Frames(1);
+        Assert.True(xuanZe.transform.Find("XuanZe").gameObject.activeSelf);
+        xuanZe.CloseJiNengSheZhi();
+        Assert.False(panel.activeSelf);
+        Assert.Equal(1, ObscuredPrefs.GetInt("Hero01JiNengXuanZe_Key", 0));
+
+        TestGame.Frames(Frames(HeroPool.Instens.SuoYouHero[0].SpellCD + 0.7f));
+        Assert.Equal(hp - (ulong)(3 * 3 * TestGame.Field<long>(Hero(1), "heroDamage")), demons.bossHP);
+
+        xuanZe.heroID = 7;
+        xuanZe.SetJiNengXuanZe(1);
+        Assert.True(ChongWuPool.Instens.IsZiDongShiFang);
+        xuanZe.SetJiNengXuanZe(0);
+        Assert.False(ChongWuPool.Instens.IsZiDongShiFang);
+    }
+
+    // J8: with its artifact at level 1 a hero's skill tap opens the skill choice and holds the game; skill 2 of hero 1
+    // (frenzy) halves every living hero's attack time for 10 s.
+    [Fact]
+    public void WithAnArtifactTheSkillChoicePausesAndFrenzyHalvesTheAttackTime()
+    {
+        Battle(1, 0, false, 5, 5);
+        HeroManager hero = Hero(1);
+        Set(ZhuangBeiPool.Instens.ShenQi[0], "shenQiLevel", (ObscuredInt)1);
+        hero.GetHeroShuXing();
+        float attack = TestGame.Field<float>(Hero(2), "heroDamageCD");
+
+        hero.OpenJiNengXuanZe();
+        Assert.True(TestGame.Field<GameObject>(hero, "UI_JiNengXuanZe").activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        hero.ShiFangJiNeng(2);
+        hero.CloseJiNengXuanZe();
+        Assert.Equal(1f, Time.timeScale);
+
+        Assert.Equal(attack / 2, TestGame.Field<float>(Hero(2), "heroDamageCD"), 3);
+        TestGame.Frames(Frames(10));
+        Assert.Equal(attack, TestGame.Field<float>(Hero(2), "heroDamageCD"), 3);
+    }
+
+    // J8: skill 2 of hero 2 silences the boss: its skill bar stays empty for 10 s, then fills again.
+    [Fact]
+    public void SilenceHoldsTheBossSkillBarForTenSeconds()
+    {
+        DemonsManager demons = Battle(1, 1, false, 5, 5);
+        Chances(2, -1, -1);
+        TestGame.Frames(Frames(1));
+
+        Hero(2).ShiFangJiNeng(2);
+        Assert.True(demons.BossIsChenMo);
+        TestGame.Frames(Frames(9.5f));
+        Assert.Equal(0f, demons.bossJiNengTiao_Image.fillAmount);
+        TestGame.Frames(Frames(1));
+        Assert.False(demons.BossIsChenMo);
+        Assert.True(demons.bossJiNengTiao_Image.fillAmount > 0);
+    }
+
     static HeroManager Hero(int id) => Scenes.Object("Hero0" + id).GetComponent<HeroManager>();
 
     // A serialized value of a pool's content or a scene object, as the scene or a save would give it.
