@@ -145,7 +145,7 @@ public class Jobs13Tests
         Chances(1, -1, -1);
         GameObject cleared = Scenes.Object("TongGuanJieMian");
 
-        Assert.True(TestGame.Until(() => cleared.activeSelf, Frames(6)));
+        Assert.True(Within(() => cleared.activeSelf, Frames(6)));
 
         Assert.True(demons.isDead);
         long hit = TestGame.Field<long>(Hero(1), "heroDamage");
@@ -295,7 +295,7 @@ public class Jobs13Tests
         demons.JN_List.Add(JiNeng.bossFangYu);
         long hit = TestGame.Field<long>(Hero(1), "heroDamage");
 
-        Assert.True(TestGame.Until(() => demons.BossIsFangYu, Frames(demons.bossJN_Time + 0.2f)));
+        Assert.True(Within(() => demons.BossIsFangYu, Frames(demons.bossJN_Time + 0.2f)));
         ulong hp = demons.bossHP;
         TestGame.Frames(Frames(1.2f));
 
@@ -351,7 +351,7 @@ public class Jobs13Tests
         GameObject button = TestGame.Field<GameObject>(hero, "jiNengButton01_GO");
         Assert.False(button.activeSelf);
 
-        Assert.True(TestGame.Until(() => button.activeSelf, Frames(HeroPool.Instens.SuoYouHero[0].SpellCD + 0.1f)));
+        Assert.True(Within(() => button.activeSelf, Frames(HeroPool.Instens.SuoYouHero[0].SpellCD + 0.1f)));
         ulong hp = demons.bossHP;
         TestGame.Frames(Frames(1));
         Assert.Equal(hp, demons.bossHP);
@@ -465,6 +465,13 @@ public class Jobs13Tests
     {
         Set(HeroPool.Instens.SuoYouHero[heroId - 1], "damageCD_JB", 1000f);
         Hero(heroId).GetHeroShuXing();
+    }
+
+    // Frames until the condition holds, at most n (no web reply awaited, so no waiting between them).
+    static bool Within(Func<bool> done, int n)
+    {
+        for (int i = 0; i < n && !done(); i++) Engine.Frame();
+        return done();
     }
 
     static string ErrorHint() => TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text;
