@@ -436,6 +436,67 @@ public class Jobs13Tests
         Assert.True(demons.bossJiNengTiao_Image.fillAmount > 0);
     }
 
+    // J9: a fallen hero, tapped, opens the revive panel; its button shows an ad (the game holds still while it plays)
+    // and the hero stands up with full HP, one of the day's ad views used.
+    [Fact]
+    public void AnAdRevivesAFallenHero()
+    {
+        DemonsManager demons = Battle(1, 0, true, 1);
+        HeroManager hero = Fallen(1);
+
+        hero.OnClick();
+        GameObject panel = Scenes.Object("FuHuo");
+        Assert.True(panel.activeSelf);
+        panel.GetComponent<Button>().onClick.Invoke();
+
+        Assert.False(hero.heroIsDead_Bool);
+        Assert.Equal(TestGame.Field<long>(hero, "heroHPMax"), hero.HeroHP);
+        Assert.Contains(hero.gameObject, demons.herosList);
+        Assert.Equal(1, GuangGaoCiShu.GetIntance().GetGuangGaoCiShu());
+        Assert.Equal(0f, Time.timeScale);
+        TestGame.Frames(2);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1, Pdm.KanGuangGaoCiShu);
+    }
+
+    // J9: the panel's one button revives only the hero tapped last; once the day's views are used, a tap on a fallen
+    // hero only says so.
+    [Fact]
+    public void TheReviveButtonServesTheLastTappedHeroWhileViewsLast()
+    {
+        Battle(1, 0, true, 1, 1);
+        HeroManager first = Fallen(1), second = Fallen(2);
+        Button button = Scenes.Object("FuHuo").GetComponent<Button>();
+
+        first.OnClick();
+        GameGUI.instance.OpenCloseUI(Scenes.Object("FuHuo"));
+        second.OnClick();
+        button.onClick.Invoke();
+        Assert.True(first.heroIsDead_Bool);
+        Assert.False(second.heroIsDead_Bool);
+
+        while (GuangGaoCiShu.GetIntance().AddCiShu()) { }
+        GameGUI.instance.OpenCloseUI(Scenes.Object("FuHuo"));
+        first.OnClick();
+        Assert.False(Scenes.Object("FuHuo").activeSelf);
+        Assert.Equal("广告数量上限！", ErrorHint());
+    }
+
+    // J9: a fallen hero nobody revives stands up by itself when its revive timer runs out, with no ad and no view used.
+    [Fact]
+    public void AFallenHeroStandsUpFreeWhenItsTimerRunsOut()
+    {
+        Battle(1, 0, true, 1);
+        HeroManager hero = Fallen(1);
+        float fuHuoTime = TestGame.Field<float>(hero, "fuHuoTime");
+
+        TestGame.Frames(Frames(fuHuoTime - 1));
+        Assert.True(hero.heroIsDead_Bool);
+        TestGame.Frames(Frames(1));
+        Assert.False(hero.heroIsDead_Bool);
+        Assert.Equal(0, GuangGaoCiShu.GetIntance().GetGuangGaoCiShu());
+    }
+
     static HeroManager Hero(int id) => Scenes.Object("Hero0" + id).GetComponent<HeroManager>();
 
     // A serialized value of a pool's content or a scene object, as the scene or a save would give it.
@@ -458,6 +519,16 @@ public class Jobs13Tests
         Set(h, "spellDuoBi_JB", duoBi);
         Set(h, "heroBaoJi_JB", (ObscuredFloat)baoJi);
         Hero(heroId).GetHeroShuXing();
+    }
+
+    // A hero struck down (the ghost egg's blow for all its HP).
+    static HeroManager Fallen(int heroId)
+    {
+        Chances(heroId, -1, -1);
+        Set(Hero(heroId), "fuHuoTime", 30f);
+        Hero(heroId).ShangHaiBaiFenBi(1);
+        Assert.True(Hero(heroId).heroIsDead_Bool);
+        return Hero(heroId);
     }
 
     // A hero whose attacks take 1000 s: it stands in the team but strikes nobody during a test.
