@@ -497,6 +497,79 @@ public class Jobs13Tests
         Assert.Equal(0, GuangGaoCiShu.GetIntance().GetGuangGaoCiShu());
     }
 
+    // J10: without the experience it costs, the tap-power upgrade is refused with a hint and changes nothing; the cost
+    // the row shows is the one the upgrade charges, and it doubles with each level.
+    [Fact]
+    public void ATapUpgradeWithoutTheExperienceIsRefused()
+    {
+        Battle(1, 0, false, 1);
+        Slow(1);
+        UP_Tap up = TestGame.Live<UP_Tap>();
+        Text cost = up.transform.Find("EXP/EXP_Text").GetComponent<Text>();
+        Assert.Equal(Pdm.TapNeedEXP.ToString(), cost.text);
+        Pdm.AddJingYan((long)Pdm.TapNeedEXP - 1);
+
+        up.OnClick();
+
+        Assert.Equal("经验不足", ErrorHint());
+        Assert.Equal(1, Pdm.TapLevel);
+        Assert.Equal((long)Pdm.TapNeedEXP - 1, Pdm.EXP);
+        Pdm.AddJingYan(1);
+        up.OnClick();
+        Assert.Equal(2, Pdm.TapLevel);
+        Assert.Equal(Pdm.TapNeedEXP.ToString(), cost.text);
+        Assert.Equal(up.ItemCost, (long)Pdm.TapNeedEXP);
+    }
+
+    // J11: a locked hero joins the team for its gems (its row turns to levelling); short of gems the row says so.
+    [Fact]
+    public void GemsUnlockAHeroWhoJoinsTheFight()
+    {
+        DemonsManager demons = Battle(1, 0, false, 1);
+        UP_Heros row = Scenes.Object("UP_Heros02").GetComponent<UP_Heros>();
+        int price = HeroPool.Instens.SuoYouHero[1].NeedZuanShi;
+        Pdm.AddZuanShi(price - 1);
+
+        row.OnClick();
+        Assert.Equal("钻石不足", ErrorHint());
+        Assert.False(Hero(2).gameObject.activeSelf);
+
+        Pdm.AddZuanShi(1);
+        row.OnClick();
+        Assert.Equal(0, Pdm.BaoShi);
+        Assert.Equal(1, HeroPool.Instens.SuoYouHero[1].Level);
+        Assert.True(Hero(2).gameObject.activeSelf);
+        Assert.Contains(Hero(2).gameObject, demons.herosList);
+        Assert.True(Hinted("牧师加入队伍"));
+        Assert.Equal("升级", row.transform.Find("Button/Text").GetComponent<Text>().text);
+    }
+
+    // J11: a hero levels up for experience (the cost doubling with each level), its HP filled to the new maximum;
+    // short of experience the row says so.
+    [Fact]
+    public void ExperienceLevelsUpAHero()
+    {
+        Battle(1, 0, false, 1);
+        Slow(1);
+        UP_Heros row = Scenes.Object("UP_Heros01").GetComponent<UP_Heros>();
+        Heros hero = HeroPool.Instens.SuoYouHero[0];
+        long need = hero.NeedExp;
+        Pdm.AddJingYan(need - 1);
+
+        row.OnClick();
+        Assert.Equal("经验不足", ErrorHint());
+        Assert.Equal(1, hero.Level);
+
+        Pdm.AddJingYan(1);
+        row.OnClick();
+        Assert.Equal(2, hero.Level);
+        Assert.Equal(0, Pdm.EXP);
+        Assert.Equal(2 * need, hero.NeedExp);
+        Assert.Equal(hero.HpMax, Hero(1).HeroHP);
+        Assert.Equal(hero.HpMax, TestGame.Field<long>(Hero(1), "heroHPMax"));
+        Assert.Equal(2 * need, long.Parse(row.transform.Find("EXP/EXP_Text").GetComponent<Text>().text));
+    }
+
     static HeroManager Hero(int id) => Scenes.Object("Hero0" + id).GetComponent<HeroManager>();
 
     // A serialized value of a pool's content or a scene object, as the scene or a save would give it.
