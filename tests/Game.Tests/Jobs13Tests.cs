@@ -570,6 +570,29 @@ public class Jobs13Tests
         Assert.Equal(2 * need, long.Parse(row.transform.Find("EXP/EXP_Text").GetComponent<Text>().text));
     }
 
+    // J12: the auto-tap strikes the demon with the tap damage 0.3 s in and every 0.2 s after, paying experience; it
+    // counts no taps of the player's, and stops when the demon is dead.
+    [Fact]
+    public void TheAutoTapStrikesEveryFifthOfASecondWhileTheDemonLives()
+    {
+        DemonsManager demons = Battle(1, 0, false, 1);
+        Slow(1);
+        Pdm.SetTapDamageBeiShu(2);
+        ulong hp = demons.bossHP;
+
+        Scenes.Object("JiQiTapBuff").SetActive(true);
+        TestGame.Frames(27);
+
+        Assert.Equal(hp - 8, demons.bossHP);
+        Assert.Equal(8, Pdm.EXP);
+        Assert.Equal(0, Pdm.TapCiShu);
+        Pdm.SetTapDamageBeiShu(1000);
+        Assert.True(Within(() => demons.isDead, Frames(1)));
+        long exp = Pdm.EXP;
+        TestGame.Frames(Frames(1));
+        Assert.Equal(exp, Pdm.EXP);
+    }
+
     static HeroManager Hero(int id) => Scenes.Object("Hero0" + id).GetComponent<HeroManager>();
 
     // A serialized value of a pool's content or a scene object, as the scene or a save would give it.
