@@ -593,6 +593,110 @@ public class Jobs13Tests
         Assert.Equal(exp, Pdm.EXP);
     }
 
+    // J13: the cleared screen offers the extra reward while ad views are left; its button shows an ad and pays one more
+    // level of an item of the boss's drops, and counts the view.
+    [Fact]
+    public void TheExtraRewardPaysAnotherDropForAnAdView()
+    {
+        Cleared(true);
+        GameObject button = Scenes.Object("EWaiButton");
+        Assert.True(button.activeSelf);
+        ZhuangBei drop = BossPool.Instens.SuoYouBoss[0].DiaoLuo00[0];
+        int level = drop.Level;
+
+        button.GetComponent<Button>().onClick.Invoke();
+        TestGame.Frames(2);
+
+        Assert.False(button.activeSelf);
+        Assert.True(Scenes.Object("EWaiJiangLi").activeSelf && Scenes.Object("EWaiZhuangBei0").activeSelf);
+        Assert.Equal(level + 1, drop.Level);
+        Assert.Equal(1, GuangGaoCiShu.GetIntance().GetGuangGaoCiShu());
+        Assert.Equal(1, Pdm.KanGuangGaoCiShu);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    // J13: without the server's clock there are no ad views, so no extra reward is offered.
+    [Fact]
+    public void NoExtraRewardWithoutTheClock()
+    {
+        Cleared(false);
+
+        Assert.False(Scenes.Object("EWaiButton").activeSelf);
+        Assert.Equal(0, GuangGaoCiShu.GetIntance().GetGuangGaoShengYu());
+    }
+
+    // J13: a life-tree member who turned on the automatic extra reward gets it with the clear, without an ad.
+    [Fact]
+    public void LifeTreeMembersGetTheExtraRewardByThemselves()
+    {
+        DemonsManager demons = Battle(1, 0, true, 40);
+        ShengMingShuDate.GetIntance().JiHuoShengMingShu();
+        Scenes.Object("TongGuanJieMian").SetActive(true);
+        TestGame.Frames(1);
+        Scenes.Object("ZiDongJiangLi").GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("通关后自动开启额外奖励：开", Scenes.Object("ZiDongJiangLi").transform.Find("Text").GetComponent<Text>().text);
+        Scenes.Object("TongGuanJieMian").SetActive(false);
+        Chances(1, -1, -1);
+
+        Assert.True(Within(() => Scenes.Object("TongGuanJieMian").activeSelf, Frames(6)));
+
+        Assert.False(Scenes.Object("EWaiButton").activeSelf);
+        Assert.True(Scenes.Object("EWaiJiangLi").activeSelf);
+        Assert.Equal(1, GuangGaoCiShu.GetIntance().GetGuangGaoCiShu());
+        TestGame.Frames(2);
+        Assert.Equal(1, Pdm.KanGuangGaoCiShu);
+    }
+
+    // J13: automatic replay is on by default: the cleared screen counts 30 s down and fights the stage again.
+    [Fact]
+    public void TheClearedScreenReplaysTheStageAfterItsCountDown()
+    {
+        DemonsManager demons = Cleared(false);
+        Text label = TestGame.Field<Text>(Scenes.Object("ChongShua").GetComponent<ZiDongShua>(), "buttonText");
+        Assert.Equal("再刷本关\n(30)", label.text);
+
+        TestGame.Frames(Frames(30) + 2);
+
+        Assert.Equal("Level_01", SceneManager.GetActiveScene().name);
+        Assert.NotSame(demons, TestGame.Live<DemonsManager>());
+        Assert.False(TestGame.Live<DemonsManager>().isDead);
+        Assert.Equal(1, Pdm.LoadLevel_Int);
+    }
+
+    // J13: turned off, the replay waits for the player's tap on the button; a stage cleared before pays no gems.
+    [Fact]
+    public void WithAutomaticReplayOffTheReplayWaitsForTheButton()
+    {
+        Cleared(false);
+        Scenes.Object("ZiDongShua").GetComponent<Button>().onClick.Invoke();
+        Assert.False(ShengMingShuDate.GetIntance().IsZiDongShua);
+        Assert.Equal("通关后自动重刷：关", Scenes.Object("ZiDongShua").transform.Find("Text").GetComponent<Text>().text);
+        Scenes.Object("ChongShua").GetComponent<Button>().onClick.Invoke();
+        TestGame.Frames(3);
+        DemonsManager demons = TestGame.Live<DemonsManager>();
+        Assert.False(demons.isDead);
+        Scenes.Object("JiQiTapBuff").SetActive(false);
+        Chances(1, -1, -1);
+
+        Assert.True(Within(() => Scenes.Object("TongGuanJieMian").activeSelf, Frames(6)));
+        TestGame.Frames(Frames(31));
+
+        Assert.Same(demons, TestGame.Live<DemonsManager>());
+        Assert.Equal("再刷本关", TestGame.Field<Text>(Scenes.Object("ChongShua").GetComponent<ZiDongShua>(), "buttonText").text);
+        Assert.Equal(1, Pdm.BaoShi);
+        Assert.Equal(2, Pdm.GuanKaLevel);
+    }
+
+    // A stage-1 boss killed by hero 1 (level 40) and the cleared screen open.
+    static DemonsManager Cleared(bool time)
+    {
+        DemonsManager demons = Battle(1, 0, time, 40);
+        Chances(1, -1, -1);
+        Assert.True(Within(() => Scenes.Object("TongGuanJieMian").activeSelf, Frames(6)));
+        TestGame.Frames(1);
+        return demons;
+    }
+
     static HeroManager Hero(int id) => Scenes.Object("Hero0" + id).GetComponent<HeroManager>();
 
     // A serialized value of a pool's content or a scene object, as the scene or a save would give it.
