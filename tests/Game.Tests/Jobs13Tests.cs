@@ -425,6 +425,7 @@ public class Jobs13Tests
     {
         DemonsManager demons = Battle(1, 1, false, 5, 5);
         Chances(2, -1, -1);
+        Set(demons, "bossJiNengDuoBi", -1f);
         TestGame.Frames(Frames(1));
 
         Hero(2).ShiFangJiNeng(2);
@@ -474,6 +475,7 @@ public class Jobs13Tests
         button.onClick.Invoke();
         Assert.True(first.heroIsDead_Bool);
         Assert.False(second.heroIsDead_Bool);
+        TestGame.Frames(2);
 
         while (GuangGaoCiShu.GetIntance().AddCiShu()) { }
         GameGUI.instance.OpenCloseUI(Scenes.Object("FuHuo"));
