@@ -699,6 +699,69 @@ public class Jobs13Tests
         return demons;
     }
 
+    // J14: back in the battle after ten minutes in the background, the offline button offers experience: minutes x
+    // stage x (difficulty + 1) x power; the wood and ore the workers made meanwhile are granted and shown.
+    [Fact]
+    public void ReturningAfterTenMinutesPaysOfflineExperienceAndShowsTheWoodAndOre()
+    {
+        Battle(1, 0, true, 1);
+        ShengChanDataModel m = ShengChanDataModel.GetInstance();
+        Assert.True(Within(() => m.IsLoadOver, Frames(1.1f)));
+        Assert.True(m.JiaYuanLevelUp() && m.FaMuChangLevelUp() && m.KuangShiChangLevelUp());
+        m.AddRenKou_FaMuChang(1);
+        m.AddRenKou_KuangShi(1);
+        long muCai = m.MuCaiShuLiang;
+        GameObject button = TestGame.Field<GameObject>(GameManager.instance, "liXianLiQuGO");
+
+        Away(10);
+
+        Assert.True(button.activeSelf);
+        Assert.True(LiXianZiYuanUIManager.Instens.liXianUIGO.activeSelf);
+        Assert.True(m.MuCaiShuLiang > muCai);
+        Assert.Equal(PlayerDataModel.HumanReadableByteCount(m.MuCaiShuLiang - muCai), LiXianZiYuanUIManager.Instens.muCaiText.text);
+        long exp = Pdm.EXP, pay = 10 * (long)Pdm.ZhanDouLi;
+        GameManager.instance.HuoQuLiXianZiYuan();
+        Assert.Equal(exp + pay, Pdm.EXP);
+        Assert.False(button.activeSelf);
+        Assert.True(Hinted("获得离线经验+" + PlayerDataModel.HumanReadableByteCount(pay)));
+    }
+
+    // J14: five minutes away or less offer nothing; more than a day pays one day; a life-tree member's return also
+    // strikes the demon for a hundredth of that.
+    [Fact]
+    public void OfflineExperienceNeedsMoreThanFiveMinutesAndStopsAtADay()
+    {
+        DemonsManager demons = Battle(1, 1, true, 1);
+        Slow(1);
+        GameObject button = TestGame.Field<GameObject>(GameManager.instance, "liXianLiQuGO");
+        Away(5);
+        Assert.False(button.activeSelf);
+
+        ShengMingShuDate.GetIntance().JiHuoShengMingShu();
+        Away(3 * 24 * 60);
+        Assert.True(button.activeSelf);
+        long exp = Pdm.EXP, pay = 24 * 60 * 2 * (long)Pdm.ZhanDouLi;
+        ulong hp = demons.bossHP;
+        GameManager.instance.HuoQuLiXianZiYuan();
+        TestGame.Frames(Frames(0.1f));
+
+        Assert.Equal(exp + pay, Pdm.EXP);
+        Assert.Equal(hp - (ulong)(pay / 100), demons.bossHP);
+    }
+
+    // The app in the background for that many minutes and a half: the times the game stored when it went there lie that
+    // far back when it returns (the half minute: the frames of a test run ahead of the server's real clock, which the
+    // game asks again on its return).
+    static void Away(int minutes)
+    {
+        Engine.Pause(true);
+        long ms = minutes * 60000L + 30000;
+        PlayerPrefs.SetString("LiXianJiangLi_Time_Key", (long.Parse(PlayerPrefs.GetString("LiXianJiangLi_Time_Key")) - ms).ToString());
+        Set(ShengChanDataModel.GetInstance(), "ziYuanLiXianTime", ShengChanDataModel.GetInstance().ZiYuanLiXianTime - ms);
+        Engine.Pause(false);
+        TestGame.Frames(Frames(0.3f));
+    }
+
     static HeroManager Hero(int id) => Scenes.Object("Hero0" + id).GetComponent<HeroManager>();
 
     // A serialized value of a pool's content or a scene object, as the scene or a save would give it.
