@@ -762,6 +762,92 @@ public class Jobs13Tests
         TestGame.Frames(Frames(0.3f));
     }
 
+    // J15: a new player's first battle: the dialogue holds the game while it runs and the next button leads it on; each
+    // lesson opens when its goal is met (experience from taps, a hurt hero, a full rage bar, level 3); hero 1 joins on
+    // the way, and at the end the tutorial is marked done and leaves the scene.
+    [Fact]
+    public void TheFirstBattleTutorialLeadsThroughToTheEnd()
+    {
+        TestGame.Fresh();
+        TestGame.Load("Level");
+        ShuJuDate.Instance.LoadGame();
+        Pdm.LoadLevel_Int = 1;
+        TestGame.Load("Level_01");
+        Scenes.Object("JiQiTapBuff").SetActive(false);
+        DemonsManager demons = TestGame.Live<DemonsManager>();
+        Take_01 take = TestGame.Live<Take_01>();
+        Text line = Scenes.Object("DuiBai").transform.Find("NeiRong/Kuang_DuiBai/DuiBai_Text").GetComponent<Text>();
+        Text hint = TestGame.Field<GameObject>(take, "wenBenTiShiGO").transform.Find("Text_TiShi").GetComponent<Text>();
+        Button next = Scenes.Object("Button_Next").GetComponent<Button>();
+        void Next(int n)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                next.onClick.Invoke();
+                TestGame.Frames(10);
+            }
+        }
+
+        TestGame.Frames(Frames(1));
+        Assert.Equal(0f, Time.timeScale);
+        Assert.StartsWith("哇哈哈哈", line.text);
+        Next(6);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("点击怪物，进行攻击！", hint.text);
+
+        while (Pdm.EXP < 15) demons.OnClick();
+        TestGame.Frames(1);
+        Assert.Equal(0f, Time.timeScale);
+        Next(2);
+        Assert.Equal("点击角色按钮，并提升主角的等级，使其变得更强！", hint.text);
+        Assert.False(Hero(1).gameObject.activeSelf);
+
+        while (Pdm.EXP < 40) demons.OnClick();
+        TestGame.Frames(1);
+        Next(3);
+        Assert.Equal(1, HeroPool.Instens.SuoYouHero[0].Level);
+        Assert.True(Hero(1).gameObject.activeSelf);
+        Chances(1, -1, -1);
+        Set(Hero(1), "fuHuoTime", 30f);
+
+        Assert.True(Within(() => Time.timeScale == 0, Frames(5)));
+        Next(1);
+        Assert.Equal("点击英雄头像，给她加血。", hint.text);
+        Hero(1).OnClick();
+        Assert.True(Within(() => Time.timeScale == 0, Frames(11)));
+        Next(1);
+        Assert.StartsWith("点击屏幕左上边的蓝色技能图标", hint.text);
+
+        Pdm.AddJingYan(300);
+        UP_Heros row = Scenes.Object("UP_Heros01").GetComponent<UP_Heros>();
+        row.OnClick();
+        row.OnClick();
+        Assert.True(Within(() => Time.timeScale == 0, Frames(1.1f)));
+        Next(2);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1, PlayerPrefs.GetInt("DuiBai_Key", 0));
+        Assert.True(take == null);
+    }
+
+    // J15: the help pages turn forward and back between the first and the last page.
+    [Fact]
+    public void TheHelpPagesTurnBetweenTheFirstAndTheLast()
+    {
+        Battle(1, 0, false, 1);
+        GameObject panel = Scenes.Object("XinShouZhiNan");
+        GameGUI.instance.OpenCloseUI(panel);
+        TestGame.Frames(1);
+        XinShouZhiNan help = panel.GetComponent<XinShouZhiNan>();
+        Assert.Equal("1/3", help.yeMianText.text);
+
+        for (int i = 0; i < 3; i++) help.AddYeMian();
+        Assert.Equal("3/3", help.yeMianText.text);
+        Assert.Equal(help.neiRongString[2], help.neiRongText.text);
+        for (int i = 0; i < 4; i++) help.JianYeMian();
+        Assert.Equal("1/3", help.yeMianText.text);
+        Assert.Equal(help.neiRongString[0], help.neiRongText.text);
+    }
+
     static HeroManager Hero(int id) => Scenes.Object("Hero0" + id).GetComponent<HeroManager>();
 
     // A serialized value of a pool's content or a scene object, as the scene or a save would give it.
