@@ -848,6 +848,71 @@ public class Jobs13Tests
         Assert.Equal(help.neiRongString[0], help.neiRongText.text);
     }
 
+    // J16: 30 s into the fight an emergency task sets a damage target for 20 s; reaching it pays the reward it drew
+    // (experience, gems or thief keys) and counts a task done.
+    [Fact]
+    public void AnEmergencyTaskMetInTimePaysItsReward()
+    {
+        DemonsManager demons = Battle(1, 0, false, 1);
+        Slow(1);
+        RenWuManager renWu = TestGame.Live<RenWuManager>();
+        TestGame.Frames(Frames(29));
+        Assert.False(TestGame.Field<bool>(renWu, "isStart"));
+        Assert.True(Within(() => TestGame.Field<bool>(renWu, "isStart"), Frames(1.1f)));
+        Assert.Equal((float)Pdm.ZhanDouLi * 20 * TestGame.Field<int>(renWu, "nanDu"), renWu.muBiao_RenWu);
+        int kind = TestGame.Field<int>(renWu, "jiangLiLeiXing");
+        long exp = Pdm.EXP;
+
+        Pdm.SetTapDamageBeiShu(100);
+        demons.OnClick();
+        TestGame.Frames(1);
+
+        Assert.False(TestGame.Field<bool>(renWu, "isStart"));
+        Assert.Equal(1, Pdm.JinJiRenWuCiShu);
+        Assert.Equal(exp + 100 + (kind == 0 ? TestGame.Field<long>(renWu, "jiangLi_EXP") : 0), Pdm.EXP);
+        Assert.Equal(kind == 1 ? TestGame.Field<int>(renWu, "jiangLi_ZuanShi") : 0, Pdm.BaoShi);
+        Assert.Equal(kind == 2 ? TestGame.Field<int>(renWu, "jiangLi_YaoShi") : 0, Pdm.DaoZeiYaoShi);
+    }
+
+    // J16: a target not met in 20 s fails the task: no reward, no task counted.
+    [Fact]
+    public void AnEmergencyTaskMissedPaysNothing()
+    {
+        Battle(1, 0, false, 1);
+        Slow(1);
+        RenWuManager renWu = TestGame.Live<RenWuManager>();
+        Assert.True(Within(() => TestGame.Field<bool>(renWu, "isStart"), Frames(31)));
+
+        TestGame.Frames(Frames(20));
+
+        Assert.False(TestGame.Field<bool>(renWu, "isStart"));
+        Assert.Equal(0, Pdm.JinJiRenWuCiShu);
+        Assert.Equal(0, Pdm.EXP);
+        Assert.Equal(0, Pdm.BaoShi);
+        Assert.Equal(0, Pdm.DaoZeiYaoShi);
+    }
+
+    // J16: every 1000 taps the tap task pays a gem once; the next claim waits for the next 1000.
+    [Fact]
+    public void EveryThousandTapsPayOneGem()
+    {
+        Battle(1, 0, false, 1);
+        Set(Pdm, "tapCiShu", 1999L);
+        RenWu_ChangGui task = TestGame.Live<RenWu_ChangGui>();
+        Text button = task.transform.Find("Button/Text").GetComponent<Text>();
+        TestGame.Frames(1);
+        Assert.Equal("领取", button.text);
+
+        task.OnClick();
+        Assert.Equal(1, Pdm.BaoShi);
+        Assert.True(Hinted("获得宝石+1颗"));
+        TestGame.Frames(1);
+        Assert.Equal("未达成", button.text);
+        task.OnClick();
+        Assert.Equal(1, Pdm.BaoShi);
+        Assert.Equal("999/1000", task.transform.Find("JinDu/JinDuText").GetComponent<Text>().text);
+    }
+
     static HeroManager Hero(int id) => Scenes.Object("Hero0" + id).GetComponent<HeroManager>();
 
     // A serialized value of a pool's content or a scene object, as the scene or a save would give it.
