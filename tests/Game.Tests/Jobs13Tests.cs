@@ -913,6 +913,101 @@ public class Jobs13Tests
         Assert.Equal("999/1000", task.transform.Find("JinDu/JinDuText").GetComponent<Text>().text);
     }
 
+    // J17: the character panel: the player's own page first, then a hero's: its stats, its skills (its own two and its
+    // artifact's), its intro; the menu button of the page shown is lit.
+    [Fact]
+    public void TheCharacterPanelShowsAHerosStatsSkillsAndIntro()
+    {
+        Battle(1, 0, false, 3);
+        GameObject panel = Scenes.Object("PlayerUIManager");
+        GameGUI.instance.OpenCloseUI(panel);
+        TestGame.Frames(1);
+        PlayerUIManager ui = panel.GetComponent<PlayerUIManager>();
+        PlayerUI_ShuXing shuXing = Scenes.Object("ShuXing").GetComponent<PlayerUI_ShuXing>();
+        Assert.Equal("麒麟臂：1", shuXing.DamageText.text);
+
+        ui.SetPlayerID(0);
+        Heros hero = HeroPool.Instens.SuoYouHero[0];
+        Assert.Equal(hero.ShengWuName, ui.PlayerNameText.text);
+        Assert.Equal("等级：3", shuXing.LevelText.text);
+        Assert.Equal("攻击：" + hero.Damage, shuXing.DamageText.text);
+        Assert.Equal("血量：" + hero.HpMax, shuXing.HPText.text);
+        Assert.Equal("攻速：" + hero.DamageCD.ToString("0.00") + "秒", shuXing.CD_PText.text);
+
+        ui.SetCaiDanID(1);
+        Assert.False(Scenes.Object("ShuXing").activeSelf);
+        JiNengTiao[] rows = Scenes.Object("JiNeng").GetComponent<PlayerUI_JiNeng>().FuJi.GetComponentsInChildren<JiNengTiao>();
+        Assert.Equal(new[] { "三连击", "战吼", "强化流血", "强化剑舞" }, rows.Select(r => r.JiNengNameText.text));
+        Assert.True(ui.CaiDanButtons[1].GaoLiangGO.activeSelf);
+        Assert.False(ui.CaiDanButtons[0].GaoLiangGO.activeSelf);
+
+        ui.SetCaiDanID(2);
+        Assert.Equal(hero.MiaoShu, Scenes.Object("JieShao").GetComponent<PlayerUI_JieShao>().JieShaoText.text);
+        ui.SetPlayerID(1);
+        Assert.Equal(Color.black, ui.PlayerLiHuiImage.color);
+    }
+
+    // J17/J11: the panel's level page unlocks a locked hero for its gems (short of gems it says so); in the battle the
+    // hero joins the fight at once.
+    [Fact]
+    public void ThePanelsLevelPageUnlocksAHeroIntoTheFight()
+    {
+        DemonsManager demons = Battle(1, 0, false, 1);
+        GameObject panel = Scenes.Object("PlayerUIManager");
+        GameGUI.instance.OpenCloseUI(panel);
+        TestGame.Frames(1);
+        PlayerUIManager ui = panel.GetComponent<PlayerUIManager>();
+        ui.SetPlayerID(1);
+        ui.SetCaiDanID(4);
+        TestGame.Frames(1);
+        PlayerUI_ShengJi shengJi = Scenes.Object("ShengJi").GetComponent<PlayerUI_ShengJi>();
+        Assert.Equal("解锁", Scenes.Object("ShengJiButton").transform.GetChild(0).GetComponent<Text>().text);
+        Assert.Equal(HeroPool.Instens.SuoYouHero[1].NeedZuanShi.ToString(), shengJi.NeedZiYuanText.text);
+
+        shengJi.ShengJiButton.onClick.Invoke();
+        Assert.Equal("资源不足！", ErrorHint());
+        Pdm.AddZuanShi(HeroPool.Instens.SuoYouHero[1].NeedZuanShi);
+        shengJi.ShengJiButton.onClick.Invoke();
+
+        Assert.Equal(1, HeroPool.Instens.SuoYouHero[1].Level);
+        Assert.True(Hero(2).gameObject.activeSelf);
+        Assert.Contains(Hero(2).gameObject, demons.herosList);
+        Assert.Equal("升级", Scenes.Object("ShengJiButton").transform.GetChild(0).GetComponent<Text>().text);
+    }
+
+    // J17: the damage share lists each source's total and its part of the whole, the biggest first.
+    [Fact]
+    public void TheDamageShareListsEachSourcesPart()
+    {
+        DemonsManager demons = Battle(1, 0, false, 10);
+        Chances(1, -1, -1);
+        Pdm.SetTapDamageBeiShu(10);
+        for (int i = 0; i < 3; i++) demons.OnClick();
+        TestGame.Frames(Frames(1.2f));
+        Assert.Equal(50, Pdm.hero01ShuChu);
+
+        GameObject panel = Scenes.Object("ShuChuLieBiao");
+        GameGUI.instance.OpenCloseUI(panel);
+        ShuChuLieBiao share = panel.GetComponent<ShuChuLieBiao>();
+
+        Assert.Equal("点击：30", share.tapText.text);
+        Assert.Equal("37.50%", share.tapJinDuText.text);
+        Assert.Equal("62.50%", share.hero01JinDuText.text);
+        Assert.Equal(1, share.hero01ShuChuGO.transform.GetSiblingIndex());
+        Assert.Equal(2, share.tapShuChuGO.transform.GetSiblingIndex());
+    }
+
+    // J17: the power rank icon goes by the number of digits of the power (3 digits: the second icon).
+    [Fact]
+    public void ThePowerRankIconGoesByThePowersDigits()
+    {
+        Battle(1, 0, false, 60);
+        ZDLicon icon = TestGame.Live<ZDLicon>();
+
+        Assert.Equal(3, Pdm.ZhanDouLi.ToString().Length);
+        Assert.Same(TestGame.Field<Sprite[]>(icon, "icon")[1], TestGame.Field<Image>(icon, "image").sprite);
+    }
+
     static HeroManager Hero(int id) => Scenes.Object("Hero0" + id).GetComponent<HeroManager>();
 
     // A serialized value of a pool's content or a scene object, as the scene or a save would give it.
