@@ -236,7 +236,7 @@ public class UP_Heros : MonoBehaviour
         {
             if (i == 1)
             {
-                heroLevel++;
+                SetShuXing();
 
                 // A dead hero is not healed by levelling up.
                 if (!heroManager.heroIsDead_Bool)

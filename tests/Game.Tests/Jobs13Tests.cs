@@ -546,8 +546,8 @@ public class Jobs13Tests
         Assert.Equal("升级", row.transform.Find("Button/Text").GetComponent<Text>().text);
     }
 
-    // J11: a hero levels up for experience (the cost doubling with each level), its HP filled to the new maximum;
-    // short of experience the row says so.
+    // J11: a hero levels up for experience (the cost doubling with each level), its HP filled to the new maximum, and
+    // its row shows the new level's attack and HP; short of experience the row says so.
     [Fact]
     public void ExperienceLevelsUpAHero()
     {
@@ -570,6 +570,8 @@ public class Jobs13Tests
         Assert.Equal(hero.HpMax, Hero(1).HeroHP);
         Assert.Equal(hero.HpMax, TestGame.Field<long>(Hero(1), "heroHPMax"));
         Assert.Equal(2 * need, long.Parse(row.transform.Find("EXP/EXP_Text").GetComponent<Text>().text));
+        Assert.Equal(hero.HeroDamage.ToString(), row.transform.Find("GongJi/GongJi_Text").GetComponent<Text>().text);
+        Assert.Equal(hero.HeroHpMax.ToString(), row.transform.Find("HP/HP_Text").GetComponent<Text>().text);
     }
 
     // J12: the auto-tap strikes the demon with the tap damage 0.3 s in and every 0.2 s after, paying experience; it
