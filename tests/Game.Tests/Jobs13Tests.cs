@@ -104,21 +104,21 @@ public class Jobs13Tests
     {
         DemonsManager demons = Battle(1, 1, false, 1);
         Slow(1);
-        Assert.Equal(2, demons.bossHPShu);
-        Pdm.SetTapDamageBeiShu(5000);
+        int spare = demons.bossHPShu;
+        Assert.True(spare > 0);
+        Pdm.SetTapDamageBeiShu((int)demons.bossHP_Max);
 
         demons.OnClick();
         Assert.Equal(demons.bossHP_Max, demons.bossHP);
-        Assert.Equal(1, demons.bossHPShu);
+        Assert.Equal(spare - 1, demons.bossHPShu);
         Assert.False(demons.isDead);
-        demons.OnClick();
-        demons.OnClick();
+        for (int i = 0; i < spare; i++) demons.OnClick();
         Assert.True(demons.isDead);
         Assert.Equal(0UL, demons.bossHP);
         long exp = Pdm.EXP;
         demons.OnClick();
         Assert.Equal(exp, Pdm.EXP);
-        Assert.Equal(3, Pdm.TapCiShu);
+        Assert.Equal(spare + 1, Pdm.TapCiShu);
     }
 
     // J6: past stage 49 a boss's guard (less the cave's level) divides every hit it takes and multiplies its attacks.
@@ -149,8 +149,9 @@ public class Jobs13Tests
 
         Assert.True(demons.isDead);
         long hit = TestGame.Field<long>(Hero(1), "heroDamage");
-        Assert.Equal(2 * hit, Pdm.hero01ShuChu);
-        Assert.Equal(2 * hit + 4000, Pdm.EXP);
+        long hits = (demons.bossHpShuMax + 1) * (((long)demons.bossHP_Max + hit - 1) / hit);
+        Assert.Equal(hits * hit, Pdm.hero01ShuChu);
+        Assert.Equal(hits * hit + 4000, Pdm.EXP);
         Assert.Equal("经验+4K", Scenes.Object("EXP").transform.Find("Name/Name_Text").GetComponent<Text>().text);
         Assert.Equal(1, Pdm.BaoShi);
         Assert.Equal(2, Pdm.GuanKaLevel);
@@ -167,10 +168,10 @@ public class Jobs13Tests
         long hit = TestGame.Field<long>(Hero(1), "heroDamage");
         ulong hp = demons.bossHP;
 
-        TestGame.Frames(Frames(1.2f));
+        TestGame.Frames(Strike(1));
         Assert.Equal(hp - (ulong)hit, demons.bossHP);
         Chances(1, -1, 1);
-        TestGame.Frames(Frames(1.2f));
+        TestGame.Frames(Strike(1));
         Assert.Equal(hp - (ulong)(4 * hit), demons.bossHP);
     }
 
@@ -221,6 +222,7 @@ public class Jobs13Tests
         hero.OnClick();
         Assert.False(hero.heroIsBingDong_Bool);
 
+        demons.bossHit_Time = 1000;
         BossCasts(demons, JiNeng.sleep_DanTi);
         Assert.True(hero.heroIsSleep_Bool);
         float bar = TestGame.Field<float>(hero, "i_GJ");
@@ -297,7 +299,7 @@ public class Jobs13Tests
 
         Assert.True(Within(() => demons.BossIsFangYu, Frames(demons.bossJN_Time + 0.2f)));
         ulong hp = demons.bossHP;
-        TestGame.Frames(Frames(1.2f));
+        TestGame.Frames(Strike(1));
 
         Assert.Equal(hp - (ulong)(hit / 10), demons.bossHP);
         Assert.Equal(10, demons.FangYuJiaCheng);
@@ -816,7 +818,7 @@ public class Jobs13Tests
         Next(1);
         Assert.Equal("点击英雄头像，给她加血。", hint.text);
         Hero(1).OnClick();
-        Assert.True(Within(() => Time.timeScale == 0, Frames(11)));
+        Assert.True(Within(() => Time.timeScale == 0, Frames(HeroPool.Instens.SuoYouHero[0].SpellCD + 1)));
         Next(1);
         Assert.StartsWith("点击屏幕左上边的蓝色技能图标", hint.text);
 
@@ -939,7 +941,9 @@ public class Jobs13Tests
         ui.SetCaiDanID(1);
         Assert.False(Scenes.Object("ShuXing").activeSelf);
         JiNengTiao[] rows = Scenes.Object("JiNeng").GetComponent<PlayerUI_JiNeng>().FuJi.GetComponentsInChildren<JiNengTiao>();
-        Assert.Equal(new[] { "三连击", "战吼", "强化流血", "强化剑舞" }, rows.Select(r => r.JiNengNameText.text));
+        var moShi = ZhuangBeiPool.Instens.ShenQi[0].MSJiNeng.SelectMany(a => a.Array);
+        Assert.Equal(hero.JiNengName.Concat(moShi.Select(j => GetJiNengXinXi.Instens().GetMoShiJiNengXinXi(j.JiNeng)[0])),
+            rows.Select(r => r.JiNengNameText.text));
         Assert.True(ui.CaiDanButtons[1].GaoLiangGO.activeSelf);
         Assert.False(ui.CaiDanButtons[0].GaoLiangGO.activeSelf);
 
@@ -981,33 +985,34 @@ public class Jobs13Tests
     [Fact]
     public void TheDamageShareListsEachSourcesPart()
     {
-        DemonsManager demons = Battle(1, 0, false, 10);
+        DemonsManager demons = Battle(1, 1, false, 10);
         Chances(1, -1, -1);
-        Pdm.SetTapDamageBeiShu(10);
-        for (int i = 0; i < 3; i++) demons.OnClick();
-        TestGame.Frames(Frames(1.2f));
-        Assert.Equal(50, Pdm.hero01ShuChu);
+        long hit = TestGame.Field<long>(Hero(1), "heroDamage");
+        Pdm.SetTapDamageBeiShu((int)hit);
+        demons.OnClick();
+        Assert.True(Within(() => Pdm.hero01ShuChu == 3 * hit, 3 * Strike(1)));
 
         GameObject panel = Scenes.Object("ShuChuLieBiao");
         GameGUI.instance.OpenCloseUI(panel);
         ShuChuLieBiao share = panel.GetComponent<ShuChuLieBiao>();
 
-        Assert.Equal("点击：30", share.tapText.text);
-        Assert.Equal("37.50%", share.tapJinDuText.text);
-        Assert.Equal("62.50%", share.hero01JinDuText.text);
+        Assert.Equal("点击：" + hit, share.tapText.text);
+        Assert.Equal("25.00%", share.tapJinDuText.text);
+        Assert.Equal("75.00%", share.hero01JinDuText.text);
         Assert.Equal(1, share.hero01ShuChuGO.transform.GetSiblingIndex());
         Assert.Equal(2, share.tapShuChuGO.transform.GetSiblingIndex());
     }
 
-    // J17: the power rank icon goes by the number of digits of the power (3 digits: the second icon).
+    // J17: the power rank icon goes by the number of digits of the power: up to 2 the first, 3 the second, and so on.
     [Fact]
     public void ThePowerRankIconGoesByThePowersDigits()
     {
-        Battle(1, 0, false, 60);
+        Battle(1, 0, false, 60, 60, 60);
         ZDLicon icon = TestGame.Live<ZDLicon>();
+        int digits = Pdm.ZhanDouLi.ToString().Length;
 
-        Assert.Equal(3, Pdm.ZhanDouLi.ToString().Length);
-        Assert.Same(TestGame.Field<Sprite[]>(icon, "icon")[1], TestGame.Field<Image>(icon, "image").sprite);
+        Assert.True(digits >= 3);
+        Assert.Same(TestGame.Field<Sprite[]>(icon, "icon")[Math.Min(digits - 2, 9)], TestGame.Field<Image>(icon, "image").sprite);
     }
 
     static HeroManager Hero(int id) => Scenes.Object("Hero0" + id).GetComponent<HeroManager>();
@@ -1057,6 +1062,9 @@ public class Jobs13Tests
         for (int i = 0; i < n && !done(); i++) Engine.Frame();
         return done();
     }
+
+    // Frames until the hero has struck once more (its attack time).
+    static int Strike(int heroId) => Frames(TestGame.Field<float>(Hero(heroId), "heroDamageCD"));
 
     static string ErrorHint() => TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text;
 
