@@ -366,7 +366,7 @@ public class Jobs13Tests
         Assert.Equal(3 * skill, Pdm.hero01ShuChu);
         Assert.False(button.activeSelf);
         Assert.True(hero.HeroNuQiTiao_Float < 0.1f);
-        Assert.Equal("三连击", TestGame.Field<Text>(TeXieManager.Instens, "JiNengName_Text").text);
+        Assert.Equal(HeroPool.Instens.SuoYouHero[0].JiNengName[0], TestGame.Field<Text>(TeXieManager.Instens, "JiNengName_Text").text);
     }
 
     // J8: a skill picked in the skill settings fires by itself whenever the rage bar is full, and is kept in the save;
@@ -812,7 +812,6 @@ public class Jobs13Tests
         Assert.Equal(1, HeroPool.Instens.SuoYouHero[0].Level);
         Assert.True(Hero(1).gameObject.activeSelf);
         Chances(1, -1, -1);
-        Set(Hero(1), "fuHuoTime", 30f);
 
         Assert.True(Within(() => Time.timeScale == 0, Frames(5)));
         Next(1);
@@ -1043,7 +1042,6 @@ public class Jobs13Tests
     static HeroManager Fallen(int heroId)
     {
         Chances(heroId, -1, -1);
-        Set(Hero(heroId), "fuHuoTime", 30f);
         Hero(heroId).ShangHaiBaiFenBi(1);
         Assert.True(Hero(heroId).heroIsDead_Bool);
         return Hero(heroId);
