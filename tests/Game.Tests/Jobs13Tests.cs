@@ -587,7 +587,7 @@ public class Jobs13Tests
         ulong hp = demons.bossHP;
 
         Scenes.Object("JiQiTapBuff").SetActive(true);
-        TestGame.Frames(27);
+        TestGame.Frames(28);
 
         Assert.Equal(hp - 8, demons.bossHP);
         Assert.Equal(8, Pdm.EXP);
