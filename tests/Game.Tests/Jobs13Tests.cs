@@ -123,17 +123,19 @@ public class Jobs13Tests
 
     // J6: past stage 49 a boss's guard (less the cave's level) divides every hit it takes and multiplies its attacks.
     [Fact]
-    public void AGuardedBossTakesAHalfTapAndHitsTwiceAsHard()
+    public void AGuardedBossTakesPartOfATapAndHitsHarder()
     {
         DemonsManager demons = Battle(51, 0, false, 60);
-        Assert.Equal(2, demons.DiYuJiaCheng());
-        Pdm.SetTapDamageBeiShu(10);
+        int guard = demons.DiYuJiaCheng();
+        Assert.Equal(BossPool.Instens.SuoYouBoss[50].DiYuShouHu_JiChu - MoShiKuManager.Instens.DiYuZhiLi, guard);
+        Assert.True(guard > 1);
+        Pdm.SetTapDamageBeiShu(10 * guard + 1);
         ulong hp = demons.bossHP;
 
         demons.OnClick();
 
-        Assert.Equal(hp - 5, demons.bossHP);
-        Assert.Equal(2 * BossPool.Instens.SuoYouBoss[50].Damage, demons.bossDamage);
+        Assert.Equal(hp - 10, demons.bossHP);
+        Assert.Equal(guard * BossPool.Instens.SuoYouBoss[50].Damage, demons.bossDamage);
     }
 
     // J7: the heroes strike the boss by themselves; its death clip drops the chest, the chest opens and the cleared
