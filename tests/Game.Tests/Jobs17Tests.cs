@@ -35,11 +35,11 @@ public class Jobs17Tests
         TestGame.Load("Level_GuanKa");
     }
 
-    // The same, with the pet caught `times` times (rank = times) before the game started again.
-    static void MapWithPet(int times)
+    // The same, with the pet caught before the game started again (the cave's picker lists the battle pets loaded).
+    static void MapWithPet()
     {
         Map();
-        for (int i = 0; i < times; i++) ChongWuPool.Instens.ZhuBuChengGong(ChongWuPool.Instens.SuoYouChongWu[Pet]);
+        ChongWuPool.Instens.ZhuBuChengGong(ChongWuPool.Instens.SuoYouChongWu[Pet]);
         TestGame.Restart();
         Start();
     }
@@ -79,7 +79,7 @@ public class Jobs17Tests
     // A run: the pet in the first slot, the camp's adventure button, the cave's start button.
     static MoShiKuUIXianShi Run()
     {
-        MapWithPet(1);
+        MapWithPet();
         UI_MoShiKuYuLan camp = Open<UI_MoShiKuYuLan>("UI_MoShiKuYuLan");
         Send(0, Pet);
         camp.maoXianButton.onClick.Invoke();
@@ -178,7 +178,7 @@ public class Jobs17Tests
     [Fact]
     public void CampDispatchesAPetAndCollectsTheStonesAnHourLater()
     {
-        MapWithPet(1);
+        MapWithPet();
         UI_MoShiKuYuLan camp = Open<UI_MoShiKuYuLan>("UI_MoShiKuYuLan");
         Send(0, Pet);
         Assert.Equal(Pet, Ku.GetWaKuangChongWu(0).ChongWuID);
@@ -206,7 +206,7 @@ public class Jobs17Tests
     [Fact]
     public void StaminaIsSpentByDispatchesAndBoughtBackWithinTheDailyStock()
     {
-        MapWithPet(1);
+        MapWithPet();
         UI_MoShiKuYuLan camp = Open<UI_MoShiKuYuLan>("UI_MoShiKuYuLan");
         Send(0, Pet);
         Pdm.AddZuanShi(400);
@@ -243,7 +243,7 @@ public class Jobs17Tests
     [Fact]
     public void PickLevelUpTakesStonesAndGemsAndRaisesTheStoneCapAndTheDispatchPay()
     {
-        MapWithPet(1);
+        MapWithPet();
         UI_MoShiKuYuLan camp = Open<UI_MoShiKuYuLan>("UI_MoShiKuYuLan");
         Ku.AddMoShiShuLiang(500);
         camp.shengJiButton.onClick.Invoke();
