@@ -236,7 +236,7 @@ public class UP_Heros : MonoBehaviour
         {
             if (i == 1)
             {
-                heroLevel++;
+                SetShuXing();
 
                 // A dead hero is not healed by levelling up.
                 if (!heroManager.heroIsDead_Bool)
@@ -250,6 +250,7 @@ public class UP_Heros : MonoBehaviour
                 teXiaoAnimator.SetTrigger("ShengJi");
                 MusicManager.instance.PlaySingle_01(shengJiSound);
                 PlayerDataModel.GetInstance().GetZhanDouLi();
+                SetGameCenter();
             }
             else
             {
