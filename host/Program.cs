@@ -93,7 +93,7 @@ public static class Program
         var (script, member) = Live(target);
         if (Member(script, member) is Button button)
         {
-            if (button.interactable) Play(() => button.onClick.Invoke());
+            if (button.interactable && button.gameObject.activeInHierarchy) Play(() => button.onClick.Invoke());
             return;
         }
         MethodInfo m = script.GetType().GetMethods().FirstOrDefault(x => x.Name == member && x.GetParameters().Length == (argument == null ? 0 : 1))
