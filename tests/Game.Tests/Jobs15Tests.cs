@@ -250,7 +250,7 @@ public class Jobs15Tests
 
     // J34: the farm button opens the stage that drops a piece once it is reached, and refuses a piece not yet found or
     // a stage not yet reached.
-    [Fact(Skip = "until Level.json gives the pieces' drop stage, diaoLuoGuanKa (requests-scenedata.md, from jobs15)")]
+    [Fact]
     public void FarmingOpensTheStageThatDropsThePiece()
     {
         Map(3);
