@@ -1,0 +1,94 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// Issue 18: the red-envelope rain and the mini-games (claw machine, hair pulling, tooth pulling), Game Center reports.
+public class Jobs18Tests
+{
+    static PlayerDataModel Pdm => PlayerDataModel.GetInstance();
+    static string Scene() => SceneManager.GetActiveScene().name;
+    static string CuoWu() => TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text;
+    static bool Toast(string s) => UnityEngine.Object.FindObjectsOfType<UI_TiShi>().Any(t => TestGame.Field<Text>(t, "tiShiText").text == s);
+
+    // A new player registered on the server, on the map; a gold member (the test pays the purchase handler itself) at
+    // stage 50 when asked, the map loaded again so that its buttons check anew.
+    static void OnMap(bool huangJin = true, int level = 50)
+    {
+        TestGame.Fresh();
+        TestGame.Server();
+        TestGame.Load("Level");
+        Assert.True(TestGame.Until(() => TimeGetter.Instance.Time != -1));
+        DengLuUI ui = TestGame.Live<ZhuCeUI>();
+        Assert.True(TestGame.Until(() => ui.YanZhengMaText.text.Length == 4));
+        ui.ZhangHaoIF.text = "j18" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.com";
+        ui.MiMaIF.text = ((ZhuCeUI)ui).QueRenMiMaIF.text = "secret123";
+        ui.YanZhengMaIF.text = ui.YanZhengMaText.text;
+        ui.MyButton.onClick.Invoke();
+        Assert.True(TestGame.Until(() => TestGame.Live<SheZhiNiCheng>() != null));
+        TestGame.Load("Level_GuanKa");
+        if (huangJin) XuanZeGuanKa.Instens.zhiFuHuangJinShu();
+        Pdm.SetLevel(level);
+        TestGame.Load("Level_GuanKa");
+    }
+
+    // Frames (not waiting on the server) until the condition holds, at most n.
+    static bool Frames(Func<bool> done, int n)
+    {
+        for (int i = 0; i < n && !done(); i++) Engine.Frame();
+        return done();
+    }
+
+    // The engine's trigger callback: the script is told that other's collider entered its trigger.
+    static void Trigger(MonoBehaviour script, GameObject other) =>
+        script.GetType().GetMethod("OnTriggerEnter2D", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(script, new object[] { other.GetComponent<Collider2D>() });
+
+    // J47: a gold member at stage 50 enters the claw machine (free coins on entry), buys a coin with gems, starts a
+    // round, drops the claw, wins the doll that reaches the exit, and leaves; the map's button is then gone for the day.
+    [Fact]
+    public void ClawMachineRoundWinsTheDollThatReachesTheExit()
+    {
+        OnMap();
+        var anNiu = TestGame.Live<WaWaJiAnNiu>();
+        Assert.True(TestGame.Field<Button>(anNiu, "waWaJiButton").gameObject.activeSelf);
+        Pdm.AddZuanShi(100);
+        anNiu.JinRuWaWaJi();
+        TestGame.Frames(2);
+        Assert.Equal("Level_WaWaJi", Scene());
+        Assert.Equal(4, Pdm.WaWaBiShuLiang);
+
+        WaWaJiManager ji = WaWaJiManager.Instens;
+        int baoShi = Pdm.BaoShi;
+        ji.ShopWaWaBi01(10);
+        Assert.Equal(5, Pdm.WaWaBiShuLiang);
+        Assert.Equal(baoShi - 10, Pdm.BaoShi);
+
+        ji.OnClick();
+        Assert.Equal(4, Pdm.WaWaBiShuLiang);
+        TestGame.Frames(30);
+        ji.OnClick();
+        Button button = TestGame.Field<Button>(ji, "button");
+        TestGame.Frames(2);
+        Assert.False(button.interactable);
+        Assert.True(Frames(() => TestGame.Field<bool>(ji, "isZhuaZhu"), 300));
+
+        baoShi = Pdm.BaoShi;
+        GameObject waWa = Scenes.Object("WaWa0");
+        Trigger(TestGame.Live<WaWaJi_ChuKou>(), waWa);
+        Assert.Equal(baoShi + 15, Pdm.BaoShi);
+        Assert.Equal(1, Pdm.ZhuaWaWaGeShu);
+        Assert.True(Toast("恭喜获得：钻石+15"));
+        TestGame.Frames(50);
+        Assert.True(waWa == null);
+
+        ji.TuiChu();
+        TestGame.Frames(2);
+        Assert.Equal("Level_GuanKa", Scene());
+        Assert.False(TestGame.Field<Button>(TestGame.Live<WaWaJiAnNiu>(), "waWaJiButton").gameObject.activeSelf);
+        Assert.Equal(0, Engine.ExceptionCount);
+    }
+}
