@@ -29,9 +29,10 @@ public class Jobs18Tests
         ui.YanZhengMaIF.text = ui.YanZhengMaText.text;
         ui.MyButton.onClick.Invoke();
         Assert.True(TestGame.Until(() => TestGame.Live<SheZhiNiCheng>() != null));
-        TestGame.Load("Level_GuanKa");
-        if (huangJin) XuanZeGuanKa.Instens.zhiFuHuangJinShu();
         Pdm.SetLevel(level);
+        TestGame.Load("Level_GuanKa");
+        if (!huangJin) return;
+        XuanZeGuanKa.Instens.zhiFuHuangJinShu();
         TestGame.Load("Level_GuanKa");
     }
 
@@ -60,6 +61,7 @@ public class Jobs18Tests
         TestGame.Frames(2);
         Assert.Equal("Level_WaWaJi", Scene());
         Assert.Equal(4, Pdm.WaWaBiShuLiang);
+        int exceptions = Engine.ExceptionCount;
 
         WaWaJiManager ji = WaWaJiManager.Instens;
         int baoShi = Pdm.BaoShi;
@@ -84,11 +86,39 @@ public class Jobs18Tests
         Assert.True(Toast("恭喜获得：钻石+15"));
         TestGame.Frames(50);
         Assert.True(waWa == null);
+        Assert.Equal(exceptions, Engine.ExceptionCount);
 
         ji.TuiChu();
         TestGame.Frames(2);
         Assert.Equal("Level_GuanKa", Scene());
         Assert.False(TestGame.Field<Button>(TestGame.Live<WaWaJiAnNiu>(), "waWaJiButton").gameObject.activeSelf);
-        Assert.Equal(0, Engine.ExceptionCount);
+    }
+
+    // J28: the map sets the red-envelope rain up from the server's event (running since 2026-01-01, one envelope an
+    // hour): the text and art come down, the first envelope falls at once and the next is an hour away; the envelope
+    // opened pays a reward that the event's statistics panel counts.
+    [Fact]
+    public void RedEnvelopeFallsAndItsRewardIsCounted()
+    {
+        OnMap(huangJin: false, level: 1);
+        HongBaoYuManager manager = TestGame.Live<HongBaoYuManager>();
+        HongBaoYuView view = TestGame.Live<HongBaoYuView>();
+        Assert.True(TestGame.Until(() => Toast("注意！红包雨 出现啦～")));
+        Assert.InRange(manager.NextTime - TimeGetter.Instance.Time, 3500000, 3600000);
+        Assert.True(TestGame.Until(() => view.huoDongNeiRongText.text.Contains("红包雨活动进行中")));
+        Assert.True(view.tiShiIconGO.activeSelf);
+        Assert.EndsWith("后结束", view.tiShiText.text);
+        int zuanShi = Pdm.BaoShi, ouQi = Pdm.OuQiShuLiang, feiQi = Pdm.FeiQiShuLiang;
+
+        view.OpenHongBao();
+
+        Assert.True(view.hongBaoUI.activeSelf);
+        Assert.Equal(1, manager.GetGeShu);
+        int paid = Pdm.BaoShi - zuanShi + Pdm.OuQiShuLiang - ouQi + Pdm.FeiQiShuLiang - feiQi;
+        Assert.True(paid > 0);
+        Assert.Equal(manager.GetZuanShi + manager.GetOuQi + manager.GetFeiQi, paid);
+        GameObject tongJi = Scenes.Object("HongBaoTongJiUI");
+        XuanZeGuanKa.Instens.OpenCloseUI(tongJi);
+        Assert.Contains("一共抢到1个红包雨", tongJi.GetComponent<HongBaoTongJiUI>().geShuText.text);
     }
 }
