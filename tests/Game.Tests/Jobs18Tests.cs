@@ -1,9 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Server;
 using Xunit;
 
 // Issue 18: the red-envelope rain and the mini-games (claw machine, hair pulling, tooth pulling), Game Center reports.
@@ -14,12 +16,32 @@ public class Jobs18Tests
     static string CuoWu() => TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text;
     static bool Toast(string s) => UnityEngine.Object.FindObjectsOfType<UI_TiShi>().Any(t => TestGame.Field<Text>(t, "tiShiText").text == s);
 
+    static GameServer eventServer;
+
     // A new player registered on the server, on the map; a gold member (the test pays the purchase handler itself) at
-    // stage 50 when asked, the map loaded again so that its buttons check anew.
-    static void OnMap(bool huangJin = true, int level = 50)
+    // stage 50 when asked, the map loaded again so that its buttons check anew. With an event given, the server is one
+    // of the test's own: the shipped data files, but the red-envelope event starting at that time and lasting that long.
+    static void OnMap(bool huangJin = true, int level = 50, DateTime? start = null, long chiXu = 0)
     {
         TestGame.Fresh();
-        TestGame.Server();
+        eventServer?.Dispose();
+        eventServer = null;
+        if (start is DateTime t)
+        {
+            string from = Path.Combine(AppContext.BaseDirectory, "ServerData"), dir = Path.Combine(Path.GetTempPath(), "game-tests", "server-" + Guid.NewGuid().ToString("N"));
+            foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, Path.GetRelativePath(from, f))));
+                File.Copy(f, Path.Combine(dir, Path.GetRelativePath(from, f)));
+            }
+            string huoDong = Path.Combine(dir, "HuoDong", "QiQiuHuoDong");
+            File.WriteAllText(huoDong, File.ReadAllText(huoDong).Replace("\"HuoDongStartTime\":[2026,1,1,0,0,0],\"HuoDongChiXuTime\":157680000000",
+                $"\"HuoDongStartTime\":[{t.Year},{t.Month},{t.Day},{t.Hour},{t.Minute},{t.Second}],\"HuoDongChiXuTime\":{chiXu}"));
+            eventServer = new GameServer(0, dir);
+            eventServer.Start();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", eventServer.Url);
+        }
+        else TestGame.Server();
         TestGame.Load("Level");
         Assert.True(TestGame.Until(() => TimeGetter.Instance.Time != -1));
         DengLuUI ui = TestGame.Live<ZhuCeUI>();
@@ -34,6 +56,13 @@ public class Jobs18Tests
         if (!huangJin) return;
         XuanZeGuanKa.Instens.zhiFuHuangJinShu();
         TestGame.Load("Level_GuanKa");
+    }
+
+    // Time passes: the game's clock (the server's time, kept by TimeGetter) that much later, until its next fetch.
+    static void Later(long ms)
+    {
+        typeof(TimeGetter).GetField("time", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(TimeGetter.Instance, TimeGetter.Instance.Time + ms);
+        typeof(TimeGetter).GetField("t", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(TimeGetter.Instance, 0f);
     }
 
     // Frames (not waiting on the server) until the condition holds, at most n.
@@ -120,5 +149,71 @@ public class Jobs18Tests
         GameObject tongJi = Scenes.Object("HongBaoTongJiUI");
         XuanZeGuanKa.Instens.OpenCloseUI(tongJi);
         Assert.Contains("一共抢到1个红包雨", tongJi.GetComponent<HongBaoTongJiUI>().geShuText.text);
+    }
+
+    // J28: three hours after the event's end the super envelope falls, and falls again each hour until it is opened:
+    // for a gold member at stage 50 it pays the event's 100 diamonds twice over and the event pet; then no more falls.
+    [Fact]
+    public void SuperEnvelopeAfterTheEventPaysDiamondsAndTheEventPetOnce()
+    {
+        OnMap(start: DateTime.Now.AddHours(-28), chiXu: 86400000);
+        HongBaoYuManager manager = TestGame.Live<HongBaoYuManager>();
+        HongBaoYuView view = TestGame.Live<HongBaoYuView>();
+        Assert.True(TestGame.Until(() => TestGame.Field<bool>(view, "isHuoDong")));
+        Assert.True(manager.IsChaoJiHongBao);
+        Assert.False(manager.IsKaiShi);
+        Later(3600000);
+        TestGame.Frames(1);
+        Assert.True(Toast("注意！红包雨 出现啦～"));
+        Assert.Equal(new Vector3(3, 3, 1), view.hongBaoDongHua.GetComponent<RectTransform>().localScale);
+        int zuanShi = Pdm.BaoShi;
+        ChongWuClass pet = ChongWuPool.Instens.SuoYouChongWu[0];
+
+        view.OpenHongBao();
+
+        Assert.Equal(zuanShi + 200, Pdm.BaoShi);
+        Assert.Equal("+100x2", view.hongBaoShuText.text);
+        Assert.Contains(pet, ChongWuPool.Instens.YiZhuaChongWu[pet.ShuXing]);
+        Assert.Equal(1, manager.GetChongWu);
+        Assert.True(manager.IsLingQuChaoJiHongBao);
+        long next = manager.NextTime;
+        Later(7200000);
+        TestGame.Frames(1);
+        Assert.Equal(next, manager.NextTime);
+    }
+
+    // J28: a player without the pet system (stage 49 or below) gets the 5 fallback diamonds in the event pet's place.
+    [Fact]
+    public void SuperEnvelopeWithoutThePetSystemPaysDiamondsInstead()
+    {
+        OnMap(huangJin: false, level: 49, start: DateTime.Now.AddHours(-28), chiXu: 86400000);
+        HongBaoYuView view = TestGame.Live<HongBaoYuView>();
+        Assert.True(TestGame.Until(() => Toast("注意！红包雨 出现啦～")));
+        int zuanShi = Pdm.BaoShi, zhuaChong = ChongWuPool.Instens.ZhuaChongZongShu;
+
+        view.OpenHongBao();
+
+        Assert.Equal(zuanShi + 105, Pdm.BaoShi);
+        Assert.Equal("+100 +5", view.hongBaoShuText.text);
+        Assert.Equal(zhuaChong, ChongWuPool.Instens.ZhuaChongZongShu);
+        Assert.True(view.daiTiText.gameObject.activeSelf);
+    }
+
+    // J28 anti-cheat: more envelopes opened than the event can drop (its length over the interval, plus 3) sends the
+    // player to the cheat scene.
+    [Fact]
+    public void MoreEnvelopesThanTheEventDropsLoadTheCheatScene()
+    {
+        OnMap(huangJin: false, level: 1, start: DateTime.Now.AddHours(-1), chiXu: 7200000);
+        HongBaoYuView view = TestGame.Live<HongBaoYuView>();
+        Assert.True(TestGame.Until(() => TestGame.Field<bool>(view, "isHuoDong")));
+        for (int i = 0; i < 5; i++) view.OpenHongBao();
+        TestGame.Frames(1);
+        Assert.Equal("Level_GuanKa", Scene());
+
+        view.OpenHongBao();
+        TestGame.Frames(1);
+
+        Assert.Equal("Level_ZuoBi", Scene());
     }
 }
