@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Server;
@@ -215,5 +216,152 @@ public class Jobs18Tests
         TestGame.Frames(1);
 
         Assert.Equal("Level_ZuoBi", Scene());
+    }
+
+    // J48: a gold member enters the hair pulling from the map and starts; a hair held until it gives way pays its
+    // diamonds at once; at the end of the minute the result screen counts the pulls, the hairs and the diamonds, and
+    // its button goes back to the map, where the entry is gone for the day.
+    [Fact]
+    public void HairPulledOutPaysDiamondsAndTheResultScreenCountsThem()
+    {
+        OnMap(level: 1);
+        DiTu_BaMao diTu = TestGame.Live<DiTu_BaMao>();
+        Assert.True(TestGame.Field<Button>(diTu, "baMaoButton").gameObject.activeSelf);
+        diTu.JinRuBaMao();
+        TestGame.Frames(2);
+        Assert.Equal("Level_BaMao", Scene());
+        int exceptions = Engine.ExceptionCount, zuanShi = Pdm.BaoShi;
+        TouManager.Instens.GameStart();
+        var touFa = Scenes.Object("TouFa0").GetComponent<OnButtonPressed>();
+
+        touFa.OnPointerDown(new PointerEventData());
+        Assert.True(Frames(() => TouManager.Instens.BaChengGongCiShu == 1, 200));
+        touFa.OnPointerUp(new PointerEventData());
+
+        int jiangLi = TouManager.Instens.HuoDeZuanShi;
+        Assert.True(jiangLi == 10 || jiangLi == 20);
+        Assert.Equal(zuanShi + jiangLi, Pdm.BaoShi);
+        Assert.Equal(1, Pdm.BaMaoChengGongShu);
+        GameObject jieSuan = Scenes.Object("BaMaoJieSuanUI");
+        Assert.True(Frames(() => jieSuan.activeSelf, 60 * 30 + 90));
+        TestGame.Frames(1);
+        Assert.Equal(TouManager.Instens.BaDuanCiShu.ToString(), TestGame.Field<Text>(jieSuan.GetComponent<BaMaoJieSuanUI>(), "baMaoCiShuText").text);
+        Assert.Equal("1", TestGame.Field<Text>(jieSuan.GetComponent<BaMaoJieSuanUI>(), "baMaoChengGongText").text);
+        Assert.Equal(jiangLi.ToString(), TestGame.Field<Text>(jieSuan.GetComponent<BaMaoJieSuanUI>(), "huoDeZuanShiText").text);
+        Assert.Equal(exceptions, Engine.ExceptionCount);
+
+        TestGame.Field<Button>(jieSuan.GetComponent<BaMaoJieSuanUI>(), "fanHuiButton").onClick.Invoke();
+        TestGame.Frames(2);
+        Assert.Equal("Level_GuanKa", Scene());
+        Assert.False(TestGame.Field<Button>(TestGame.Live<DiTu_BaMao>(), "baMaoButton").gameObject.activeSelf);
+    }
+
+    // J48: a hair pressed before the start does not move; one let go within a second (before it gives way) springs
+    // back whole.
+    [Fact]
+    public void HairOnlyGivesWayToAHoldDuringTheRound()
+    {
+        OnMap(level: 1);
+        TestGame.Live<DiTu_BaMao>().JinRuBaMao();
+        TestGame.Frames(2);
+        var touFa = Scenes.Object("TouFa0").GetComponent<OnButtonPressed>();
+
+        touFa.OnPointerDown(new PointerEventData());
+        TestGame.Frames(200);
+        Assert.Equal(0, TouManager.Instens.BaDuanCiShu);
+        touFa.OnPointerUp(new PointerEventData());
+
+        TouManager.Instens.GameStart();
+        touFa.OnPointerDown(new PointerEventData());
+        TestGame.Frames(25);
+        touFa.OnPointerUp(new PointerEventData());
+        TestGame.Frames(200);
+        Assert.Equal(0, TouManager.Instens.BaDuanCiShu);
+        Assert.Equal(0, TouManager.Instens.HuoDeZuanShi);
+        Assert.True(Scenes.Object("TouFa0").activeSelf);
+    }
+
+    static BaYaManager BaYa => TestGame.Live<BaYaManager>();
+
+    // The good teeth of the tooth-pulling level (all but the bad one, which the level draws at its start).
+    static YaChi[] GoodTeeth() => Enumerable.Range(0, 12).Where(i => i != TestGame.Field<int>(BaYa, "suiJiYaChiID"))
+        .Select(i => Scenes.Object("YaChi" + i.ToString("00")).GetComponent<YaChi>()).ToArray();
+
+    // A tooth tapped (its button) and its pull played out.
+    static void Tap(YaChi yaChi)
+    {
+        yaChi.GetComponent<Button>().onClick.Invoke();
+        TestGame.Frames(20);
+    }
+
+    // J49: a gold member at stage 50 enters the welfare level from the map, pulls three good teeth and cashes out
+    // (confirmed): 3 diamonds and 3 teeth; then back to the map, where the entry is gone for the day.
+    [Fact]
+    public void ThreeTeethPulledAndCashedOutPayThreeDiamonds()
+    {
+        OnMap();
+        FuLiGuanKaAnNiu anNiu = TestGame.Live<FuLiGuanKaAnNiu>();
+        Assert.True(anNiu.FuLiGuanAnNiuButton.gameObject.activeSelf);
+        anNiu.JinRuGuanKaButton.onClick.Invoke();
+        TestGame.Frames(2);
+        Assert.Equal("Level_BaYa", Scene());
+        int exceptions = Engine.ExceptionCount, zuanShi = Pdm.BaoShi;
+
+        foreach (YaChi yaChi in GoodTeeth().Take(3)) Tap(yaChi);
+        Assert.Equal("3/11", BaYa.yaChiText.text);
+        Assert.Equal("3", BaYa.dangQianText.text);
+        Assert.Equal("4", BaYa.nestText.text);
+        BaYa.QueDingJieSuanTiShi();
+        Assert.True(BaYa.queRenUI.gameObject.activeSelf);
+        TestGame.Frames(1);
+        BaYa.queRenUI.yesButton.onClick.Invoke();
+
+        Assert.True(BaYa.jieSuanUIGO.activeSelf);
+        Assert.Equal(zuanShi + 3, Pdm.BaoShi);
+        Assert.Equal(3, Pdm.YaConst);
+        Assert.Equal(1, Pdm.BaYaZongShu);
+        Assert.Equal(exceptions, Engine.ExceptionCount);
+        BaYa.FanHuiGuanKaJieMian();
+        TestGame.Frames(2);
+        Assert.Equal("Level_GuanKa", Scene());
+        Assert.False(TestGame.Live<FuLiGuanKaAnNiu>().FuLiGuanAnNiuButton.gameObject.activeSelf);
+    }
+
+    // J49 prizes: the bad tooth first pays no diamonds but one bad-luck charm, and the level takes no more taps; all
+    // eleven good teeth pay what the level showed for the eleventh (512 diamonds) and count a perfect run; leaving through the confirmation pays nothing.
+    [Fact]
+    public void TeethPrizesForTheBadToothAllElevenAndLeaving()
+    {
+        OnMap();
+        TestGame.Load("Level_BaYa");
+        int zuanShi = Pdm.BaoShi, feiQi = Pdm.FeiQiShuLiang;
+        YaChi huaiYa = Scenes.Object("YaChi" + TestGame.Field<int>(BaYa, "suiJiYaChiID").ToString("00")).GetComponent<YaChi>();
+        Tap(huaiYa);
+        Tap(GoodTeeth()[0]);
+        TestGame.Frames(30);
+        Assert.True(BaYa.jieSuanUIGO.activeSelf);
+        Assert.Equal("0/11", BaYa.yaChiText.text);
+        Assert.Equal(zuanShi, Pdm.BaoShi);
+        Assert.Equal(feiQi + 1, Pdm.FeiQiShuLiang);
+
+        TestGame.Load("Level_BaYa");
+        foreach (YaChi yaChi in GoodTeeth().Take(10)) Tap(yaChi);
+        Assert.Equal("512", BaYa.nestText.text);
+        Tap(GoodTeeth()[10]);
+        Assert.True(BaYa.jieSuanUIGO.activeSelf);
+        Assert.True(BaYa.wanMeiTiShiGO.activeSelf);
+        Assert.Equal(zuanShi + 512, Pdm.BaoShi);
+        Assert.Equal(1, Pdm.WanMeiBaYaConst);
+
+        TestGame.Load("Level_BaYa");
+        foreach (YaChi yaChi in GoodTeeth().Take(5)) Tap(yaChi);
+        BaYa.QueDingFanHuiTiShi();
+        TestGame.Frames(1);
+        BaYa.queRenUI.yesButton.onClick.Invoke();
+        TestGame.Frames(2);
+        Assert.Equal("Level_GuanKa", Scene());
+        Assert.Equal(zuanShi + 512, Pdm.BaoShi);
+        Assert.Equal(11, Pdm.YaConst);
+        Assert.Equal(2, Pdm.BaYaZongShu);
     }
 }
