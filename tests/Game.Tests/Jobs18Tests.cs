@@ -364,4 +364,98 @@ public class Jobs18Tests
         Assert.Equal(11, Pdm.YaConst);
         Assert.Equal(2, Pdm.BaYaZongShu);
     }
+
+    // J47 coins: a purchase is refused when the gems are short or when it would pass the 99-coin cap (landing on it is
+    // fine); no round starts while the machine restocks after its last doll is won; the dolls come back 3 seconds later.
+    [Fact]
+    public void ClawMachineCoinsAndRestock()
+    {
+        OnMap();
+        TestGame.Live<WaWaJiAnNiu>().JinRuWaWaJi();
+        TestGame.Frames(2);
+        WaWaJiManager ji = WaWaJiManager.Instens;
+        Pdm.RemoveZuanShi(Pdm.BaoShi);
+        Pdm.AddZuanShi(99);
+        ji.ShopWaWaBi02(100);
+        Assert.Equal("钻石不足！", CuoWu());
+        Assert.Equal(4, Pdm.WaWaBiShuLiang);
+
+        Pdm.AddZuanShi(2000);
+        for (int i = 0; i < 9; i++) ji.ShopWaWaBi02(100);
+        Assert.Equal(94, Pdm.WaWaBiShuLiang);
+        int zuanShi = Pdm.BaoShi;
+        ji.ShopWaWaBi02(100);
+        Assert.Equal("娃娃币即将到达上限，不能购买！", CuoWu());
+        Assert.Equal(94, Pdm.WaWaBiShuLiang);
+        Assert.Equal(zuanShi, Pdm.BaoShi);
+        for (int i = 0; i < 5; i++) ji.ShopWaWaBi01(10);
+        Assert.Equal(99, Pdm.WaWaBiShuLiang);
+
+        foreach (string waWa in new[] { "WaWa0", "WaWa1", "WaWa2" }) Trigger(TestGame.Live<WaWaJi_ChuKou>(), Scenes.Object(waWa));
+        TestGame.Frames(50);
+        ji.OnClick();
+        Assert.Equal("正在补货中，请稍等", CuoWu());
+        Assert.Equal(99, Pdm.WaWaBiShuLiang);
+        TestGame.Frames(90);
+        Assert.Equal(3, TestGame.Live<WaWaPool>().transform.childCount);
+        Assert.Equal("WaWa", TestGame.Live<WaWaPool>().transform.GetChild(0).gameObject.tag);
+        Assert.True(TestGame.Live<WaWaPool>().transform.GetChild(0).GetComponent<WaWaJi_WaWa>() != null);
+        ji.OnClick();
+        Assert.Equal(98, Pdm.WaWaBiShuLiang);
+    }
+
+    // The map's entries of the three mini-games (claw machine, hair pulling, tooth pulling), shown or not.
+    static bool[] Entries() => new[] {
+        TestGame.Field<Button>(TestGame.Live<WaWaJiAnNiu>(), "waWaJiButton").gameObject.activeSelf,
+        TestGame.Field<Button>(TestGame.Live<DiTu_BaMao>(), "baMaoButton").gameObject.activeSelf,
+        TestGame.Live<FuLiGuanKaAnNiu>().FuLiGuanAnNiuButton.gameObject.activeSelf };
+
+    // J47-J49: the map shows the mini-games to gold members only: the hair pulling at any stage, the claw machine and
+    // the tooth pulling from stage 50 on; each once a day: gone once entered, back after the daily reset.
+    [Fact]
+    public void MiniGameEntriesNeedTheGoldTreeAndStage50AndComeBackEachDay()
+    {
+        OnMap(huangJin: false);
+        Assert.Equal(new[] { false, false, false }, Entries());
+        XuanZeGuanKa.Instens.zhiFuHuangJinShu();
+        Pdm.SetLevel(49);
+        TestGame.Load("Level_GuanKa");
+        Assert.Equal(new[] { false, true, false }, Entries());
+        Pdm.SetLevel(50);
+        TestGame.Load("Level_GuanKa");
+        Assert.Equal(new[] { true, true, true }, Entries());
+
+        TestGame.Live<WaWaJiAnNiu>().JinRuWaWaJi();
+        TestGame.Load("Level_GuanKa");
+        TestGame.Live<DiTu_BaMao>().JinRuBaMao();
+        TestGame.Load("Level_GuanKa");
+        TestGame.Live<FuLiGuanKaAnNiu>().JinRuFuLiGuanKa();
+        TestGame.Load("Level_GuanKa");
+        Assert.Equal(new[] { false, false, false }, Entries());
+
+        Later(TimeGetter.Instance.QiuYu() + 1000);
+        TestGame.Load("Level_GuanKa");
+        Assert.Equal(new[] { true, true, true }, Entries());
+    }
+
+    // J50: the battle's scripts that report to Game Center (the boss, the game, the tasks, the tap upgrade) find the
+    // stand-in by its object's name when the battle starts. (A hero's level-up report is ServiceJobTests'; the ads'
+    // report, UnityAdsExample.ShowAdSkipped, has no Game Center to report to: the script never looks it up.)
+    [Fact]
+    public void TheBattleFindsGameCenterByName()
+    {
+        TestGame.Fresh();
+        TestGame.Load("Level");
+        ShuJuDate.Instance.SetZhangHao("player@example.com", "secret123");
+        TestGame.Live<ChuangJianPlayer>().DengLuChengGong();
+        Pdm.LoadLevel_Int = 1;
+        TestGame.Load("Level_01");
+        TestGame.Frames(2);
+
+        GameCenterExample gameCenter = TestGame.Live<GameCenterExample>();
+        Assert.Same(gameCenter, TestGame.Field<GameCenterExample>(TestGame.Live<DemonsManager>(), "gameCenter"));
+        Assert.Same(gameCenter, TestGame.Field<GameCenterExample>(TestGame.Live<GameManager>(), "gameCenter"));
+        Assert.Same(gameCenter, TestGame.Field<GameCenterExample>(TestGame.Live<RenWuManager>(), "gameCenter"));
+        Assert.Same(gameCenter, TestGame.Field<GameCenterExample>(TestGame.Live<UP_Tap>(), "gameCenter"));
+    }
 }
