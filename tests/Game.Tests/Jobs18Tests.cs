@@ -14,7 +14,6 @@ public class Jobs18Tests
 {
     static PlayerDataModel Pdm => PlayerDataModel.GetInstance();
     static string Scene() => SceneManager.GetActiveScene().name;
-    static string CuoWu() => TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text;
     static bool Toast(string s) => UnityEngine.Object.FindObjectsOfType<UI_TiShi>().Any(t => TestGame.Field<Text>(t, "tiShiText").text == s);
 
     static GameServer eventServer;
@@ -29,11 +28,13 @@ public class Jobs18Tests
         eventServer = null;
         if (start is DateTime t)
         {
-            string from = Path.Combine(AppContext.BaseDirectory, "ServerData"), dir = Path.Combine(Path.GetTempPath(), "game-tests", "server-" + Guid.NewGuid().ToString("N"));
+            string from = Path.Combine(AppContext.BaseDirectory, "ServerData");
+            string dir = Path.Combine(Path.GetTempPath(), "game-tests", "server-" + Guid.NewGuid().ToString("N"));
             foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, Path.GetRelativePath(from, f))));
-                File.Copy(f, Path.Combine(dir, Path.GetRelativePath(from, f)));
+                string to = Path.Combine(dir, Path.GetRelativePath(from, f));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(f, to);
             }
             string huoDong = Path.Combine(dir, "HuoDong", "QiQiuHuoDong");
             File.WriteAllText(huoDong, File.ReadAllText(huoDong).Replace("\"HuoDongStartTime\":[2026,1,1,0,0,0],\"HuoDongChiXuTime\":157680000000",
@@ -43,15 +44,7 @@ public class Jobs18Tests
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", eventServer.Url);
         }
         else TestGame.Server();
-        TestGame.Load("Level");
-        Assert.True(TestGame.Until(() => TimeGetter.Instance.Time != -1));
-        DengLuUI ui = TestGame.Live<ZhuCeUI>();
-        Assert.True(TestGame.Until(() => ui.YanZhengMaText.text.Length == 4));
-        ui.ZhangHaoIF.text = "j18" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.com";
-        ui.MiMaIF.text = ((ZhuCeUI)ui).QueRenMiMaIF.text = "secret123";
-        ui.YanZhengMaIF.text = ui.YanZhengMaText.text;
-        ui.MyButton.onClick.Invoke();
-        Assert.True(TestGame.Until(() => TestGame.Live<SheZhiNiCheng>() != null));
+        ServerJobTests.NewPlayer();
         Pdm.SetLevel(level);
         TestGame.Load("Level_GuanKa");
         if (!huangJin) return;
@@ -377,7 +370,7 @@ public class Jobs18Tests
         Pdm.RemoveZuanShi(Pdm.BaoShi);
         Pdm.AddZuanShi(99);
         ji.ShopWaWaBi02(100);
-        Assert.Equal("钻石不足！", CuoWu());
+        Assert.Equal("钻石不足！", ServerJobTests.Hint());
         Assert.Equal(4, Pdm.WaWaBiShuLiang);
 
         Pdm.AddZuanShi(2000);
@@ -385,7 +378,7 @@ public class Jobs18Tests
         Assert.Equal(94, Pdm.WaWaBiShuLiang);
         int zuanShi = Pdm.BaoShi;
         ji.ShopWaWaBi02(100);
-        Assert.Equal("娃娃币即将到达上限，不能购买！", CuoWu());
+        Assert.Equal("娃娃币即将到达上限，不能购买！", ServerJobTests.Hint());
         Assert.Equal(94, Pdm.WaWaBiShuLiang);
         Assert.Equal(zuanShi, Pdm.BaoShi);
         for (int i = 0; i < 5; i++) ji.ShopWaWaBi01(10);
@@ -394,7 +387,7 @@ public class Jobs18Tests
         foreach (string waWa in new[] { "WaWa0", "WaWa1", "WaWa2" }) Trigger(TestGame.Live<WaWaJi_ChuKou>(), Scenes.Object(waWa));
         TestGame.Frames(50);
         ji.OnClick();
-        Assert.Equal("正在补货中，请稍等", CuoWu());
+        Assert.Equal("正在补货中，请稍等", ServerJobTests.Hint());
         Assert.Equal(99, Pdm.WaWaBiShuLiang);
         TestGame.Frames(90);
         Assert.Equal(3, TestGame.Live<WaWaPool>().transform.childCount);
