@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using Server;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -95,11 +96,13 @@ public static class Program
             if (button.interactable) Play(() => button.onClick.Invoke());
             return;
         }
+        // A pointer handler (OnPointerDown/Up/Exit: a finger goes down on, up from or off the object) takes a blank event.
         MethodInfo m = script.GetType().GetMethods().FirstOrDefault(x => x.Name == member && x.GetParameters().Length == (argument == null ? 0 : 1))
+            ?? script.GetType().GetMethods().FirstOrDefault(x => x.Name == member && argument == null && x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType == typeof(PointerEventData))
             ?? throw new ArgumentException("no handler " + target + (argument == null ? "()" : "(argument)"));
         if (m.ReturnType != typeof(void) || NotButtons.Any(n => member.StartsWith(n, StringComparison.Ordinal)))
             throw new ArgumentException(target + " is no button's handler");
-        object[] args = argument == null ? null : new[] { Argument(m.GetParameters()[0].ParameterType, argument) };
+        object[] args = argument != null ? new[] { Argument(m.GetParameters()[0].ParameterType, argument) } : m.GetParameters().Length == 1 ? new object[] { new PointerEventData() } : null;
         Play(() => m.Invoke(script, args));
     }
 

@@ -451,4 +451,34 @@ public class Jobs18Tests
         Assert.Same(gameCenter, TestGame.Field<GameCenterExample>(TestGame.Live<RenWuManager>(), "gameCenter"));
         Assert.Same(gameCenter, TestGame.Field<GameCenterExample>(TestGame.Live<UP_Tap>(), "gameCenter"));
     }
+
+    // J47-J49 from the host's typed lines, for a gold member at stage 50 (the test pays the purchase handler itself;
+    // no typed line reaches it): coins bought and a claw round started and dropped, three good teeth pulled and cashed
+    // out, a hair held until it comes out.
+    [Fact]
+    public void TheMiniGamesPlayFromTypedLines()
+    {
+        OnMap();
+        Pdm.AddZuanShi(100);
+        var output = new StringWriter();
+        void Lines(string lines) => Program.Run(new StringReader(lines + "\nscreen\nquit"), output, true);
+
+        Lines("click WaWaJiAnNiu.OpenWaWaJiJieMian\nclick WaWaJiAnNiu.JinRuWaWaJi\nframes 2\nclick WaWaJiManager.ShopWaWaBi01 10\n" +
+            "click WaWaJiManager.button\nframes 30\nclick WaWaJiManager.button\nframes 2");
+        Assert.Contains("获得4枚免费娃娃币！", output.ToString());
+        Assert.Contains("购买成功，娃娃币+1", output.ToString());
+        Assert.Contains("WaWaJiManager.buttonText: 抓", output.ToString());
+        Assert.Equal(4, Pdm.WaWaBiShuLiang);
+
+        Lines("click WaWaJiManager.TuiChu\nframes 2\nclick FuLiGuanKaAnNiu.OpenFuLiGuanYuLan\nclick FuLiGuanKaAnNiu.JinRuGuanKaButton\nframes 2");
+        Lines(string.Concat(GoodTeeth().Take(3).Select(y => "click BaYaManager.XuanZeYaChi " + y.name + "\nframes 20\n")) +
+            "click BaYaManager.QueDingJieSuanTiShi\nframes 1\nclick QueRenUI.yesButton");
+        Assert.Contains("BaYaManager.yaChiText: 3/11", output.ToString());
+        Assert.Contains("BaYaManager.huoDeZuanShiShuText: 3", output.ToString());
+
+        Lines("click BaYaManager.FanHuiGuanKaJieMian\nframes 2\nclick DiTu_BaMao.OpenBaMaoJieMian\nclick DiTu_BaMao.JinRuBaMao\nframes 2\n" +
+            "click TouManager.GameStart\nclick OnButtonPressed.OnPointerDown\nframes 200\nclick OnButtonPressed.OnPointerUp");
+        Assert.Equal(1, TouManager.Instens.BaChengGongCiShu);
+        Assert.Contains("huoDeZuanShiDongHua/Text: +" + TouManager.Instens.HuoDeZuanShi, output.ToString());
+    }
 }
