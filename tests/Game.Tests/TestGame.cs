@@ -25,7 +25,8 @@ public static class TestGame
         return dir;
     }
 
-    // The app closed and opened again: the data folder stays, the engine's objects and the game's singletons go.
+    // The app closed and opened again: the data folder stays, the engine's objects, the game's singletons and its static
+    // numbers and flags (ShengMingShuDate's life tree) go.
     public static void Restart()
     {
         Engine.Reset();
@@ -33,6 +34,8 @@ public static class TestGame
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 if (!f.IsInitOnly && !f.IsLiteral && f.FieldType.Assembly == Scenes.Game && (f.FieldType.IsAssignableFrom(t) || t.IsAssignableFrom(f.FieldType)) && !t.ContainsGenericParameters)
                     f.SetValue(null, null);
+                else if (!f.IsInitOnly && !f.IsLiteral && f.FieldType.IsPrimitive && !t.ContainsGenericParameters)
+                    f.SetValue(null, Activator.CreateInstance(f.FieldType));
         Engine.BlankComponents = true;
         SceneManager.sceneLoader = Scenes.Load;
     }
