@@ -71,52 +71,6 @@ public class Jobs18Tests
         script.GetType().GetMethod("OnTriggerEnter2D", BindingFlags.Instance | BindingFlags.NonPublic)
             .Invoke(script, new object[] { other.GetComponent<Collider2D>() });
 
-    // J47: a gold member at stage 50 enters the claw machine (free coins on entry), buys a coin with gems, starts a
-    // round, drops the claw, wins the doll that reaches the exit, and leaves; the map's button is then gone for the day.
-    [Fact]
-    public void ClawMachineRoundWinsTheDollThatReachesTheExit()
-    {
-        OnMap();
-        var anNiu = TestGame.Live<WaWaJiAnNiu>();
-        Assert.True(TestGame.Field<Button>(anNiu, "waWaJiButton").gameObject.activeSelf);
-        Pdm.AddZuanShi(100);
-        anNiu.JinRuWaWaJi();
-        TestGame.Frames(2);
-        Assert.Equal("Level_WaWaJi", Scene());
-        Assert.Equal(4, Pdm.WaWaBiShuLiang);
-        int exceptions = Engine.ExceptionCount;
-
-        WaWaJiManager ji = WaWaJiManager.Instens;
-        int baoShi = Pdm.BaoShi;
-        ji.ShopWaWaBi01(10);
-        Assert.Equal(5, Pdm.WaWaBiShuLiang);
-        Assert.Equal(baoShi - 10, Pdm.BaoShi);
-
-        ji.OnClick();
-        Assert.Equal(4, Pdm.WaWaBiShuLiang);
-        TestGame.Frames(30);
-        ji.OnClick();
-        Button button = TestGame.Field<Button>(ji, "button");
-        TestGame.Frames(2);
-        Assert.False(button.interactable);
-        Assert.True(Frames(() => TestGame.Field<bool>(ji, "isZhuaZhu"), 300));
-
-        baoShi = Pdm.BaoShi;
-        GameObject waWa = Scenes.Object("WaWa0");
-        Trigger(TestGame.Live<WaWaJi_ChuKou>(), waWa);
-        Assert.Equal(baoShi + 15, Pdm.BaoShi);
-        Assert.Equal(1, Pdm.ZhuaWaWaGeShu);
-        Assert.True(Toast("恭喜获得：钻石+15"));
-        TestGame.Frames(50);
-        Assert.True(waWa == null);
-        Assert.Equal(exceptions, Engine.ExceptionCount);
-
-        ji.TuiChu();
-        TestGame.Frames(2);
-        Assert.Equal("Level_GuanKa", Scene());
-        Assert.False(TestGame.Field<Button>(TestGame.Live<WaWaJiAnNiu>(), "waWaJiButton").gameObject.activeSelf);
-    }
-
     // J28: the map sets the red-envelope rain up from the server's event (running since 2026-01-01, one envelope an
     // hour): the text and art come down, the first envelope falls at once and the next is an hour away; the envelope
     // opened pays a reward that the event's statistics panel counts.
@@ -209,6 +163,91 @@ public class Jobs18Tests
         TestGame.Frames(1);
 
         Assert.Equal("Level_ZuoBi", Scene());
+    }
+
+    // J47: a gold member at stage 50 enters the claw machine (free coins on entry), buys a coin with gems, starts a
+    // round, drops the claw, wins the doll that reaches the exit, and leaves; the map's button is then gone for the day.
+    [Fact]
+    public void ClawMachineRoundWinsTheDollThatReachesTheExit()
+    {
+        OnMap();
+        var anNiu = TestGame.Live<WaWaJiAnNiu>();
+        Assert.True(TestGame.Field<Button>(anNiu, "waWaJiButton").gameObject.activeSelf);
+        Pdm.AddZuanShi(100);
+        anNiu.JinRuWaWaJi();
+        TestGame.Frames(2);
+        Assert.Equal("Level_WaWaJi", Scene());
+        Assert.Equal(4, Pdm.WaWaBiShuLiang);
+        int exceptions = Engine.ExceptionCount;
+
+        WaWaJiManager ji = WaWaJiManager.Instens;
+        int baoShi = Pdm.BaoShi;
+        ji.ShopWaWaBi01(10);
+        Assert.Equal(5, Pdm.WaWaBiShuLiang);
+        Assert.Equal(baoShi - 10, Pdm.BaoShi);
+
+        ji.OnClick();
+        Assert.Equal(4, Pdm.WaWaBiShuLiang);
+        TestGame.Frames(30);
+        ji.OnClick();
+        Button button = TestGame.Field<Button>(ji, "button");
+        TestGame.Frames(2);
+        Assert.False(button.interactable);
+        Assert.True(Frames(() => TestGame.Field<bool>(ji, "isZhuaZhu"), 300));
+
+        baoShi = Pdm.BaoShi;
+        GameObject waWa = Scenes.Object("WaWa0");
+        Trigger(TestGame.Live<WaWaJi_ChuKou>(), waWa);
+        Assert.Equal(baoShi + 15, Pdm.BaoShi);
+        Assert.Equal(1, Pdm.ZhuaWaWaGeShu);
+        Assert.True(Toast("恭喜获得：钻石+15"));
+        TestGame.Frames(50);
+        Assert.True(waWa == null);
+        Assert.Equal(exceptions, Engine.ExceptionCount);
+
+        ji.TuiChu();
+        TestGame.Frames(2);
+        Assert.Equal("Level_GuanKa", Scene());
+        Assert.False(TestGame.Field<Button>(TestGame.Live<WaWaJiAnNiu>(), "waWaJiButton").gameObject.activeSelf);
+    }
+
+    // J47 coins: a purchase is refused when the gems are short or when it would pass the 99-coin cap (landing on it is
+    // fine); no round starts while the machine restocks after its last doll is won; the dolls come back 3 seconds later.
+    [Fact]
+    public void ClawMachineCoinsAndRestock()
+    {
+        OnMap();
+        TestGame.Live<WaWaJiAnNiu>().JinRuWaWaJi();
+        TestGame.Frames(2);
+        WaWaJiManager ji = WaWaJiManager.Instens;
+        Pdm.RemoveZuanShi(Pdm.BaoShi);
+        Pdm.AddZuanShi(99);
+        ji.ShopWaWaBi02(100);
+        Assert.Equal("钻石不足！", ServerJobTests.Hint());
+        Assert.Equal(4, Pdm.WaWaBiShuLiang);
+
+        Pdm.AddZuanShi(2000);
+        for (int i = 0; i < 9; i++) ji.ShopWaWaBi02(100);
+        Assert.Equal(94, Pdm.WaWaBiShuLiang);
+        int zuanShi = Pdm.BaoShi;
+        ji.ShopWaWaBi02(100);
+        Assert.Equal("娃娃币即将到达上限，不能购买！", ServerJobTests.Hint());
+        Assert.Equal(94, Pdm.WaWaBiShuLiang);
+        Assert.Equal(zuanShi, Pdm.BaoShi);
+        for (int i = 0; i < 5; i++) ji.ShopWaWaBi01(10);
+        Assert.Equal(99, Pdm.WaWaBiShuLiang);
+
+        foreach (string waWa in new[] { "WaWa0", "WaWa1", "WaWa2" }) Trigger(TestGame.Live<WaWaJi_ChuKou>(), Scenes.Object(waWa));
+        TestGame.Frames(50);
+        ji.OnClick();
+        Assert.Equal("正在补货中，请稍等", ServerJobTests.Hint());
+        Assert.Equal(99, Pdm.WaWaBiShuLiang);
+        TestGame.Frames(90);
+        Assert.Equal(3, TestGame.Live<WaWaPool>().transform.childCount);
+        Assert.Equal("WaWa", TestGame.Live<WaWaPool>().transform.GetChild(0).gameObject.tag);
+        Assert.True(TestGame.Live<WaWaPool>().transform.GetChild(0).GetComponent<WaWaJi_WaWa>() != null);
+        ji.OnClick();
+        Assert.Equal(98, Pdm.WaWaBiShuLiang);
     }
 
     // J48: a gold member enters the hair pulling from the map and starts; a hair held until it gives way pays its
@@ -356,45 +395,6 @@ public class Jobs18Tests
         Assert.Equal(zuanShi + 512, Pdm.BaoShi);
         Assert.Equal(11, Pdm.YaConst);
         Assert.Equal(2, Pdm.BaYaZongShu);
-    }
-
-    // J47 coins: a purchase is refused when the gems are short or when it would pass the 99-coin cap (landing on it is
-    // fine); no round starts while the machine restocks after its last doll is won; the dolls come back 3 seconds later.
-    [Fact]
-    public void ClawMachineCoinsAndRestock()
-    {
-        OnMap();
-        TestGame.Live<WaWaJiAnNiu>().JinRuWaWaJi();
-        TestGame.Frames(2);
-        WaWaJiManager ji = WaWaJiManager.Instens;
-        Pdm.RemoveZuanShi(Pdm.BaoShi);
-        Pdm.AddZuanShi(99);
-        ji.ShopWaWaBi02(100);
-        Assert.Equal("钻石不足！", ServerJobTests.Hint());
-        Assert.Equal(4, Pdm.WaWaBiShuLiang);
-
-        Pdm.AddZuanShi(2000);
-        for (int i = 0; i < 9; i++) ji.ShopWaWaBi02(100);
-        Assert.Equal(94, Pdm.WaWaBiShuLiang);
-        int zuanShi = Pdm.BaoShi;
-        ji.ShopWaWaBi02(100);
-        Assert.Equal("娃娃币即将到达上限，不能购买！", ServerJobTests.Hint());
-        Assert.Equal(94, Pdm.WaWaBiShuLiang);
-        Assert.Equal(zuanShi, Pdm.BaoShi);
-        for (int i = 0; i < 5; i++) ji.ShopWaWaBi01(10);
-        Assert.Equal(99, Pdm.WaWaBiShuLiang);
-
-        foreach (string waWa in new[] { "WaWa0", "WaWa1", "WaWa2" }) Trigger(TestGame.Live<WaWaJi_ChuKou>(), Scenes.Object(waWa));
-        TestGame.Frames(50);
-        ji.OnClick();
-        Assert.Equal("正在补货中，请稍等", ServerJobTests.Hint());
-        Assert.Equal(99, Pdm.WaWaBiShuLiang);
-        TestGame.Frames(90);
-        Assert.Equal(3, TestGame.Live<WaWaPool>().transform.childCount);
-        Assert.Equal("WaWa", TestGame.Live<WaWaPool>().transform.GetChild(0).gameObject.tag);
-        Assert.True(TestGame.Live<WaWaPool>().transform.GetChild(0).GetComponent<WaWaJi_WaWa>() != null);
-        ji.OnClick();
-        Assert.Equal(98, Pdm.WaWaBiShuLiang);
     }
 
     // The map's entries of the three mini-games (claw machine, hair pulling, tooth pulling), shown or not.
