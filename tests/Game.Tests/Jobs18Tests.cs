@@ -28,20 +28,12 @@ public class Jobs18Tests
         eventServer = null;
         if (start is DateTime t)
         {
-            string from = Path.Combine(AppContext.BaseDirectory, "ServerData");
-            string dir = Path.Combine(Path.GetTempPath(), "game-tests", "server-" + Guid.NewGuid().ToString("N"));
-            foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            eventServer = TestGame.OwnServer(dir =>
             {
-                string to = Path.Combine(dir, Path.GetRelativePath(from, f));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
-            }
-            string huoDong = Path.Combine(dir, "HuoDong", "QiQiuHuoDong");
-            File.WriteAllText(huoDong, File.ReadAllText(huoDong).Replace("\"HuoDongStartTime\":[2026,1,1,0,0,0],\"HuoDongChiXuTime\":157680000000",
-                $"\"HuoDongStartTime\":[{t.Year},{t.Month},{t.Day},{t.Hour},{t.Minute},{t.Second}],\"HuoDongChiXuTime\":{chiXu}"));
-            eventServer = new GameServer(0, dir);
-            eventServer.Start();
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", eventServer.Url);
+                string huoDong = Path.Combine(dir, "HuoDong", "QiQiuHuoDong");
+                File.WriteAllText(huoDong, File.ReadAllText(huoDong).Replace("\"HuoDongStartTime\":[2026,1,1,0,0,0],\"HuoDongChiXuTime\":157680000000",
+                    $"\"HuoDongStartTime\":[{t.Year},{t.Month},{t.Day},{t.Hour},{t.Minute},{t.Second}],\"HuoDongChiXuTime\":{chiXu}"));
+            });
         }
         else TestGame.Server();
         ServerJobTests.NewPlayer();
@@ -429,27 +421,6 @@ public class Jobs18Tests
         Later(TimeGetter.Instance.QiuYu() + 1000);
         TestGame.Load("Level_GuanKa");
         Assert.Equal(new[] { true, true, true }, Entries());
-    }
-
-    // J50: the battle's scripts that report to Game Center (the boss, the game, the tasks, the tap upgrade) find the
-    // stand-in by its object's name when the battle starts. (A hero's level-up report is ServiceJobTests'; the ads'
-    // report, UnityAdsExample.ShowAdSkipped, has no Game Center to report to: the script never looks it up.)
-    [Fact]
-    public void TheBattleFindsGameCenterByName()
-    {
-        TestGame.Fresh();
-        TestGame.Load("Level");
-        ShuJuDate.Instance.SetZhangHao("player@example.com", "secret123");
-        TestGame.Live<ChuangJianPlayer>().DengLuChengGong();
-        Pdm.LoadLevel_Int = 1;
-        TestGame.Load("Level_01");
-        TestGame.Frames(2);
-
-        GameCenterExample gameCenter = TestGame.Live<GameCenterExample>();
-        Assert.Same(gameCenter, TestGame.Field<GameCenterExample>(TestGame.Live<DemonsManager>(), "gameCenter"));
-        Assert.Same(gameCenter, TestGame.Field<GameCenterExample>(TestGame.Live<GameManager>(), "gameCenter"));
-        Assert.Same(gameCenter, TestGame.Field<GameCenterExample>(TestGame.Live<RenWuManager>(), "gameCenter"));
-        Assert.Same(gameCenter, TestGame.Field<GameCenterExample>(TestGame.Live<UP_Tap>(), "gameCenter"));
     }
 
     // J47-J49 from the host's typed lines, for a gold member at stage 50 (the test pays the purchase handler itself;

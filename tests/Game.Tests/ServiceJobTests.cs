@@ -24,22 +24,7 @@ public class ServiceJobTests
     static string ButtonText(FreeZuanShi free) => TestGame.Field<Text>(free, "buttonText").text;
 
     // A server of this test's own, its data files as shipped but one.
-    static GameServer ServerWith(string file, string text)
-    {
-        string from = Path.Combine(AppContext.BaseDirectory, "ServerData");
-        string dir = Path.Combine(Path.GetTempPath(), "game-tests", "server-" + Guid.NewGuid().ToString("N"));
-        foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-        {
-            string to = Path.Combine(dir, Path.GetRelativePath(from, f));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.Copy(f, to);
-        }
-        File.WriteAllText(Path.Combine(dir, file), text);
-        var server = new GameServer(0, dir);
-        server.Start();
-        Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
-        return server;
-    }
+    static GameServer ServerWith(string file, string text) => TestGame.OwnServer(dir => File.WriteAllText(Path.Combine(dir, file), text));
 
     // J23: an ad watched for free diamonds pays 10 once; a second claim during the cool-down pays nothing.
     [Fact]

@@ -43,20 +43,28 @@ public static class TestGame
     // The server stand-in on a free port, started once per test run with its own copy of the data files.
     public static string Server()
     {
-        if (server == null)
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "game-tests", "server-" + Guid.NewGuid().ToString("N"));
-            foreach (string f in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "ServerData"), "*", SearchOption.AllDirectories))
-            {
-                string to = Path.Combine(dir, Path.GetRelativePath(Path.Combine(AppContext.BaseDirectory, "ServerData"), f));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
-            }
-            server = new GameServer(0, dir);
-            server.Start();
-        }
+        server ??= OwnServer();
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
         return server.Url;
+    }
+
+    // A server of the caller's own on a free port, with a copy of the shipped data files (changed first by `change`,
+    // given that folder), and the setting pointed at it.
+    public static GameServer OwnServer(Action<string> change = null)
+    {
+        string from = Path.Combine(AppContext.BaseDirectory, "ServerData");
+        string dir = Path.Combine(Path.GetTempPath(), "game-tests", "server-" + Guid.NewGuid().ToString("N"));
+        foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(dir, Path.GetRelativePath(from, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.Copy(f, to);
+        }
+        change?.Invoke(dir);
+        var own = new GameServer(0, dir);
+        own.Start();
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", own.Url);
+        return own;
     }
 
     // A scene loaded as SceneManager.LoadScene does it, and its first frame run.
