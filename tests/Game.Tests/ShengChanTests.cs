@@ -55,7 +55,7 @@ public class ShengChanTests
         Assert.Equal(m.FaMuChangKuCun_Max, m.MuCaiShuLiang);
     }
 
-    [Fact(Skip = "until the host's Level_GuanKa has the home panel -ZiYuanUI (requests-host.md)")]
+    [Fact]
     public void ZiYuanUILevelUpPaysItsCostAndIsRefusedWhenTheStockIsShort()
     {
         var m = OnTheMap();
