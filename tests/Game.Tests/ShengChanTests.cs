@@ -55,6 +55,7 @@ public class ShengChanTests
         Assert.Equal(m.FaMuChangKuCun_Max, m.MuCaiShuLiang);
     }
 
+    // J32: a building's level-up through the home panel (ZiYuanUI) pays its wood and ore, and is refused while short.
     [Fact]
     public void ZiYuanUILevelUpPaysItsCostAndIsRefusedWhenTheStockIsShort()
     {
