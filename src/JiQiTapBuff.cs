@@ -13,6 +13,8 @@ public class JiQiTapBuff : MonoBehaviour
     void Start()
     {
         timeText.text = "金手指";
+        // The auto-tap is the gold life tree's perk: a battle without it hides the buff.
+        if (!ShengMingShuDate.GetIntance().IsJiHuo || !ShengMingShuDate.GetIntance().IsHuangJin) gameObject.SetActive(false);
     }
 
     void Update()

@@ -84,7 +84,8 @@ public class ShengChanDataModel
     public long KuangShiChangNeedKuangShi { get { return 5000L * kuangShiChangLevel * kuangShiChangLevel; } }
     public int KuangShiChangNeedZuanShi { get { return kuangShiChangLevel / 10 * 10; } }
 
-    public long ZiYuanLiXianTime { get { return ziYuanLiXianTime; } }
+    //没有记下离线时间（新玩家、离线产出已发放）时从现在算起，离线时长为零
+    public long ZiYuanLiXianTime { get { return ziYuanLiXianTime > 0 ? ziYuanLiXianTime : TimeGetter.Instance.Time; } }
     public long LiXianMuCai { get { return liXianMuCai; } }
     public long LiXianKuangShi { get { return liXianKuangShi; } }
 

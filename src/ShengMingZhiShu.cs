@@ -28,11 +28,11 @@ public class ShengMingZhiShu : MonoBehaviour {
     #endregion
 
     bool isShouHuo;
-    Animator dongHua;
+    // Taken where it is used: the panel above plays it from its OnEnable, before this object's Awake or Start.
+    Animator dongHua { get { return this.gameObject.GetComponent<Animator>(); } }
     bool guoQi;
 
     void Start() {
-        dongHua = this.gameObject.GetComponent<Animator>();
         PlayDongHua();
         PanDuanShouHuo();
         guoShiButton.onClick.AddListener(ShouHuo);

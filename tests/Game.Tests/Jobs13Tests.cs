@@ -13,7 +13,7 @@ public class Jobs13Tests
     static PlayerDataModel Pdm => PlayerDataModel.GetInstance();
 
     // A player with a save of its own (no account), past the tutorial, heroes at the given levels (hero 1 first), in the
-    // battle of that stage. The auto-tap is off unless a test turns it on. time: the server's clock first (ad views,
+    // battle of that stage. The auto-tap is off (no gold tree). time: the server's clock first (ad views,
     // offline rewards, the revive and the extra reward need it).
     static DemonsManager Battle(int level = 1, int nanDu = 0, bool time = false, params int[] heroLevels)
     {
@@ -28,7 +28,6 @@ public class Jobs13Tests
         Pdm.SetGameNanDu(nanDu);
         TestGame.Load("Level_01");
         TestGame.Frames(1);
-        Scenes.Object("JiQiTapBuff").SetActive(false);
         return TestGame.Live<DemonsManager>();
     }
 
@@ -578,19 +577,23 @@ public class Jobs13Tests
         Assert.Equal(hero.HeroHpMax.ToString(), row.transform.Find("HP/HP_Text").GetComponent<Text>().text);
     }
 
-    // J12: the auto-tap strikes the demon with the tap damage 0.3 s in and every 0.2 s after, paying experience; it
-    // counts no taps of the player's, and stops when the demon is dead.
+    // J12: a battle of a gold-tree member brings the auto-tap ("金手指"): it strikes the demon with the tap damage 0.3 s in
+    // and every 0.2 s after, paying experience; it counts no taps of the player's, and stops when the demon is dead. The
+    // battle of a plain tree's member has none.
     [Fact]
-    public void TheAutoTapStrikesEveryFifthOfASecondWhileTheDemonLives()
+    public void TheAutoTapStrikesInTheBattlesOfGoldTreeMembersOnly()
     {
-        DemonsManager demons = Battle(1, 0, false, 1);
+        Battle(1, 0, true, 1);
+        ShengMingShuDate.GetIntance().JiHuoHuangJinShu();
+        TestGame.Load("Level_01");
+        DemonsManager demons = TestGame.Live<DemonsManager>();
         Slow(1);
         Pdm.SetTapDamageBeiShu(2);
         ulong hp = demons.bossHP;
 
-        Scenes.Object("JiQiTapBuff").SetActive(true);
-        TestGame.Frames(28);
+        TestGame.Frames(27);
 
+        Assert.Equal("金手指", TestGame.Field<Text>(TestGame.Live<JiQiTapBuff>(), "timeText").text);
         Assert.Equal(hp - 8, demons.bossHP);
         Assert.Equal(8, Pdm.EXP);
         Assert.Equal(0, Pdm.TapCiShu);
@@ -599,6 +602,15 @@ public class Jobs13Tests
         long exp = Pdm.EXP;
         TestGame.Frames(Frames(1));
         Assert.Equal(exp, Pdm.EXP);
+
+        ShengMingShuDate.GetIntance().JiHuoShengMingShu();
+        TestGame.Load("Level_01");
+        demons = TestGame.Live<DemonsManager>();
+        Slow(1);
+        hp = demons.bossHP;
+        TestGame.Frames(28);
+        Assert.False(Scenes.Object("JiQiTapBuff").activeSelf);
+        Assert.Equal(hp, demons.bossHP);
     }
 
     // J13: the cleared screen offers the extra reward while ad views are left; its button shows an ad and pays one more
@@ -683,7 +695,6 @@ public class Jobs13Tests
         TestGame.Frames(3);
         DemonsManager demons = TestGame.Live<DemonsManager>();
         Assert.False(demons.isDead);
-        Scenes.Object("JiQiTapBuff").SetActive(false);
         Chances(1, -1, -1);
 
         Assert.True(Within(() => Scenes.Object("TongGuanJieMian").activeSelf, Frames(6)));
@@ -779,7 +790,6 @@ public class Jobs13Tests
         ShuJuDate.Instance.LoadGame();
         Pdm.LoadLevel_Int = 1;
         TestGame.Load("Level_01");
-        Scenes.Object("JiQiTapBuff").SetActive(false);
         DemonsManager demons = TestGame.Live<DemonsManager>();
         Take_01 take = TestGame.Live<Take_01>();
         Text line = Scenes.Object("DuiBai").transform.Find("NeiRong/Kuang_DuiBai/DuiBai_Text").GetComponent<Text>();

@@ -426,7 +426,9 @@ public class Jobs14Tests
     {
         Map();
         XuanZeGuanKa.Instens.zhiFuShiJieShu();
+        int errors = Engine.ExceptionCount;
         Open("ShengMingZhiShuUI");
+        Assert.Equal(errors, Engine.ExceptionCount);   // the tree's look is set before its own Start
         Button guoShi = TestGame.Field<Button>(On<ShengMingZhiShu>("Shu"), "guoShiButton");
         Assert.True(guoShi.gameObject.activeSelf);
         int baoShi = Pdm.BaoShi;
