@@ -37,7 +37,8 @@ public static class Program
         Engine.Frame();
     }
 
-    // The player's typed lines, until "quit" or the end of the input; no input at all runs a few seconds of frames.
+    // The player's typed lines, until "quit" or the end of the input; no input at all runs a few seconds of frames. Then
+    // the app quits as the engine quits it (OnApplicationQuit).
     public static void Run(TextReader input, TextWriter output, bool echo)
     {
         string line = input.ReadLine();
@@ -58,10 +59,12 @@ public static class Program
                 else if (w[0] == "click") Click(w[1], w.Length > 2 ? w[2] : null);
                 else if (w[0] == "type") Type(w[1], w.Length > 2 ? w[2] : "");
                 else if (w[0] == "touch" || w[0] == "leave") Touch(w[1], w[2], w[0] == "touch");
-                else output.WriteLine("? click Class.Method [argument] | type Class.field text | touch/leave Class Tag-or-object | frames N | screen | quit");
+                else if (w[0] == "press") Input.Press(Enum.Parse<KeyCode>(w[1]));
+                else output.WriteLine("? click Class.Method [argument] | type Class.field[i] text | touch/leave Class Tag-or-object | press Mouse0/Escape | frames N | screen | quit");
             }
             catch (Exception e) { output.WriteLine("? " + e.Message); }
         }
+        Engine.Quit();
     }
 
     // Frames at the engine's pace, so that the server's replies come in as they would.
@@ -154,8 +157,10 @@ public static class Program
         return (live.Skip(c.Length > 1 ? int.Parse(c[1]) : 0).FirstOrDefault() ?? throw new ArgumentException("no live " + p[0]), p.Length > 1 ? p[1] : "");
     }
 
+    // "field[i]": that element of an array field.
     static object Member(object script, string name)
     {
+        if (name.EndsWith("]")) return ((Array)Member(script, name.Split('[')[0])).GetValue(int.Parse(name.Split('[')[1].TrimEnd(']')));
         for (Type t = script.GetType(); t != null; t = t.BaseType)
             if (t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f)
                 return f.GetValue(script);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class HostTests
@@ -26,5 +27,36 @@ public class HostTests
         DemonsManager demons = TestGame.Live<DemonsManager>();
         Assert.Equal(3, PlayerDataModel.GetInstance().TapCiShu);
         Assert.True(demons.bossHP < demons.bossHP_Max);
+    }
+
+    // Issue 21: a player back on the map from the first battle quits (the engine's quit saves the game); started again
+    // and logged in, the game comes back to the map, not to the battle.
+    [Fact]
+    public void AQuitOnTheMapBringsTheMapBackAtTheNextLogin()
+    {
+        TestGame.Fresh();
+        using var server = TestGame.OwnServer();   // the example's account, of this test's own
+        string example = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "example.txt")).Replace("\nquit", "\n");
+        Program.Start(TextWriter.Null);
+        Program.Run(new StringReader(example + @"click GameGUI.OpenCloseUI QianDaoJieMian
+frames 2
+click QianDaoJieMian.OpenTiaoZhuanUI 0
+click QianDaoJieMian.TiaoZhuanButton
+frames 30
+quit"), TextWriter.Null, false);
+        Assert.Equal("Level_GuanKa", SceneManager.GetActiveScene().name);
+
+        TestGame.Restart();
+        Program.Start(TextWriter.Null);
+        Program.Run(new StringReader(@"frames 30
+type DengLuUI.ZhangHaoIF player@example.com
+type DengLuUI.MiMaIF secret123
+type DengLuUI.YanZhengMaIF $DengLuUI.YanZhengMaText
+click DengLuUI.MyButton
+frames 30
+type ZhuJieMian.YongHuXieYi on
+click ZhuJieMian.StartGame
+frames 30"), TextWriter.Null, false);
+        Assert.Equal("Level_GuanKa", SceneManager.GetActiveScene().name);
     }
 }

@@ -68,12 +68,7 @@ public class PluginJobTests
         ToStage(0, "gems@example.com", true);
         YiJianFenJieUI ui = OpenYiJianFenJie();
         Assert.DoesNotContain(ui.toggles, t => t.isOn);
-        // Each toggle's change is wired in the scene to SetXiYouDu with the toggle's rarity.
-        foreach (int id in new[] { 0, 2 })
-        {
-            ui.toggles[id].isOn = true;
-            ui.SetXiYouDu(id);
-        }
+        ui.toggles[0].isOn = ui.toggles[2].isOn = true;   // each toggle's change calls SetXiYouDu(its rarity), as the scene wires it
 
         TestGame.Restart();
         ToStage(0, "gems@example.com", false);
