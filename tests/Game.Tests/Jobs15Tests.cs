@@ -489,7 +489,6 @@ public class Jobs15Tests
         TestGame.Frames(1);
         YiJianFenJieUI yiJian = TestGame.Live<YiJianFenJieUI>();
         yiJian.toggles[1].isOn = true;
-        yiJian.SetXiYouDu(1);
         Assert.Equal("+8", yiJian.suiPianText.text);
         Press(yiJian, "fenJieButton");
         Assert.Equal(11ul, Gems.BaoShiSuiPian);
