@@ -86,7 +86,7 @@ public class ShengChanTests
     public void WoodAndOreMadeWhileAwayAreGrantedOnReturn()
     {
         var m = OnTheMap();
-        Assert.Empty(TestGame.Field<UnityEngine.UI.Text>(LiXianZiYuanUIManager.Instens, "liXianTimeText").text ?? "");   // a new player was never away
+        Assert.Empty(TestGame.Field<UnityEngine.UI.Text>(LiXianZiYuanUIManager.Instens, "liXianTimeText").text);   // a new player was never away
         Workers(m);
         long wood = m.MuCaiShuLiang, ore = m.KuangShiShuLiang;
 
