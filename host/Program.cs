@@ -37,8 +37,8 @@ public static class Program
         Engine.Frame();
     }
 
-    // The player's typed lines, until "quit" or the end of the input; no input at all runs a few seconds of frames. Then
-    // the app quits as the engine quits it (OnApplicationQuit).
+    // The player's typed lines, until "quit", the end of the input or the game's own quit; no input at all runs a few
+    // seconds of frames. Then the app quits as the engine quits it (OnApplicationQuit), unless the game has quit already.
     public static void Run(TextReader input, TextWriter output, bool echo)
     {
         string line = input.ReadLine();
@@ -47,7 +47,7 @@ public static class Program
             Frames(150);
             Screen(output);
         }
-        for (; line != null && line.Trim() != "quit"; line = input.ReadLine())
+        for (; line != null && line.Trim() != "quit" && !Engine.Ended; line = input.ReadLine())
         {
             string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
             if (w.Length == 0 || w[0].StartsWith("#")) continue;
@@ -64,13 +64,13 @@ public static class Program
             }
             catch (Exception e) { output.WriteLine("? " + e.Message); }
         }
-        Engine.Quit();
+        if (!Engine.Ended) Engine.Quit();
     }
 
     // Frames at the engine's pace, so that the server's replies come in as they would.
     static void Frames(int n)
     {
-        for (int i = 0; i < n; i++)
+        for (int i = 0; i < n && !Engine.Ended; i++)
         {
             Engine.Frame();
             System.Threading.Thread.Sleep((int)(Engine.FrameTime * 1000));

@@ -359,7 +359,7 @@ public class Jobs12Tests
     }
 
     // J30: from stage 12 the map asks for a review once: PingLun opens the store page and gives 60 gems 0.3 s later, and
-    // the map does not ask again; Escape shows the quit prompt, and quitting through it saves the game.
+    // the map does not ask again; Escape shows the quit prompt, and quitting through it saves the game once and ends it.
     [Fact]
     public void ReviewOnceForGemsAndQuitSaves()
     {
@@ -381,7 +381,11 @@ public class Jobs12Tests
         Input.Press(KeyCode.Escape);
         TestGame.Frames(1);
         Assert.True(XuanZeGuanKa.Instens.TuiChuTiShiGO.activeSelf);
-        XuanZeGuanKa.Instens.TuiChuYouXi();
+        var log = new StringWriter();
+        Engine.Log = log;
+        try { Program.Run(new StringReader("click XuanZeGuanKa.TuiChuYouXi\nclick XuanZeGuanKa.TuiChuYouXi"), TextWriter.Null, false); }
+        finally { Engine.Log = Console.Error; }
+        Assert.Single(log.ToString().Split('\n'), l => l.Contains("保存成功"));   // the game ended at its quit: the line after it is not run
 
         ToTitleAgain(zhangHao);
         Assert.Equal(60, PlayerDataModel.GetInstance().BaoShi);

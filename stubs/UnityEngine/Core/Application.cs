@@ -28,7 +28,7 @@ namespace UnityEngine
         /// <summary>Reachable when GAME_SERVER_URL is set (web requests go there), else not.</summary>
         public static NetworkReachability internetReachability =>
             string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL")) ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static void Quit() => Engine.Quit();
+        public static void Quit() { Engine.Quit(); Engine.Ended = true; }
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
         [Obsolete] public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
     }

@@ -19,6 +19,8 @@ namespace UnityEngine
         public static event Action Updating;
         /// <summary>Exceptions logged (Debug.LogException, callbacks) since the last Reset.</summary>
         public static int ExceptionCount { get; internal set; }
+        /// <summary>Set when the game itself quits (Application.Quit), as the app ends there; cleared by Reset.</summary>
+        public static bool Ended { get; internal set; }
         static bool inFrame;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -59,6 +61,7 @@ namespace UnityEngine
             invokes.Clear(); coroutines.Clear(); doomed.Clear();
             Time.Reset();
             ExceptionCount = 0;
+            Ended = false;
             SceneManager.ResetState();
             Application.ResetDataPath();
             PlayerPrefs.Reload();
