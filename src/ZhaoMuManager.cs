@@ -110,7 +110,7 @@ public class ZhaoMuManager : MonoBehaviour
             }
             else
             {
-                guanKa = PlayerDataModel.GetInstance().GuanKaLevel-1;
+                guanKa = Mathf.Max(1, PlayerDataModel.GetInstance().GuanKaLevel-1);
             }
         }
 

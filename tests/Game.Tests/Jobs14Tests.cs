@@ -431,9 +431,13 @@ public class Jobs14Tests
         Assert.Equal(errors, Engine.ExceptionCount);   // the tree's look is set before its own Start
         Button guoShi = TestGame.Field<Button>(On<ShengMingZhiShu>("Shu"), "guoShiButton");
         Assert.True(guoShi.gameObject.activeSelf);
+        Assert.Equal("资源生产间隔减少50%", TestGame.Field<Text[]>(On<ShengMingZhiShuUI>("ShengMingZhiShuUI"), "zengYiXiaoGuoTexts")[0].text);
         int baoShi = Pdm.BaoShi;
         guoShi.onClick.Invoke();
         Assert.Equal(baoShi + 50, Pdm.BaoShi);
+        Text shuLiang = TestGame.Field<Text>(On<ShengMingZhiShu>("Shu"), "jiangLiShuLiangText");
+        Assert.True(shuLiang.gameObject.activeInHierarchy);   // the fruit popup is seen at once
+        Assert.Equal("+50", shuLiang.text);
         Assert.False(guoShi.gameObject.activeSelf);
 
         TestGame.Load("Level_GuanKa");

@@ -156,10 +156,16 @@ public class Jobs15Tests
 
     // J33: a stage whose demon king is not beaten can't be farmed; elite waits for the first playthrough; the cost rises
     // with stage and runs (stage 3, 2 runs: 480 wood, 300 ore) and is refused while short; a cancelled dispatch keeps
-    // what it cost.
+    // what it cost. A player with no stage cleared stays on stage 1 at the next-stage arrow.
     [Fact]
     public void DispatchNeedsTheDemonKingBeatenAndTheStockAndCancellingRefundsNothing()
     {
+        Map(1);
+        XuanZeGuanKa.Instens.OpenPaiQianDaTing(1, 0);
+        TestGame.Frames(1);
+        TestGame.Live<ZhaoMuManager>().AddGuanKa(1);
+        Assert.Equal("第1关", TestGame.Live<ZhaoMuManager>().guanKaText.text);
+
         Map(5, 1000, 1000);
         BossPool.Instens.SuoYouBoss[2].SetZuiSuTongGuan(30f);
         XuanZeGuanKa.Instens.OpenPaiQianDaTing(4, 0);

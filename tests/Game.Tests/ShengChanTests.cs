@@ -93,7 +93,10 @@ public class ShengChanTests
         m = Away(120000);   // 24 cycles
         Assert.InRange(m.MuCaiShuLiang - wood, 24 * 20, 25 * 20);
         Assert.InRange(m.KuangShiShuLiang - ore, 24 * 10, 25 * 10);
-        Assert.True(TestGame.Field<GameObject>(LiXianZiYuanUIManager.Instens, "liXianUIGO").activeSelf);
+        GameObject panel = TestGame.Field<GameObject>(LiXianZiYuanUIManager.Instens, "liXianUIGO");
+        Assert.True(panel.activeSelf);
+        LiXianZiYuanUIManager.Instens.CloseUI(panel);
+        Assert.False(LiXianZiYuanUIManager.Instens.liXianTimeText.gameObject.activeInHierarchy);   // the panel holds its texts
 
         wood = m.MuCaiShuLiang;
         TestGame.Load("Level_GuanKa");   // the map asks again on its start: nothing more to grant
