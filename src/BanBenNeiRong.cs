@@ -48,6 +48,19 @@ public class BanBenNeiRong : MonoBehaviour
 
     }
 
+    public static int BiJiaoBanBen(string x, string y)
+    {
+        string[] xs = x.Split('.');
+        string[] ys = y.Split('.');
+        for (int k = 0; k < Math.Max(xs.Length, ys.Length); k++)
+        {
+            int xv = k < xs.Length ? Convert.ToInt32(xs[k]) : 0;
+            int yv = k < ys.Length ? Convert.ToInt32(ys[k]) : 0;
+            if (xv != yv) return xv.CompareTo(yv);
+        }
+        return 0;
+    }
+
 
     IEnumerator SendRequest()
     {
@@ -67,12 +80,10 @@ public class BanBenNeiRong : MonoBehaviour
             string[] a = uwr.downloadHandler.text.Split('#');
             banBenHao = a[0];
             gongBaoNeiRong = a[1];
-            // Versions are compared as integers after removing the dots, e.g. "1.2.10" becomes
-            // 1210. This only orders correctly while each part keeps the same number of digits,
-            // and it throws if any non-digit character remains.
-            int o = Convert.ToInt32(Application.version.Replace(".", string.Empty));
-            int i = Convert.ToInt32(banBenHao.Replace(".", string.Empty));
-            if (o >= i)    //保证不会小于原来的版本
+            // Versions are compared part by part as integers, e.g. "1.2.10" is newer than
+            // "1.2.9"; missing parts count as 0, and it throws if any part is not a number.
+            int c = BiJiaoBanBen(Application.version, banBenHao);
+            if (c >= 0)    //保证不会小于原来的版本
             {
                 neiRongText.text = "\n最新版本：" + banBenHao + "\n" + gongBaoNeiRong + "\n";
 
