@@ -516,6 +516,7 @@ public class BaoShiShuXingManager : MonoBehaviour
         // Every time the screen is shown, the details go back to placeholders and the grid is
         // refreshed for the current hero.
         ChuShiShuJu();
+        GengXinNameHeRongLiang();
         GengXinBaoShi();
     }
 }

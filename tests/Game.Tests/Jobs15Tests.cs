@@ -460,7 +460,7 @@ public class Jobs15Tests
         Assert.True(saved.isZhuangBei);
     }
 
-    // J38: the hero's gem bag shows its gems in the grid; a chosen common gem rises a level (always) for its shards;
+    // J38: the hero's gem bag shows its gems in the grid, its name and fill also when opened again; a chosen common gem rises a level (always) for its shards;
     // a gem broken down gives half its shard value; the one-click breakdown breaks the ticked rarities but the inlaid
     // gems, and with nothing of those rarities left says so.
     [Fact]
@@ -475,6 +475,9 @@ public class Jobs15Tests
         TestGame.Frames(1);
         Assert.Equal("3/200", manager.baoShiRongLiangText.text);
         Assert.Equal("红宝石袋", manager.taiTouText.text);
+        XuanZeGuanKa.Instens.OpenCloseUI(manager.gameObject);
+        Open<BaoShiShuXingManager>("BaoShiShuXingManager");
+        Assert.Equal(("3/200", "红宝石袋"), (manager.baoShiRongLiangText.text, manager.taiTouText.text));
         BaoShiGeZi geZi = UnityEngine.Object.FindObjectsOfType<BaoShiGeZi>().First(g => TestGame.Field<ShenQiBaoShiClass>(g.BaoShiIcon, "baoShiClass") == puTong);
 
         Press(geZi.BaoShiIcon, "myButton");
