@@ -51,7 +51,7 @@ public class ChengJiuPool : MonoBehaviour {
 
 	public void LoadChengJiuPool () {
 		// The array is sized to the definition count. If a saved JSON exists, it replaces this
-		// array with whatever length was stored.
+		// array, padded to the definition count if the stored one is shorter.
 		chengJiuLevels.levels = new uint[this.SuoYouChengJiu.ChengJius.Length];
 		chengJiuKey = JiaMi.Encrypt_New ("ChengJiuLevelKey", "CHJUIOKS");
 		if (PlayerData.GetInstance ().DateLoadLeiXing) {
@@ -62,6 +62,9 @@ public class ChengJiuPool : MonoBehaviour {
 			if (ES2.Exists (chengJiuKey)) {
 				string chengJiuString = ES2.Load<string> (chengJiuKey);
 				chengJiuLevels = JsonUtility.FromJson<ChengJiuLevels> (chengJiuString);
+				if (chengJiuLevels.levels.Length < this.SuoYouChengJiu.ChengJius.Length) {
+					System.Array.Resize (ref chengJiuLevels.levels, this.SuoYouChengJiu.ChengJius.Length);
+				}
 			}
 		}
 	}
