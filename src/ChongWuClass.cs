@@ -647,6 +647,10 @@ public class ChongWuClass : MonoBehaviour
         jinJie = 0;
         jinHua = 0;
         xieDai = 0;
+        if (isMaoXian)
+        {
+            SetMaoXian(maoXianWeiZhi, false);
+        }
         isMaoXian = false;
 
         chongWuKey_Level_New = JiaMi.Encrypt_New((string)PlayerData.GetInstance().PlayerKey + chongWuname[0] + "_LevelKey", chongWuIV);
@@ -654,8 +658,8 @@ public class ChongWuClass : MonoBehaviour
         chongWuKey_JinJie_New = JiaMi.Encrypt_New((string)PlayerData.GetInstance().PlayerKey + chongWuname[0] + "_JinJieKey", chongWuIV);
         chongWuKey_XieDai_New = JiaMi.Encrypt_New((string)PlayerData.GetInstance().PlayerKey + chongWuname[0] + "_XieDaiKey", chongWuIV);
 
-        // Pool removal happens before the reset values are saved. The adventure flag is cleared in
-        // memory only, and its keys are not written here.
+        // Pool removal happens before the reset values are saved. An adventuring pet leaves its
+        // slot through SetMaoXian, which also saves the flag.
         ChongWuPool.Instens.RemoveYiYouChongWu(this);
 
         if (isKeZhuaBool)
