@@ -1233,8 +1233,8 @@ public class DemonsManager : MonoBehaviour
     public void BossRemoveHP(long damage)
     {
         // bossHP is unsigned, so a hit bigger than the remaining HP is floored to zero here
-        // instead of being subtracted. The floor applies only while the boss is alive.
-        if (((ulong)damage) > bossHP && !isDead)
+        // instead of being subtracted. The floor applies whether or not the boss is alive.
+        if (((ulong)damage) > bossHP)
         {
             bossHP = 0;
         }
