@@ -37,7 +37,7 @@ public class FreeZuanShi : MonoBehaviour
     private void GetTime()
     {
         // Saved before any ad is shown, so the cooldown persists across restarts and starts even
-        // if no ad plays.
+        // if the requested ad fails to play.
         time_MuBiao = TimeGetter.Instance.Time + jianGeTime;
         ES2.Save(time_MuBiao, timeKey_New);
     }
@@ -151,6 +151,11 @@ public class FreeZuanShi : MonoBehaviour
     {
         if (guangGaoIsOK)
         {
+            if (!ShengMingShuDate.GetIntance().IsJiHuo && !Advertisement.IsReady() && !vungleADS.SDKIsOver)
+            {
+                TiShiManager.Instens.SetCuoWuTiShi("广告还没有准备好");
+                return;
+            }
             //记录下次可领取的时间
             GetTime();
 

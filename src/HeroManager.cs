@@ -2629,11 +2629,16 @@ public void HeroFuHuo()
 {
     if (heroIsDead_Bool == true)
     {
-            // The advert plays only when the lives feature is not active. The revive and the
-            // counter increase happen either way. The Unity advert is used when ready, and Vungle
+            // The advert plays only when the lives feature is not active, and without a ready
+            // advert there is no revive. The Unity advert is used when ready, and Vungle
             // otherwise.
             if (!ShengMingShuDate.GetIntance().IsJiHuo)
             {
+                if (!Advertisement.IsReady() && !vungleADS.SDKIsOver)
+                {
+                    gameGUI.SetTiShi_01("广告还没有准备好", 0.1f);
+                    return;
+                }
                 GameGUI.instance.GuangGaoZheZhaoGO.SetActive(true);
                 if (Advertisement.IsReady()) {
                 unityADS.ShowAd();

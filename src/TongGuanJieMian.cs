@@ -115,10 +115,14 @@ public class TongGuanJieMian : MonoBehaviour
         // A Time of -1 blocks the extra reward entirely.
         if (TimeGetter.Instance.Time != -1)//检查广告是否能用
         {
+            if (!ShengMingShuDate.GetIntance().IsJiHuo && !Advertisement.IsReady() && !vungleADS.SDKIsOver)
+            {
+                return;
+            }
             eWaiJiangLiButton.gameObject.SetActive(false);
 
             // Only non-activated players are shown an ad, using Unity Ads first and Vungle as
-            // fallback. The reward below is granted whether or not either ad showed.
+            // fallback. With neither ready, the button stays and nothing is granted.
             if (!ShengMingShuDate.GetIntance().IsJiHuo)//未激活
             {
                 if (Advertisement.IsReady())
