@@ -227,9 +227,7 @@ public class GameManager : MonoBehaviour
         //暂停游戏
         isPaused = !hasFocus;
 
-        DemonsManager dm = new DemonsManager();
-
-        if (hasFocus && !dm.isDead)
+        if (hasFocus && !demons.isDead)
         {
             TimeSpan();
         }

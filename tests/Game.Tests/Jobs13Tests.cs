@@ -744,7 +744,7 @@ public class Jobs13Tests
     }
 
     // J14: five minutes away or less offer nothing; more than a day pays one day; a life-tree member's return also
-    // strikes the demon for a hundredth of that.
+    // strikes the demon for a hundredth of that; a return to a dead demon offers nothing.
     [Fact]
     public void OfflineExperienceNeedsMoreThanFiveMinutesAndStopsAtADay()
     {
@@ -764,6 +764,11 @@ public class Jobs13Tests
 
         Assert.Equal(exp + pay, Pdm.EXP);
         Assert.Equal(hp - (ulong)(pay / 100), demons.bossHP);
+
+        Pdm.SetTapDamageBeiShu((int)demons.bossHP_Max);
+        while (!demons.isDead) demons.OnClick();
+        Away(10);
+        Assert.Equal((false, 0UL), (button.activeSelf, demons.bossHP));
     }
 
     // The app in the background for that many minutes and a half: the times the game stored when it went there lie that
