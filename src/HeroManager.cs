@@ -368,7 +368,7 @@ public class HeroManager : MonoBehaviour
 
         if (heroNuQiKuang == null)
         {
-            heroNuQiKuang = transform.Find("TouXiang/ShanGuang").GetComponent<GameObject>();
+            heroNuQiKuang = transform.Find("TouXiang/ShanGuang").gameObject;
 
         }
         heroNuQiKuang.SetActive(false);
