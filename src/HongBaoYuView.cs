@@ -568,15 +568,13 @@ public class HongBaoYuView : MonoBehaviour
             {
                 string[] strs = uwr.downloadHandler.text.Split(new char[] { '#' });
 
-                // Versions are compared as digit strings with the dots removed, e.g. "1.2.10"
-                // becomes 1210 and "1.3.0" becomes 130, so parts of different lengths do not
-                // compare by magnitude.
-                int dangQianGengXinCiShu = Convert.ToInt32(Application.version.Replace(".", string.Empty));
-                int shuJuBanBen = Convert.ToInt32(strs[0].Replace(".", string.Empty));
+                // Versions are compared part by part as numbers, e.g. "1.2.10" is older than
+                // "1.3.0".
+                int banBenBiJiao = BanBenNeiRong.BiJiaoBanBen(Application.version, strs[0]);
 
                 // The config is applied only when this build is at least the version the data asks
                 // for.
-                if (dangQianGengXinCiShu >= shuJuBanBen)
+                if (banBenBiJiao >= 0)
                 {
                     HuoDongPeiZhi huoDongPeiZhi = JsonUtility.FromJson<HuoDongPeiZhi>(strs[1]);
                     hongBaoYuManager.PeiZhiHuoDong(huoDongPeiZhi);
