@@ -126,14 +126,19 @@ public class MSJiNengLevelUPUI : MonoBehaviour
 
     void QueRenZhuanHuan()
     {
+        // The stage's selected index is read before the loop, because the loop resets every
+        // skill other than the target.
+        int curJiNengAIndex = ZhuangBeiPool.Instens.ShenQi[zhuanHuan_ShenQiID].JiNengXuanZe[zhuanHuan_JiNengID_A];
+        if (curJiNengAIndex < 0)
+        {
+            CloseZhuanHuanUI();
+            return;
+        }
         // Gems are checked and removed before any level changes, so a short balance leaves every
         // skill untouched.
         if (MoShiKuManager.Instens.MoShiShuLiang >= ZhuanHuanNeedZuanShi)
         {
             MoShiKuManager.Instens.RemoveMoShiShuLiang(ZhuanHuanNeedZuanShi);
-            // The stage's selected index is read before the loop, because the loop resets every
-            // skill other than the target.
-            int curJiNengAIndex = ZhuangBeiPool.Instens.ShenQi[zhuanHuan_ShenQiID].JiNengXuanZe[zhuanHuan_JiNengID_A];
             int curLevel = ZhuangBeiPool.Instens.ShenQi[zhuanHuan_ShenQiID].MSJiNeng[zhuanHuan_JiNengID_A].Array[curJiNengAIndex].JiNengLevel;
 
             for (int i = 0; i < ZhuangBeiPool.Instens.ShenQi[zhuanHuan_ShenQiID].MSJiNeng[zhuanHuan_JiNengID_A].Array.Length; i++)
