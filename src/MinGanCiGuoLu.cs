@@ -39,7 +39,7 @@ public class MinGanCiGuoLu : MonoBehaviour
     // 判断是否包含特殊字符
     public static bool CheckStringValid(string value, bool ignoreSpecialCharac = false)
     {
-        if (!ignoreSpecialCharac && !ValidCheckSpecialChara(value))
+        if (!ignoreSpecialCharac && ValidCheckSpecialChara(value))
         {
             return false;
         }
