@@ -1287,7 +1287,7 @@ public class MoShiKuManager : MonoBehaviour
     public bool PaiQian()
     {
         //返回true表示拍卖会一小时有效
-        if (TiLi > 1 && GetCanZhanChongWuShuLiang() > 0 && TimeGetter.Instance.Time != -1)
+        if (TiLi >= paiQianNeedTiLi && GetCanZhanChongWuShuLiang() > 0 && TimeGetter.Instance.Time != -1)
         {
             isPaiQianKey = JiaMi.Encrypt_New("IsPaiQianKey", MiMa);
             paiQianShouYiKey = JiaMi.Encrypt_New("PaiQianShouYiKey", MiMa);

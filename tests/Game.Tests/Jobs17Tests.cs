@@ -200,7 +200,7 @@ public class Jobs17Tests
         Assert.Equal(("魔石 + 5", 5L, false), (camp.huoDeZhanliPinText.text, Ku.MoShiShuLiang, Ku.IsPaiQian));
     }
 
-    // J45 rules: a dispatch takes a stamina point and needs more than one left; stamina is bought back for 300 gems
+    // J45 rules: a dispatch takes a stamina point and needs one left; stamina is bought back for 300 gems
     // each (not past the maximum, not without the gems) from a stock of four a day; the day's reset at the camp's
     // opening gives both back.
     [Fact]
@@ -216,19 +216,19 @@ public class Jobs17Tests
         gouMai.gouMaiButton.onClick.Invoke();
         Assert.Equal(("体力即将到极限！", 3, 400), (CuoWu(), Ku.TiLi, Pdm.BaoShi));
 
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < 3; i++)
         {
             camp.chuFaButton.onClick.Invoke();
             camp.queDingQuXiaoButton.onClick.Invoke();
         }
         camp.chuFaButton.onClick.Invoke();
-        Assert.Equal(("派遣资源不足！", 1, false), (CuoWu(), Ku.TiLi, Ku.IsPaiQian));
+        Assert.Equal(("派遣资源不足！", 0, false), (CuoWu(), Ku.TiLi, Ku.IsPaiQian));
 
         gouMai.gouMaiButton.onClick.Invoke();
         TestGame.Frames(1);
-        Assert.Equal((2, 100, "库存:3"), (Ku.TiLi, Pdm.BaoShi, gouMai.kuCunText.text));
+        Assert.Equal((1, 100, "库存:3"), (Ku.TiLi, Pdm.BaoShi, gouMai.kuCunText.text));
         gouMai.gouMaiButton.onClick.Invoke();
-        Assert.Equal(("钻石不足！", 2), (CuoWu(), Ku.TiLi));
+        Assert.Equal(("钻石不足！", 1), (CuoWu(), Ku.TiLi));
 
         Later(24 * 3600 * 1000L);
         camp.gameObject.SetActive(false);
