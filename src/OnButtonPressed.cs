@@ -36,6 +36,8 @@ public class OnButtonPressed : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
     public void OnPointerUp(PointerEventData eventData)
     {
+        bool wasDown = isDown;
+        bool wasExit = isExit;
         isDown = false;
         isExit = false;
 
@@ -43,7 +45,7 @@ public class OnButtonPressed : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
         // isBaDuan is set by TouFaClass when the hair snaps or drops, so releasing after that
         // sends no release animation to the hair or the head.
-        if (!isExit && !isBaDuan)
+        if (wasDown && !wasExit && !isBaDuan)
         {
            
             touFaClass.SongKai();//传递松开手指的指令
