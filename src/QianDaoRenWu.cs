@@ -140,7 +140,7 @@ public class QianDaoRenWu : MonoBehaviour
         }
         else if (PlayerDataModel.GetInstance().QianDaoTianShu == renWuTianShu
            && renWuShuLiang < renWuShuLiang_Max
-           && TimeGetter.Instance.Time > PlayerDataModel.GetInstance().TimeQianDao_MuBiao)
+           && TimeGetter.Instance.Time >= PlayerDataModel.GetInstance().TimeQianDao_MuBiao)
         {
             wanChengZhuangTai = 2;
             PlayerDataModel.GetInstance().SetQianDaoDengDai(0);
