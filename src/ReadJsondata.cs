@@ -42,7 +42,7 @@ public class ReadJsondata : MonoBehaviour
             Encoding encoding = Encoding.UTF8;//根据网站的编码自定义
 
             // The body is the raw JSON bytes, and ContentLength must match them exactly.
-            byte[] buffer = Encoding.UTF8.GetBytes(JSONData);
+            byte[] buffer = Encoding.UTF8.GetBytes(JSONData ?? string.Empty);
 
             request = (HttpWebRequest)WebRequest.Create(Url);
 
@@ -75,8 +75,9 @@ public class ReadJsondata : MonoBehaviour
         catch (WebException WebReException)
         {
             // On error, the body of the error reply is returned with an "H" prefix. With no
-            // Response, as on network failure, errorResponse is null and this throws.
+            // Response, as on network failure, the exception message is returned instead.
             WebResponse errorResponse = WebReException.Response;
+            if (errorResponse == null) return "H" + WebReException.Message;
             using (StreamReader errorReader = new StreamReader(errorResponse.GetResponseStream(), Encoding.UTF8))
             {
                 string errorText = errorReader.ReadToEnd();
