@@ -1181,10 +1181,13 @@ public class ShenQiBaoShiDateModel : MonoBehaviour
 		shenQiBaoShiClass.baoShiLevel = 1u;
 		shenQiBaoShiClass.isZhuangBei = false;
 		shenQiBaoShiClass.zhuangBeiID = new int[2] { -1, -1 };
+		if (!AddBaoShi(shenQiBaoShiClass))
+		{
+			return;
+		}
 		JiSuanTongJi(shenQiBaoShiClass);
 		string value = JsonUtility.ToJson(baoShiTongJi);
 		ES2.Save(value, baoShiTongJiKey);
-		AddBaoShi(shenQiBaoShiClass);
 		TiShiManager.Instens.SetTiShi("获得：" + GetBaoShiName(shenQiBaoShiClass));
 	}
 
