@@ -83,6 +83,7 @@ public class ShuChuLieBiao : MonoBehaviour
         // 0 gives a total of 4, so the tap bar fills 0.75 and reads "75.00%".
         float zongShuChu = 
             taoShuChu / 10000f + hero01ShuChu / 10000f + hero02ShuChu / 10000f + hero03ShuChu / 10000f + hero04ShuChu / 10000f + hero05ShuChu / 10000f + hero06ShuChu / 10000f + chongWuShuChu / 10000f;
+        if (zongShuChu == 0f) zongShuChu = 1f;
 
         tapText.text = "点击：" + PlayerDataModel.HumanReadableByteCount(taoShuChu);
         hero01Text.text = "莉安卡：" + PlayerDataModel.HumanReadableByteCount(hero01ShuChu);

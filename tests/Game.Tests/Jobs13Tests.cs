@@ -997,20 +997,24 @@ public class Jobs13Tests
         Assert.Equal("升级", Scenes.Object("ShengJiButton").transform.GetChild(0).GetComponent<Text>().text);
     }
 
-    // J17: the damage share lists each source's total and its part of the whole, the biggest first.
+    // J17: the damage share lists each source's total and its part of the whole, the biggest first; with no damage yet,
+    // every part is 0.
     [Fact]
     public void TheDamageShareListsEachSourcesPart()
     {
         DemonsManager demons = Battle(1, 1, false, 10);
+        GameObject panel = Scenes.Object("ShuChuLieBiao");
+        GameGUI.instance.OpenCloseUI(panel);
+        ShuChuLieBiao share = panel.GetComponent<ShuChuLieBiao>();
+        Assert.Equal("0.00%", share.tapJinDuText.text);
+        GameGUI.instance.OpenCloseUI(panel);
         Chances(1, -1, -1);
         long hit = TestGame.Field<long>(Hero(1), "heroDamage");
         Pdm.SetTapDamageBeiShu((int)hit);
         demons.OnClick();
         Assert.True(Within(() => Pdm.hero01ShuChu == 3 * hit, 3 * Strike(1)));
 
-        GameObject panel = Scenes.Object("ShuChuLieBiao");
         GameGUI.instance.OpenCloseUI(panel);
-        ShuChuLieBiao share = panel.GetComponent<ShuChuLieBiao>();
 
         Assert.Equal("点击：" + hit, share.tapText.text);
         Assert.Equal("25.00%", share.tapJinDuText.text);
