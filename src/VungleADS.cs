@@ -132,6 +132,11 @@ public class VungleADS : MonoBehaviour {
 
 
 
+        if (!placements[placementIdList[0]])
+        {
+            return;
+        }
+
         // Pauses the game for the ad. Only the onAdFinishedEvent handler sets timeScale back to 1.
         Time.timeScale = 0;
 
@@ -147,6 +152,11 @@ public class VungleADS : MonoBehaviour {
     /// </summary>
     public void DisplayInsentivizedAD()
     {
+        if (!placements[placementIdList[0]])
+        {
+            return;
+        }
+
         Time.timeScale = 0;
 
         Vungle.playAd(placementIdList[0]);
