@@ -102,7 +102,7 @@ public class ZhaoMuManager : MonoBehaviour
         {
             guanKa = 1;
         }
-        else if (guanKa >= PlayerDataModel.GetInstance().GuanKaLevel-1)
+        else if (guanKa >= PlayerDataModel.GetInstance().GuanKaLevel-1 || guanKa > 61)
         {
             if (guanKa > 61)
             {
@@ -504,7 +504,7 @@ public class ZhaoMuManager : MonoBehaviour
             int s = 0;
             for (int i = 0; i < ciShu; i++)
             {
-                if (Random.Range(0.0f, 1.0f) <= boss.DiaoLuoGaiLv00)
+                if (Random.Range(0.0f, 1.0f) <= (nanDu == 0 ? boss.DiaoLuoGaiLv00 : boss.DiaoLuoGaiLv01))
                 {
                     s += 1;
                 }
