@@ -40,6 +40,7 @@ public class ZiDongShua : MonoBehaviour
             {
                 chongShuaTime = 30f;
             }
+            z = 0;
             ziDongShua = true;
         }
         else
