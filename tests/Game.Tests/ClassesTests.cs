@@ -7,7 +7,7 @@ public class ClassesTests
 {
     static string Hint() => TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text;
 
-    // J1/J2: after a login ChuangJianPlayer loads the account's save: a new account goes on to the nickname, a named one
+    // After a login ChuangJianPlayer loads the account's save: a new account goes on to the nickname, a named one
     // to the title screen, with what was saved before.
     [Fact]
     public void LoginLoadsTheAccountsSave()
@@ -35,7 +35,7 @@ public class ClassesTests
         Assert.Equal(123, PlayerDataModel.GetInstance().BaoShi);
     }
 
-    // J7: when the last hero falls on an elite stage, the defeat opens GameGUI's game-over screen a second later.
+    // When the last hero falls on an elite stage, the defeat opens GameGUI's game-over screen a second later.
     [Fact]
     public void DefeatOpensTheGameOverScreen()
     {
@@ -64,7 +64,7 @@ public class ClassesTests
         Assert.True(gameOver.activeSelf);
     }
 
-    // J26: a short code that no gift pack knows is refused with the hint.
+    // A short code that no gift pack knows is refused with the hint.
     [Fact]
     public void UnknownShortGiftCodeIsRefused()
     {

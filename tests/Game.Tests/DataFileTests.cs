@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Issue 10: the data files under src/Resources, read by the jobs that need them.
+// The data files under src/Resources, read by the jobs that need them.
 public class DataFileTests
 {
     // The achievements panel of the map: entry 0 counts taps (ChengJiu/ChengJiuJson: 1000 taps for 10 diamonds).

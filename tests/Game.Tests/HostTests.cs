@@ -29,7 +29,7 @@ public class HostTests
         Assert.True(demons.bossHP < demons.bossHP_Max);
     }
 
-    // Issue 21: a player back on the map from the first battle quits (the engine's quit saves the game); started again
+    // A player back on the map from the first battle quits (the engine's quit saves the game); started again
     // and logged in, the game comes back to the map, not to the battle.
     [Fact]
     public void AQuitOnTheMapBringsTheMapBackAtTheNextLogin()

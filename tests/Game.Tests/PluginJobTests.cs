@@ -33,7 +33,7 @@ public class PluginJobTests
         return panel.GetComponent<SheZhiMusic>();
     }
 
-    // Issue 4: the music switched off in the settings is still off after a restart (MusicManager reads ObscuredPrefs).
+    // The music switched off in the settings is still off after a restart (MusicManager reads ObscuredPrefs).
     [Fact]
     public void MusicSwitchedOffStaysOffAfterARestart()
     {
@@ -60,7 +60,7 @@ public class PluginJobTests
         return Scenes.Object("YiJianFenJieUI").GetComponent<YiJianFenJieUI>();
     }
 
-    // Issue 4: the rarities ticked for the one-click gem breakdown are still ticked after a restart (read back through ES2).
+    // The rarities ticked for the one-click gem breakdown are still ticked after a restart (read back through ES2).
     [Fact]
     public void BreakdownRaritiesStayTickedAfterARestart()
     {
@@ -84,7 +84,7 @@ public class PluginJobTests
         return done();
     }
 
-    // Issue 4: after a capture round the result counts up from 0% to the success rate (ChongWuManager.JieSuan's
+    // After a capture round the result counts up from 0% to the success rate (ChongWuManager.JieSuan's
     // DOTween.To) and, when it gets there, IsChengGong shakes the result panel.
     [Fact]
     public void CaptureResultCountsUpToTheSuccessRate()

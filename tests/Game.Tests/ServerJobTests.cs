@@ -53,7 +53,7 @@ public class ServerJobTests
         Assert.Equal(0, Engine.ExceptionCount);
     }
 
-    // J1: a new account registered, then, after a restart, a wrong password refused and the right one let in.
+    // A new account registered, then, after a restart, a wrong password refused and the right one let in.
     [Fact]
     public void RegisteredAccountLogsInWithItsPasswordOnly()
     {
@@ -79,7 +79,7 @@ public class ServerJobTests
         Assert.Equal(zhangHao, ShuJuDate.Instance.PlayerZhangHao);
     }
 
-    // J1: an account that exists already is not registered again.
+    // An account that exists already is not registered again.
     [Fact]
     public void AnExistingAccountIsNotRegisteredAgain()
     {
@@ -95,7 +95,7 @@ public class ServerJobTests
         Assert.Null(TestGame.Live<SheZhiNiCheng>());
     }
 
-    // J4: the save backed up; a second upload too soon is refused and stores nothing: a restore gives the first one.
+    // The save backed up; a second upload too soon is refused and stores nothing: a restore gives the first one.
     [Fact]
     public void UploadTooSoonIsRefusedAndStoresNothing()
     {
@@ -119,7 +119,7 @@ public class ServerJobTests
         Assert.Equal(100u, ShuJuDate.Instance.TongJiDate.ZuanShi);
     }
 
-    // J4: before the backup info comes in, the download is left to the server; with nothing stored the save stays.
+    // Before the backup info comes in, the download is left to the server; with nothing stored the save stays.
     [Fact]
     public void DownloadWithNoBackupLeavesTheSave()
     {

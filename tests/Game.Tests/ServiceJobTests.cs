@@ -26,7 +26,7 @@ public class ServiceJobTests
     // A server of this test's own, its data files as shipped but one.
     static GameServer ServerWith(string file, string text) => TestGame.OwnServer(dir => File.WriteAllText(Path.Combine(dir, file), text));
 
-    // J23: an ad watched for free diamonds pays 10 once; a second claim during the cool-down pays nothing.
+    // An ad watched for free diamonds pays 10 once; a second claim during the cool-down pays nothing.
     [Fact]
     public void FreeDiamondsPayOnceThenWaitForTheCoolDown()
     {
@@ -47,7 +47,7 @@ public class ServiceJobTests
         Assert.StartsWith("稍等", ButtonText(free));
     }
 
-    // J23: the cool-down is kept in the save: after a restart the claim still waits.
+    // The cool-down is kept in the save: after a restart the claim still waits.
     [Fact]
     public void FreeDiamondsCoolDownOutlivesARestart()
     {
@@ -75,7 +75,7 @@ public class ServiceJobTests
         Assert.StartsWith("稍等", ButtonText(panel.GetComponent<FreeZuanShi>()));
     }
 
-    // J23: once the day's views are used (every ad of the game counts one), no claim pays.
+    // Once the day's views are used (every ad of the game counts one), no claim pays.
     [Fact]
     public void NoFreeDiamondsPastTheDaysViews()
     {
@@ -95,7 +95,7 @@ public class ServiceJobTests
         Assert.Equal("广告用完", ButtonText(free));
     }
 
-    // J24: the store answers a purchase unpaid; the failure handler grants nothing.
+    // The store answers a purchase unpaid; the failure handler grants nothing.
     [Fact]
     public void UnpaidPurchaseGrantsNothing()
     {
@@ -116,7 +116,7 @@ public class ServiceJobTests
         Assert.Equal("购买失败！", ServerJobTests.Hint());
     }
 
-    // J24: the handler of a paid purchase, called by the test, grants 120 diamonds times the promotion's multiplier.
+    // The handler of a paid purchase, called by the test, grants 120 diamonds times the promotion's multiplier.
     [Fact]
     public void PaidPurchaseHandlerGrantsDiamondsTimesThePromotion()
     {
@@ -137,7 +137,7 @@ public class ServiceJobTests
         Assert.Equal(baoShi + 240, Pdm.BaoShi);
     }
 
-    // J24: InAppManager loads the StoreKit store's products and finds them available.
+    // InAppManager loads the StoreKit store's products and finds them available.
     [Fact]
     public void InAppManagerLoadsTheStoresProducts()
     {
@@ -161,7 +161,7 @@ public class ServiceJobTests
         Assert.Equal(0, Engine.ExceptionCount);
     }
 
-    // J50: a hero's level-up in battle reports the hero's progress (its level as a share of 30) to Game Center.
+    // A hero's level-up in battle reports the hero's progress (its level as a share of 30) to Game Center.
     [Fact]
     public void HeroLevelUpReportsItsProgressToGameCenter()
     {

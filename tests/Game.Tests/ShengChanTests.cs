@@ -2,7 +2,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-// Issue 8: the home and production data (ShengChanDataModel) driven by ShengChanDataController.
+// The home and production data (ShengChanDataModel) driven by ShengChanDataController.
 public class ShengChanTests
 {
     // The player on the map, with production loaded as ShuJuDate.LoadOldDate does after login: LoadShengChanDate,
@@ -55,7 +55,7 @@ public class ShengChanTests
         Assert.Equal(m.FaMuChangKuCun_Max, m.MuCaiShuLiang);
     }
 
-    // J32: a building's level-up through the home panel (ZiYuanUI) pays its wood and ore, and is refused while short.
+    // A building's level-up through the home panel (ZiYuanUI) pays its wood and ore, and is refused while short.
     [Fact]
     public void ZiYuanUILevelUpPaysItsCostAndIsRefusedWhenTheStockIsShort()
     {

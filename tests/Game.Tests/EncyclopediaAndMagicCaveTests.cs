@@ -7,8 +7,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 17: the encyclopedia (J44), the magic cave's camp (J45) and its run in Level_MoShiKu (J46).
-public class Jobs17Tests
+// The encyclopedia, the magic cave's camp and its run in Level_MoShiKu.
+public class EncyclopediaAndMagicCaveTests
 {
     static MoShiKuManager Ku => MoShiKuManager.Instens;
     static PlayerDataModel Pdm => PlayerDataModel.GetInstance();
@@ -115,7 +115,7 @@ public class Jobs17Tests
         return UnityEngine.Object.FindObjectsOfType<MoShiKuGuaiWu>().Single(g => TestGame.Field<int>(g, "guaiWuXiYouDu") == 2);
     }
 
-    // J44: the encyclopedia's hero pages show a hero's stats once the hero is owned and "？？？" before; the demon pages
+    // The encyclopedia's hero pages show a hero's stats once the hero is owned and "？？？" before; the demon pages
     // show the demons of the stages reached, the elite tab none before stage 50; the arrows stop at both ends.
     [Fact]
     public void EncyclopediaShowsOwnedHeroesAndTheDemonsOfStagesReached()
@@ -141,7 +141,7 @@ public class Jobs17Tests
         Assert.Equal("61/61", demons.dangQianText.text);
     }
 
-    // J44: the boss catalogue shows a boss's stats, skills, drops and story only on a difficulty it was beaten on;
+    // The boss catalogue shows a boss's stats, skills, drops and story only on a difficulty it was beaten on;
     // the arrows stop at the first and the last boss.
     [Fact]
     public void BossCatalogueRevealsABossOnTheDifficultyItWasBeatenOn()
@@ -173,7 +173,7 @@ public class Jobs17Tests
         Assert.Equal(("61/61", false, true), (tuJian.PlayerBianHaoText.text, tuJian.RightButton.interactable, tuJian.LiftButton.interactable));
     }
 
-    // J45: a pet sent to the camp's first slot is dispatched from the dispatch panel for a stamina point; an hour
+    // A pet sent to the camp's first slot is dispatched from the dispatch panel for a stamina point; an hour
     // later the camp offers the haul, which pays the stones the panel showed.
     [Fact]
     public void CampDispatchesAPetAndCollectsTheStonesAnHourLater()
@@ -200,7 +200,7 @@ public class Jobs17Tests
         Assert.Equal(("魔石 + 5", 5L, false), (camp.huoDeZhanliPinText.text, Ku.MoShiShuLiang, Ku.IsPaiQian));
     }
 
-    // J45 rules: a dispatch takes a stamina point and needs one left; stamina is bought back for 300 gems
+    // Rules: a dispatch takes a stamina point and needs one left; stamina is bought back for 300 gems
     // each (not past the maximum, not without the gems) from a stock of four a day; the day's reset at the camp's
     // opening gives both back.
     [Fact]
@@ -237,7 +237,7 @@ public class Jobs17Tests
         Assert.Equal(("体力：3 / 3", "库存:4"), (camp.moGaoTiLiText.text, gouMai.kuCunText.text));
     }
 
-    // J45 rules: the pick's level-up takes 85 stones and 200 gems a level (plus 20 gems for each level above the
+    // Rules: the pick's level-up takes 85 stones and 200 gems a level (plus 20 gems for each level above the
     // first) and is refused without them; a higher pick holds 100 more stones and a dispatch pays 5 stones per pick
     // level and pet.
     [Fact]
@@ -268,7 +268,7 @@ public class Jobs17Tests
         Assert.Equal(200L, Ku.MoShiShuLiang);
     }
 
-    // J45: the cave's shop (the merchant's panel in the run) sells for its price in its currency while its stock
+    // The cave's shop (the merchant's panel in the run) sells for its price in its currency while its stock
     // lasts: golden keys for gems, a pet for monster shards.
     [Fact]
     public void CaveShopSellsForItsPriceWhileTheStockLasts()
@@ -293,7 +293,7 @@ public class Jobs17Tests
         Assert.Equal((100L, 1), (Ku.MoWuSuiPianShuLiang, ChongWuPool.Instens.SuoYouChongWu[71].JinJie));
     }
 
-    // J46: the run from the camp: the adventure takes a stamina point, the pets kill the monsters dragged into their
+    // The run from the camp: the adventure takes a stamina point, the pets kill the monsters dragged into their
     // range (the pet's skill sets the lord on fire), the task done summons the floor's lord, whose death ends the
     // floor with two golden keys (a win with no pet lost) and the next difficulty; a golden chest held under the
     // reticle opens its panel, where a key opens it; back on the map the keys are gone.
@@ -326,7 +326,7 @@ public class Jobs17Tests
         Assert.Equal(("Level_GuanKa", 0, 0), (Scene(), Ku.JinYaoShi, Engine.ExceptionCount));
     }
 
-    // J46 rules: the pets mine the ore under the reticle at the pick's damage (one a hit, whatever theirs), for magic
+    // Rules: the pets mine the ore under the reticle at the pick's damage (one a hit, whatever theirs), for magic
     // stones and task progress; a pet's skill due in the frame its hit kills the last creature in range waits for the
     // next one.
     [Fact]
@@ -351,7 +351,7 @@ public class Jobs17Tests
         Assert.Equal(0, Engine.ExceptionCount);
     }
 
-    // J46 rules: a chest held a second under the reticle opens its panel (the game pauses): open, it drops its loot
+    // Rules: a chest held a second under the reticle opens its panel (the game pauses): open, it drops its loot
     // or lets out a chest monster; a tower's blessing (one of three) strengthens the pets for a minute, once.
     [Fact]
     public void ChestsAndTowersOpenAfterAOneSecondHold()
@@ -385,7 +385,7 @@ public class Jobs17Tests
         Assert.False(Ku.GetZengYiXiaoGuoBool(buff));
     }
 
-    // J46 rules: the next floor brings a new task and, once it is done, its own lord; the camp's difficulty goes up
+    // Rules: the next floor brings a new task and, once it is done, its own lord; the camp's difficulty goes up
     // to the best floor reached and down to the first.
     [Fact]
     public void NextFloorSummonsItsOwnLordAndTheDifficultyStaysWithinTheFloorsReached()

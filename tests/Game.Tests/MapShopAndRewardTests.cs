@@ -6,9 +6,9 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 14: the map's shops, tasks and rewards (skins, stages, sign-in, achievements, chests, ads, diamonds, the life tree,
+// The map's shops, tasks and rewards (skins, stages, sign-in, achievements, chests, ads, diamonds, the life tree,
 // gift codes, the supporters' reward, the mystery shop).
-public class Jobs14Tests
+public class MapShopAndRewardTests
 {
     static PlayerDataModel Pdm => PlayerDataModel.GetInstance();
     static string Scene() => SceneManager.GetActiveScene().name;
@@ -57,7 +57,7 @@ public class Jobs14Tests
         f.SetValue(TimeGetter.Instance, (long)f.GetValue(TimeGetter.Instance) + ms);
     }
 
-    // J18: in battle, a hero's costume is bought with diamonds and then worn by that hero.
+    // In battle, a hero's costume is bought with diamonds and then worn by that hero.
     [Fact]
     public void CostumeBoughtAndWornInBattle()
     {
@@ -86,7 +86,7 @@ public class Jobs14Tests
         Assert.Equal(0, HeroPool.Instens.SuoYouHero[1].PiFuXUanZe);
     }
 
-    // J19: the stage's button opens its panel; elite is refused before the first playthrough; the battle of that stage
+    // The stage's button opens its panel; elite is refused before the first playthrough; the battle of that stage
     // is entered through the loading scene.
     [Fact]
     public void StagePickedAndEnteredThroughTheLoadingScene()
@@ -105,7 +105,7 @@ public class Jobs14Tests
         Assert.Equal("Level_01", Scene());
         Assert.Equal(1, Pdm.LoadLevel_Int);
     }
-    // J19: after the first playthrough (stage 50 unlocked) stage 50 waits for the demon king's (49) elite; elite needs
+    // After the first playthrough (stage 50 unlocked) stage 50 waits for the demon king's (49) elite; elite needs
     // the previous stage's elite, stage 50's elite needs stage 61; the arrows stop at the first and the unlocked stage.
     [Fact]
     public void StagesAndEliteOpenInTurn()
@@ -137,7 +137,7 @@ public class Jobs14Tests
         Assert.Equal(1, Pdm.LoadLevel_Int);
     }
 
-    // J19: the notice of what stage 11 unlocks shows once; back on the map at the same stage it stays closed.
+    // The notice of what stage 11 unlocks shows once; back on the map at the same stage it stays closed.
     [Fact]
     public void UnlockNoticeShowsOnce()
     {
@@ -153,7 +153,7 @@ public class Jobs14Tests
     }
     const long Day = 86400000;
 
-    // J20: the day's task sends the player to its stage; once ten bosses are killed it pays its diamonds, and the next
+    // The day's task sends the player to its stage; once ten bosses are killed it pays its diamonds, and the next
     // day's task waits for the daily reset (16:00 UTC), then opens.
     [Fact]
     public void SignInTaskSendsToItsStageThenPaysItsDiamonds()
@@ -184,7 +184,7 @@ public class Jobs14Tests
         Assert.Equal(0, Pdm.QianDaoDengDai);
     }
 
-    // J20: day 7 pays diamonds, keys and an element stone and raises the sign-in level, which doubles day 1's reward.
+    // Day 7 pays diamonds, keys and an element stone and raises the sign-in level, which doubles day 1's reward.
     [Fact]
     public void DaySevenRaisesTheSignInLevel()
     {
@@ -207,7 +207,7 @@ public class Jobs14Tests
         Assert.Equal("+" + 2 * day1, Text(On<QianDaoRenWu>("QianDao1"), "jiangLiText"));
     }
 
-    // J20: in battle (stage 2), day 1's task offers the teleport to its stage (stage 1), which loads that battle through
+    // In battle (stage 2), day 1's task offers the teleport to its stage (stage 1), which loads that battle through
     // the loading scene.
     [Fact]
     public void SignInTaskTeleportsFromTheBattle()
@@ -230,7 +230,7 @@ public class Jobs14Tests
         Assert.Equal(day1.guanKaID, Pdm.LoadLevel_Int);
     }
 
-    // J20: a day left out breaks the streak: the tasks start again from day 1.
+    // A day left out breaks the streak: the tasks start again from day 1.
     [Fact]
     public void MissedDayStartsTheSignInAgain()
     {
@@ -245,7 +245,7 @@ public class Jobs14Tests
     // The character panel's skin tab: the icon of skin n of the character shown (-1: the player).
     static PiFuIcon SkinIcon(int n) => PlayerUI_PiFu.Instance.FuJi.GetComponentsInChildren<PiFuIcon>().Single(i => i.PiFu.PiFuId == n);
 
-    // J18: the player's skin is bought with diamonds once its stage is passed and then worn; a skin of a later stage
+    // The player's skin is bought with diamonds once its stage is passed and then worn; a skin of a later stage
     // cannot be bought yet, and a hero's skin is refused when the diamonds are short (prices and stages: the pool's).
     [Fact]
     public void SkinBoughtWithDiamondsThenWorn()
@@ -313,7 +313,7 @@ public class Jobs14Tests
         Open(panel);
     }
 
-    // J21: the stage achievement's three tiers are claimed in turn, each paying its diamonds; then it shows done and pays
+    // The stage achievement's three tiers are claimed in turn, each paying its diamonds; then it shows done and pays
     // no more, also after a restart.
     [Fact]
     public void AchievementTiersClaimedInTurnUntilDone()
@@ -338,7 +338,7 @@ public class Jobs14Tests
         Assert.Equal(4u, ChengJiuPool.Instance.GetChengJiuLevel(4));
     }
 
-    // J22: a chest opened with keys costs its keys and pays diamonds by its kind (wooden 1, golden 50, plain 1-50);
+    // A chest opened with keys costs its keys and pays diamonds by its kind (wooden 1, golden 50, plain 1-50);
     // short of keys it is refused; the daily reset closes them again; three chests show, six with the life tree.
     [Fact]
     public void ChestOpenedWithKeysUntilTheDailyReset()
@@ -377,7 +377,7 @@ public class Jobs14Tests
         Assert.Equal(6, chests.Count(c => c.gameObject.activeSelf));
     }
 
-    // J23: the ad for keys pays 10 keys up to the keys' cap (50); a life-tree member gets the reward with no ad shown, and
+    // The ad for keys pays 10 keys up to the keys' cap (50); a life-tree member gets the reward with no ad shown, and
     // the tree raises the cap.
     [Fact]
     public void KeysFromAnAdUpToTheCap()
@@ -401,7 +401,7 @@ public class Jobs14Tests
         Assert.Equal(60, Pdm.DaoZeiYaoShi);
     }
 
-    // J24: a diamond pack that would pass the diamond cap can't be bought: its button is off while smaller packs stay on.
+    // A diamond pack that would pass the diamond cap can't be bought: its button is off while smaller packs stay on.
     [Fact]
     public void DiamondPacksPastTheCapAreOff()
     {
@@ -419,7 +419,7 @@ public class Jobs14Tests
         Assert.False(TestGame.Field<Button>(shop, "zhiFuButton06").interactable);
     }
 
-    // J25: the life tree (set as a paid purchase sets it, by the store's handler) bears fruit once a day: 50 diamonds, then
+    // The life tree (set as a paid purchase sets it, by the store's handler) bears fruit once a day: 50 diamonds, then
     // no fruit until the daily reset.
     [Fact]
     public void LifeTreeFruitOnceADay()
@@ -450,7 +450,7 @@ public class Jobs14Tests
         Assert.True(TestGame.Field<Button>(On<ShengMingZhiShu>("Shu"), "guoShiButton").gameObject.activeSelf);
     }
 
-    // J25: the tree's options: the auto-replay delay steps within 1-10 s and is kept after a restart; the extra-reward
+    // The tree's options: the auto-replay delay steps within 1-10 s and is kept after a restart; the extra-reward
     // switch shows for tree members only and flips.
     [Fact]
     public void LifeTreeOptions()
@@ -477,7 +477,7 @@ public class Jobs14Tests
         Assert.True(ShengMingShuDate.GetIntance().IsZiDongJiangLi);
     }
 
-    // J26: a long code is refused while the server's switch keeps long codes off; an empty field asks for a code; the code
+    // A long code is refused while the server's switch keeps long codes off; an empty field asks for a code; the code
     // of a gift pack past its date is refused and pays nothing.
     [Fact]
     public void GiftCodesRefused()
@@ -505,7 +505,7 @@ public class Jobs14Tests
         Assert.Equal(baoShi, Pdm.BaoShi);
     }
 
-    // J27: five taps on the diamond shop's header open the supporters' panel; the server's list holds nothing for this
+    // Five taps on the diamond shop's header open the supporters' panel; the server's list holds nothing for this
     // player, so its button stays a refresh and a tap grants nothing.
     [Fact]
     public void SupportersRewardHoldsNoneForThePlayer()
@@ -536,7 +536,7 @@ public class Jobs14Tests
         return (g, TestGame.Field<int>(g, "shangPinJiaGe"), TestGame.Field<int>(g, "shuLiang"), TestGame.Field<int>(g, "kuCunMax"));
     }
 
-    // J31: the mystery shop is on the map past stage 49 only; a good bought costs its price, pays and takes one from the
+    // The mystery shop is on the map past stage 49 only; a good bought costs its price, pays and takes one from the
     // day's stock; sold out it is refused; wood past the yard's stock asks first, then pays on the confirm.
     [Fact]
     public void MysteryShopSellsFromTheDaysStock()
@@ -573,7 +573,7 @@ public class Jobs14Tests
         Assert.True(ShengChanDataModel.GetInstance().MuCaiShuLiang > wood);
     }
 
-    // J31: at the daily reset the shop restocks: the good sold out today is for sale again when the shop is opened after
+    // At the daily reset the shop restocks: the good sold out today is for sale again when the shop is opened after
     // it; five goods and the day's pick show, the same on every opening that day.
     [Fact]
     public void MysteryShopRestocksAtTheDailyReset()

@@ -8,8 +8,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 12: account, title screen, save backup, nickname, notices, settings, cheat scene.
-public class Jobs12Tests
+// Account, title screen, save backup, nickname, notices, settings, cheat scene.
+public class AccountAndTitleTests
 {
     static string Scene() => SceneManager.GetActiveScene().name;
     static string CuoWu() => TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text;
@@ -63,7 +63,7 @@ public class Jobs12Tests
         Assert.Equal("Level_GuanKa", Scene());
     }
 
-    // J1: the register screen refuses before asking the server: no captcha, the agreement unticked, an account that is no
+    // The register screen refuses before asking the server: no captcha, the agreement unticked, an account that is no
     // e-mail or holds a space, a confirmation that differs, a password of 5 or 16 characters or with a special character;
     // the server refuses a wrong captcha; a refreshed captcha then registers and goes on to the nickname screen.
     [Fact]
@@ -117,7 +117,7 @@ public class Jobs12Tests
         Assert.Equal(zhangHao, ShuJuDate.Instance.PlayerZhangHao);
     }
 
-    // J2: on the nickname screen the outline follows the gender picked; the button is off while the name is empty; a
+    // On the nickname screen the outline follows the gender picked; the button is off while the name is empty; a
     // name with a space (spaces only too) or a '/' is refused by SetPlayerName and the screen stays; a good name goes on
     // to the title with the name and the gender set.
     [Fact]
@@ -150,7 +150,7 @@ public class Jobs12Tests
         Assert.Equal(Xingbie.Famale, (int)PlayerData.GetInstance().PlayerXingBie);
     }
 
-    // J3: the skip button shows and the agreement gets ticked 6 s into the title; skipping hides the button and plays
+    // The skip button shows and the agreement gets ticked 6 s into the title; skipping hides the button and plays
     // the skip; Start with the agreement unticked stays with the hint, ticked goes on through Level_Loading to the map.
     [Fact]
     public void TitleSkipAgreementAndStart()
@@ -181,7 +181,7 @@ public class Jobs12Tests
         Assert.Equal("Level_GuanKa", Scene());
     }
 
-    // J4: the cloud-save screen opened from the title shows the account, the password only on demand, and refuses a
+    // The cloud-save screen opened from the title shows the account, the password only on demand, and refuses a
     // restore before any upload and an upload before stage 50; at stage 50 it uploads; a restore then overwrites the
     // local save, which the game no longer saves over: the gems won after the upload are gone after a restart and login.
     [Fact]
@@ -239,7 +239,7 @@ public class Jobs12Tests
         Assert.Equal(50, PlayerDataModel.GetInstance().GuanKaLevel);
     }
 
-    // J5: the map shows the name and the level, and the server's checks (name with ID, ban lists, package list, forced
+    // The map shows the name and the level, and the server's checks (name with ID, ban lists, package list, forced
     // update) answer none: no ban or update panel, still on the map. 15 taps on the avatar open the rename; a name with a
     // '/' is refused, a good one is shown with the avatar picked and the panel closes; once renamed, the taps open nothing.
     [Fact]
@@ -279,7 +279,7 @@ public class Jobs12Tests
         Assert.False(niChengUI.activeSelf);
     }
 
-    // J29: the title's version check: without a network it says the request failed; with the server's file (this
+    // The title's version check: without a network it says the request failed; with the server's file (this
     // version) it says up to date and the update button is off.
     [Fact]
     public void VersionCheck()
@@ -298,7 +298,7 @@ public class Jobs12Tests
         Assert.Equal("游戏版本", banBen.anNiuText.text);
     }
 
-    // J29: the map shows the server's notice with its "new" badge until it is opened; once opened it stays read: after
+    // The map shows the server's notice with its "new" badge until it is opened; once opened it stays read: after
     // a restart the same notice shows without the badge.
     [Fact]
     public void NoticeBadgeUntilOpened()
@@ -325,7 +325,7 @@ public class Jobs12Tests
         Assert.False(gongGao.New.activeSelf);
     }
 
-    // J30: the map's settings: the music button mutes the map's music and pet sounds, the effects button turns the
+    // The map's settings: the music button mutes the map's music and pet sounds, the effects button turns the
     // effects off, and both stay so after a restart (the title's music muted too); the notch button hides itself on a
     // 16:9 screen.
     [Fact]
@@ -358,7 +358,7 @@ public class Jobs12Tests
         Assert.Equal(1, PlayerDataModel.GetInstance().IsTeXiao);
     }
 
-    // J30: from stage 12 the map asks for a review once: PingLun opens the store page and gives 60 gems 0.3 s later, and
+    // From stage 12 the map asks for a review once: PingLun opens the store page and gives 60 gems 0.3 s later, and
     // the map does not ask again; Escape shows the quit prompt, and quitting through it saves the game once and ends it.
     [Fact]
     public void ReviewOnceForGemsAndQuitSaves()

@@ -7,8 +7,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 13: the battle (Level_01), jobs J6-J17.
-public class Jobs13Tests
+// The battle (Level_01).
+public class BattleTests
 {
     static PlayerDataModel Pdm => PlayerDataModel.GetInstance();
 
@@ -31,7 +31,7 @@ public class Jobs13Tests
         return TestGame.Live<DemonsManager>();
     }
 
-    // J6: each tap on the demon takes the tap damage off its HP and pays as much experience; taps one after another
+    // Each tap on the demon takes the tap damage off its HP and pays as much experience; taps one after another
     // count up the combo (the combo clip starts again on every hit), which breaks a second after the last tap.
     [Fact]
     public void TapsDamageTheDemonAndCountTheCombo()
@@ -57,7 +57,7 @@ public class Jobs13Tests
         Assert.Equal(4, Pdm.LianJiShu_Best);
     }
 
-    // J6: past 500 combo hits every hero hits harder (x2 up to 999, x3 from 1000...); the bonus ends with the combo.
+    // Past 500 combo hits every hero hits harder (x2 up to 999, x3 from 1000...); the bonus ends with the combo.
     [Fact]
     public void AComboPast500HitsRaisesTheHeroesDamageUntilItBreaks()
     {
@@ -74,7 +74,7 @@ public class Jobs13Tests
         Assert.Equal(damage, TestGame.Field<long>(Hero(1), "heroDamage"));
     }
 
-    // J6: the boss's shield takes a whole tap and breaks; the next tap hurts again. A shield that nothing breaks is gone
+    // The boss's shield takes a whole tap and breaks; the next tap hurts again. A shield that nothing breaks is gone
     // after its time.
     [Fact]
     public void TheBossShieldSwallowsOneTap()
@@ -96,7 +96,7 @@ public class Jobs13Tests
         Assert.Equal(hp - 2, demons.bossHP);
     }
 
-    // J6/J7: the boss has spare HP bars: a bar tapped empty fills again and one spare is gone; the last bar kills it, and
+    // The boss has spare HP bars: a bar tapped empty fills again and one spare is gone; the last bar kills it, and
     // a dead boss takes no taps.
     [Fact]
     public void TheBossDiesWhenItsLastBarIsEmpty()
@@ -120,7 +120,7 @@ public class Jobs13Tests
         Assert.Equal(spare + 1, Pdm.TapCiShu);
     }
 
-    // J6: past stage 49 a boss's guard (less the cave's level) divides every hit it takes and multiplies its attacks.
+    // Past stage 49 a boss's guard (less the cave's level) divides every hit it takes and multiplies its attacks.
     [Fact]
     public void AGuardedBossTakesPartOfATapAndHitsHarder()
     {
@@ -137,7 +137,7 @@ public class Jobs13Tests
         Assert.Equal(guard * BossPool.Instens.SuoYouBoss[50].Damage, demons.bossDamage);
     }
 
-    // J7: the heroes strike the boss by themselves; its death clip drops the chest, the chest opens and the cleared
+    // The heroes strike the boss by themselves; its death clip drops the chest, the chest opens and the cleared
     // screen pays the stage's experience, a first clear its gems and the next stage; the clear time is the new best.
     [Fact]
     public void HeroesKillTheBossAndTheClearedScreenPays()
@@ -160,7 +160,7 @@ public class Jobs13Tests
         Assert.Equal(0UL, Pdm.BossShengYuHp);
     }
 
-    // J7: a hero crits for three times its damage (no crit: once).
+    // A hero crits for three times its damage (no crit: once).
     [Fact]
     public void AHeroCritHitsThreeTimesAsHard()
     {
@@ -176,7 +176,7 @@ public class Jobs13Tests
         Assert.Equal(hp - (ulong)(4 * hit), demons.bossHP);
     }
 
-    // J7: the boss strikes a hero every attack cool-down; a hero that dodges, or whose shield takes the blow, loses nothing.
+    // The boss strikes a hero every attack cool-down; a hero that dodges, or whose shield takes the blow, loses nothing.
     [Fact]
     public void TheBossHitsAHeroUnlessItDodgesOrItsShieldBreaks()
     {
@@ -207,7 +207,7 @@ public class Jobs13Tests
         TestGame.Frames(Frames(demons.bossJN_Time + 0.1f));
     }
 
-    // J7: a frozen hero stops; five taps on it break the ice. A sleeping hero stops until a blow wakes it.
+    // A frozen hero stops; five taps on it break the ice. A sleeping hero stops until a blow wakes it.
     [Fact]
     public void FrozenHeroesThawAfterFiveTapsAndSleepersWakeWhenHit()
     {
@@ -233,7 +233,7 @@ public class Jobs13Tests
         Assert.False(hero.heroIsSleep_Bool);
     }
 
-    // J7: a devoured hero is freed by 20 taps on the demon; the boss's dispel makes it immune to the heroes' debuffs.
+    // A devoured hero is freed by 20 taps on the demon; the boss's dispel makes it immune to the heroes' debuffs.
     [Fact]
     public void TwentyTapsFreeADevouredHeroAndADispelledBossShrugsOffSilence()
     {
@@ -260,7 +260,7 @@ public class Jobs13Tests
         Assert.False(demons.BossIsChenMo);
     }
 
-    // J7: the boss summons a ghost egg; ten taps kill it and it goes back to the pool, to hatch again at the next summon.
+    // The boss summons a ghost egg; ten taps kill it and it goes back to the pool, to hatch again at the next summon.
     // An egg left alone bursts after its skill time and hurts every hero for 60% of its HP.
     [Fact]
     public void SummonedEggsDieToTapsOrBurstOnTheHeroes()
@@ -288,7 +288,7 @@ public class Jobs13Tests
         Assert.False(egg.gameObject.activeSelf);
     }
 
-    // J7: the boss's defence divides the heroes' hits by 10 for 30 s.
+    // The boss's defence divides the heroes' hits by 10 for 30 s.
     [Fact]
     public void TheBossDefenceCutsTheHeroesHitsTenfold()
     {
@@ -306,7 +306,7 @@ public class Jobs13Tests
         Assert.Equal(10, demons.FangYuJiaCheng);
     }
 
-    // J7: when the last hero falls on a normal stage below 50, the fight goes on: no defeat.
+    // When the last hero falls on a normal stage below 50, the fight goes on: no defeat.
     [Fact]
     public void LosingEveryHeroOnANormalStageIsNoDefeat()
     {
@@ -322,7 +322,7 @@ public class Jobs13Tests
         Assert.False(Scenes.Object("GameOver").activeSelf);
     }
 
-    // J7: the power-up buffs (their timer shows while the buff is on): double experience for the buff's time, then
+    // The power-up buffs (their timer shows while the buff is on): double experience for the buff's time, then
     // single again.
     [Fact]
     public void ADoubleExperienceBuffLastsItsTime()
@@ -343,7 +343,7 @@ public class Jobs13Tests
         Assert.Equal(3, Pdm.EXP);
     }
 
-    // J8: the rage bar fills over the skill cool-down and shows the skill button; the player's tap (no artifact level)
+    // The rage bar fills over the skill cool-down and shows the skill button; the player's tap (no artifact level)
     // fires skill 1 at once: hero 1 strikes three times for its damage times its level; the rage starts again.
     [Fact]
     public void AFullRageBarLetsThePlayerFireTheHerosSkill()
@@ -370,7 +370,7 @@ public class Jobs13Tests
         Assert.Equal(HeroPool.Instens.SuoYouHero[0].JiNengName[0], TestGame.Field<Text>(TeXieManager.Instens, "JiNengName_Text").text);
     }
 
-    // J8: a skill picked in the skill settings fires by itself whenever the rage bar is full, and is kept in the save;
+    // A skill picked in the skill settings fires by itself whenever the rage bar is full, and is kept in the save;
     // the settings' pet button switches the pet's own auto-skill.
     [Fact]
     public void APickedSkillFiresByItself()
@@ -399,7 +399,7 @@ public class Jobs13Tests
         Assert.False(ChongWuPool.Instens.IsZiDongShiFang);
     }
 
-    // J8: with its artifact at level 1 a hero's skill tap opens the skill choice and holds the game; skill 2 of hero 1
+    // With its artifact at level 1 a hero's skill tap opens the skill choice and holds the game; skill 2 of hero 1
     // (frenzy) halves every living hero's attack time for 10 s.
     [Fact]
     public void WithAnArtifactTheSkillChoicePausesAndFrenzyHalvesTheAttackTime()
@@ -422,7 +422,7 @@ public class Jobs13Tests
         Assert.Equal(attack, TestGame.Field<float>(Hero(2), "heroDamageCD"), 3);
     }
 
-    // J8: skill 2 of hero 2 silences the boss: its skill bar stays empty for 10 s, then fills again.
+    // Skill 2 of hero 2 silences the boss: its skill bar stays empty for 10 s, then fills again.
     [Fact]
     public void SilenceHoldsTheBossSkillBarForTenSeconds()
     {
@@ -440,7 +440,7 @@ public class Jobs13Tests
         Assert.True(demons.bossJiNengTiao_Image.fillAmount > 0);
     }
 
-    // J9: a fallen hero, tapped, opens the revive panel; its button shows an ad (the game holds still while it plays)
+    // A fallen hero, tapped, opens the revive panel; its button shows an ad (the game holds still while it plays)
     // and the hero stands up with full HP, one of the day's ad views used.
     [Fact]
     public void AnAdRevivesAFallenHero()
@@ -463,7 +463,7 @@ public class Jobs13Tests
         Assert.Equal(1, Pdm.KanGuangGaoCiShu);
     }
 
-    // J9: the panel's one button revives only the hero tapped last; once the day's views are used, a tap on a fallen
+    // The panel's one button revives only the hero tapped last; once the day's views are used, a tap on a fallen
     // hero only says so.
     [Fact]
     public void TheReviveButtonServesTheLastTappedHeroWhileViewsLast()
@@ -487,7 +487,7 @@ public class Jobs13Tests
         Assert.Equal("广告数量上限！", ErrorHint());
     }
 
-    // J9: a fallen hero nobody revives stands up by itself when its revive timer runs out, with no ad and no view used.
+    // A fallen hero nobody revives stands up by itself when its revive timer runs out, with no ad and no view used.
     [Fact]
     public void AFallenHeroStandsUpFreeWhenItsTimerRunsOut()
     {
@@ -502,7 +502,7 @@ public class Jobs13Tests
         Assert.Equal(0, GuangGaoCiShu.GetIntance().GetGuangGaoCiShu());
     }
 
-    // J10: without the experience it costs, the tap-power upgrade is refused with a hint and changes nothing; the cost
+    // Without the experience it costs, the tap-power upgrade is refused with a hint and changes nothing; the cost
     // the row shows is the one the upgrade charges, and it doubles with each level.
     [Fact]
     public void ATapUpgradeWithoutTheExperienceIsRefused()
@@ -526,7 +526,7 @@ public class Jobs13Tests
         Assert.Equal(up.ItemCost, (long)Pdm.TapNeedEXP);
     }
 
-    // J11: a locked hero joins the team for its gems (its row turns to levelling); short of gems the row says so.
+    // A locked hero joins the team for its gems (its row turns to levelling); short of gems the row says so.
     [Fact]
     public void GemsUnlockAHeroWhoJoinsTheFight()
     {
@@ -549,7 +549,7 @@ public class Jobs13Tests
         Assert.Equal("升级", row.transform.Find("Button/Text").GetComponent<Text>().text);
     }
 
-    // J11: a hero levels up for experience (the cost doubling with each level), its HP filled to the new maximum, and
+    // A hero levels up for experience (the cost doubling with each level), its HP filled to the new maximum, and
     // its row shows the new level's attack and HP; short of experience the row says so.
     [Fact]
     public void ExperienceLevelsUpAHero()
@@ -577,7 +577,7 @@ public class Jobs13Tests
         Assert.Equal(hero.HeroHpMax.ToString(), row.transform.Find("HP/HP_Text").GetComponent<Text>().text);
     }
 
-    // J12: a battle of a gold-tree member brings the auto-tap ("金手指"): it strikes the demon with the tap damage 0.3 s in
+    // A battle of a gold-tree member brings the auto-tap ("金手指"): it strikes the demon with the tap damage 0.3 s in
     // and every 0.2 s after, paying experience; it counts no taps of the player's, and stops when the demon is dead. The
     // battle of a plain tree's member has none.
     [Fact]
@@ -613,7 +613,7 @@ public class Jobs13Tests
         Assert.Equal(hp, demons.bossHP);
     }
 
-    // J13: the cleared screen offers the extra reward while ad views are left; its button shows an ad and pays one more
+    // The cleared screen offers the extra reward while ad views are left; its button shows an ad and pays one more
     // level of an item of the boss's drops, and counts the view.
     [Fact]
     public void TheExtraRewardPaysAnotherDropForAnAdView()
@@ -635,7 +635,7 @@ public class Jobs13Tests
         Assert.Equal(1f, Time.timeScale);
     }
 
-    // J13: without the server's clock there are no ad views, so no extra reward is offered.
+    // Without the server's clock there are no ad views, so no extra reward is offered.
     [Fact]
     public void NoExtraRewardWithoutTheClock()
     {
@@ -645,7 +645,7 @@ public class Jobs13Tests
         Assert.Equal(0, GuangGaoCiShu.GetIntance().GetGuangGaoShengYu());
     }
 
-    // J13: a life-tree member who turned on the automatic extra reward gets it with the clear, without an ad.
+    // A life-tree member who turned on the automatic extra reward gets it with the clear, without an ad.
     [Fact]
     public void LifeTreeMembersGetTheExtraRewardByThemselves()
     {
@@ -667,7 +667,7 @@ public class Jobs13Tests
         Assert.Equal(1, Pdm.KanGuangGaoCiShu);
     }
 
-    // J13: automatic replay is on by default: the cleared screen counts 30 s down and fights the stage again.
+    // Automatic replay is on by default: the cleared screen counts 30 s down and fights the stage again.
     [Fact]
     public void TheClearedScreenReplaysTheStageAfterItsCountDown()
     {
@@ -683,7 +683,7 @@ public class Jobs13Tests
         Assert.Equal(1, Pdm.LoadLevel_Int);
     }
 
-    // J13: turned off, the replay waits for the player's tap on the button; a stage cleared before pays no gems.
+    // Turned off, the replay waits for the player's tap on the button; a stage cleared before pays no gems.
     [Fact]
     public void WithAutomaticReplayOffTheReplayWaitsForTheButton()
     {
@@ -716,7 +716,7 @@ public class Jobs13Tests
         return demons;
     }
 
-    // J14: back in the battle after ten minutes in the background, the offline button offers experience: minutes x
+    // Back in the battle after ten minutes in the background, the offline button offers experience: minutes x
     // stage x (difficulty + 1) x power; the wood and ore the workers made meanwhile are granted and shown.
     [Fact]
     public void ReturningAfterTenMinutesPaysOfflineExperienceAndShowsTheWoodAndOre()
@@ -743,7 +743,7 @@ public class Jobs13Tests
         Assert.True(Hinted("获得离线经验+" + PlayerDataModel.HumanReadableByteCount(pay)));
     }
 
-    // J14: five minutes away or less offer nothing; more than a day pays one day; a life-tree member's return also
+    // Five minutes away or less offer nothing; more than a day pays one day; a life-tree member's return also
     // strikes the demon for a hundredth of that; a return to a dead demon offers nothing.
     [Fact]
     public void OfflineExperienceNeedsMoreThanFiveMinutesAndStopsAtADay()
@@ -784,7 +784,7 @@ public class Jobs13Tests
         TestGame.Frames(Frames(0.3f));
     }
 
-    // J15: a new player's first battle: the dialogue holds the game while it runs and the next button leads it on; each
+    // A new player's first battle: the dialogue holds the game while it runs and the next button leads it on; each
     // lesson opens when its goal is met (experience from taps, a hurt hero, a full rage bar, level 3); hero 1 joins on
     // the way, and at the end the tutorial is marked done and leaves the scene.
     [Fact]
@@ -849,7 +849,7 @@ public class Jobs13Tests
         Assert.True(take == null);
     }
 
-    // J15: the help pages turn forward and back between the first and the last page.
+    // The help pages turn forward and back between the first and the last page.
     [Fact]
     public void TheHelpPagesTurnBetweenTheFirstAndTheLast()
     {
@@ -868,7 +868,7 @@ public class Jobs13Tests
         Assert.Equal(help.neiRongString[0], help.neiRongText.text);
     }
 
-    // J16: 30 s into the fight an emergency task sets a damage target for 20 s; reaching it pays the reward it drew
+    // 30 s into the fight an emergency task sets a damage target for 20 s; reaching it pays the reward it drew
     // (experience, gems or thief keys) and counts a task done.
     [Fact]
     public void AnEmergencyTaskMetInTimePaysItsReward()
@@ -894,7 +894,7 @@ public class Jobs13Tests
         Assert.Equal(kind == 2 ? TestGame.Field<int>(renWu, "jiangLi_YaoShi") : 0, Pdm.DaoZeiYaoShi);
     }
 
-    // J16: a target not met in 20 s fails the task: no reward, no task counted.
+    // A target not met in 20 s fails the task: no reward, no task counted.
     [Fact]
     public void AnEmergencyTaskMissedPaysNothing()
     {
@@ -912,7 +912,7 @@ public class Jobs13Tests
         Assert.Equal(0, Pdm.DaoZeiYaoShi);
     }
 
-    // J16: every 1000 taps the tap task pays a gem once; the next claim waits for the next 1000.
+    // Every 1000 taps the tap task pays a gem once; the next claim waits for the next 1000.
     [Fact]
     public void EveryThousandTapsPayOneGem()
     {
@@ -933,7 +933,7 @@ public class Jobs13Tests
         Assert.Equal("999/1000", task.transform.Find("JinDu/JinDuText").GetComponent<Text>().text);
     }
 
-    // J17: the character panel: the player's own page first, then a hero's: its stats, its skills (its own two and its
+    // The character panel: the player's own page first, then a hero's: its stats, its skills (its own two and its
     // artifact's), its intro; the menu button of the page shown is lit.
     [Fact]
     public void TheCharacterPanelShowsAHerosStatsSkillsAndIntro()
@@ -969,7 +969,7 @@ public class Jobs13Tests
         Assert.Equal(Color.black, ui.PlayerLiHuiImage.color);
     }
 
-    // J17/J11: the panel's level page unlocks a locked hero for its gems (short of gems it says so); in the battle the
+    // The panel's level page unlocks a locked hero for its gems (short of gems it says so); in the battle the
     // hero joins the fight at once.
     [Fact]
     public void ThePanelsLevelPageUnlocksAHeroIntoTheFight()
@@ -997,7 +997,7 @@ public class Jobs13Tests
         Assert.Equal("升级", Scenes.Object("ShengJiButton").transform.GetChild(0).GetComponent<Text>().text);
     }
 
-    // J17: the damage share lists each source's total and its part of the whole, the biggest first; with no damage yet,
+    // The damage share lists each source's total and its part of the whole, the biggest first; with no damage yet,
     // every part is 0.
     [Fact]
     public void TheDamageShareListsEachSourcesPart()
@@ -1023,7 +1023,7 @@ public class Jobs13Tests
         Assert.Equal(2, share.tapShuChuGO.transform.GetSiblingIndex());
     }
 
-    // J17: the power rank icon goes by the number of digits of the power: up to 2 the first, 3 the second, and so on.
+    // The power rank icon goes by the number of digits of the power: up to 2 the first, 3 the second, and so on.
     [Fact]
     public void ThePowerRankIconGoesByThePowersDigits()
     {

@@ -6,8 +6,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 16: pets (J40 manage and fight, J41 fuse and release, J42 the egg, J43 catch and pet food).
-public class Jobs16Tests
+// Pets: manage and fight, fuse and release, the egg, catch and pet food.
+public class PetTests
 {
     static PlayerDataModel Pdm => PlayerDataModel.GetInstance();
     static ChongWuPool Pool => ChongWuPool.Instens;
@@ -90,7 +90,7 @@ public class Jobs16Tests
         return Scenes.Object("ChongWuUI").GetComponent<ChongWuUI>();
     }
 
-    // J40: the pet book opens on the first element's page (no pet carried), which is empty; a tab shows that element's
+    // The pet book opens on the first element's page (no pet carried), which is empty; a tab shows that element's
     // pets and the arrows page through them; a level-up pays experience, wood and ore; at the level cap the evolution
     // (pet food and diamonds) takes over and raises the cap; the pet carried shows on the map, left behind it is gone.
     [Fact]
@@ -157,7 +157,7 @@ public class Jobs16Tests
 
     static int Frames(float seconds) => (int)Math.Round(seconds / Engine.FrameTime);
 
-    // J40: the pet carried into battle (stage 20) shows on its bar and hits the boss every HitCD seconds for its damage; its skill
+    // The pet carried into battle (stage 20) shows on its bar and hits the boss every HitCD seconds for its damage; its skill
     // bar fills in JiNengCD seconds and, without the auto-skill, waits for the pet's button: the speed skill halves the
     // time between hits for 5 seconds. Left behind in the battle's pet book, its bar goes.
     [Fact]
@@ -219,7 +219,7 @@ public class Jobs16Tests
         return panel.GetComponent<HeChengManager>();
     }
 
-    // J41: two pets at their last stage's cap fuse, after the prompt (their ranks are below 10), into the fusion pet for its
+    // Two pets at their last stage's cap fuse, after the prompt (their ranks are below 10), into the fusion pet for its
     // diamonds and element stones: it keeps 10-15 % of their hero-attack bonus; they go back to unowned, out of the battle
     // pets too (the magic cave's choice); the success screen shows the rate. Releasing the fusion pet refunds its costs
     // times its rank.
@@ -272,7 +272,7 @@ public class Jobs16Tests
         Assert.Equal(errors, Engine.ExceptionCount);
     }
 
-    // J41 rules: the fusion is refused, paying nothing, while a material is below its last stage's cap, while a material
+    // Rules: the fusion is refused, paying nothing, while a material is below its last stage's cap, while a material
     // is carried, or with too few diamonds or stones; materials all at rank 10 fuse at once, without the prompt; a fusion
     // pet out on a magic-cave adventure cannot be released.
     [Fact]
@@ -330,7 +330,7 @@ public class Jobs16Tests
         Assert.False(TestGame.Field<GameObject>(he, "fangShengTiShiGO").activeSelf);
     }
 
-    // J42: the egg screen (stage 50, the server's time): too few diamonds are refused; cracking the egg costs 60 diamonds
+    // The egg screen (stage 50, the server's time): too few diamonds are refused; cracking the egg costs 60 diamonds
     // and gives one of the catchable pets; the button hides, and the egg stays open when the screen opens again that day.
     [Fact]
     public void CrackTheDailyEgg()
@@ -408,7 +408,7 @@ public class Jobs16Tests
         Assert.Equal("0/99", Text(map, "siLiaoText"));
     }
 
-    // J43 pet food for diamonds (from stage 50): one for the price its button gives, ten for the other's; refused with no
+    // Food for diamonds (from stage 50): one for the price its button gives, ten for the other's; refused with no
     // more diamonds than the price, and when the food would pass its cap (99 without the life tree), paying nothing.
     [Fact]
     public void PetFoodForDiamonds()
@@ -442,7 +442,7 @@ public class Jobs16Tests
         Assert.Equal(5, Pdm.BaoShi);
     }
 
-    // J43 the instant catch: its button shows only with the life tree (a purchase: the test calls the store's handler
+    // Instant catch: its button shows only with the life tree (a purchase: the test calls the store's handler
     // itself); it asks for 25 pet food and 15 diamonds, refused when short, and catches one of the catchable pets at once,
     // using one of the day's catches (7 with the tree).
     [Fact]
@@ -513,7 +513,7 @@ public class Jobs16Tests
         TestGame.Frames(2);
     }
 
-    // J43: at stage 50 the bush stands on the map; its catch screen takes 10 pet food and one of the day's catches and goes
+    // At stage 50 the bush stands on the map; its catch screen takes 10 pet food and one of the day's catches and goes
     // to Level_ChongWu; a catchable pet shows up, the tutorial closes, and after "ready" the pointer runs along the bar:
     // taps in the hot zone fill the success bar, and a full bar ends the round at once and always catches (the chance is
     // (rate - 50) x 2 %); back on the map the pet is owned.
@@ -554,7 +554,7 @@ public class Jobs16Tests
         Assert.Contains(pet, Pool.YiZhuaChongWu[pet.ShuXing]);
     }
 
-    // J43 rules: a tap outside the hot zone costs a heart and the third miss ends the round at once (the pet's heart is
+    // Rules: a tap outside the hot zone costs a heart and the third miss ends the round at once (the pet's heart is
     // broken); with the bar at 50 % or less the pet always escapes, and the failure is counted: the player's count, and the
     // capture's own, which adds 20 % to the chance of the next rounds.
     [Fact]
@@ -583,7 +583,7 @@ public class Jobs16Tests
         Assert.Equal(1, TestGame.Field<int>(TestGame.Live<ChongWuManager>(), "shiBaiCiShu"));
     }
 
-    // J40 rules (ranks): a pet caught again rises one rank, shown as "+rank" from 2, and its hero bonuses grow with the
+    // Rules (ranks): a pet caught again rises one rank, shown as "+rank" from 2, and its hero bonuses grow with the
     // rank; at rank 10 it leaves the catchable pets and more catches change nothing; a rank past 10, which only a tampered
     // save holds, sends the player to the cheat scene on the next catch.
     [Fact]

@@ -6,8 +6,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 15: home and production, dispatch, forging, the artifact, magic-stone skills, gems and the gem cave (J32-J39).
-public class Jobs15Tests
+// Home and production, dispatch, forging, the artifact, magic-stone skills, gems and the gem cave.
+public class HomeForgeAndGemTests
 {
     static PlayerDataModel Pdm => PlayerDataModel.GetInstance();
     static ShengChanDataModel Scdm => ShengChanDataModel.GetInstance();
@@ -56,7 +56,7 @@ public class Jobs15Tests
         return b;
     }
 
-    // J32: the home is built and raised (the next level costs 4000 wood and ore, refused while short); the lumber yard
+    // The home is built and raised (the next level costs 4000 wood and ore, refused while short); the lumber yard
     // is built for free and takes workers from the home's idle ones up to 2 per level, and gives them back.
     [Fact]
     public void HomeAndLumberYardBuiltAndWorkersAssignedUpToTheYardsPlaces()
@@ -89,7 +89,7 @@ public class Jobs15Tests
         Assert.Equal(4, Scdm.RenKou_JiaYuan);
     }
 
-    // J32: from level 10 a building also costs diamonds (level/10*10); the yard's panel refuses while any of wood, ore
+    // From level 10 a building also costs diamonds (level/10*10); the yard's panel refuses while any of wood, ore
     // or diamonds is short and charges nothing, then charges all three and the map shows the new level.
     [Fact]
     public void LumberYardFromLevelTenAlsoCostsDiamonds()
@@ -112,7 +112,7 @@ public class Jobs15Tests
         Assert.Equal("伐木场 等级:11", TestGame.Field<Text[]>(XuanZeGuanKa.Instens, "diTuJianZhuText")[1].text);
     }
 
-    // J33: the map sends troops to farm stage 2, whose demon king was beaten in 30 s: ten runs cost 80*2*10 wood and
+    // The map sends troops to farm stage 2, whose demon king was beaten in 30 s: ten runs cost 80*2*10 wood and
     // 50*2*10 ore and take 30 s*20 a run; when the time is up the gear the boss drops rises by the runs that dropped it.
     [Fact]
     public void TroopsFarmABeatenStageAndBringTheDropsBack()
@@ -154,7 +154,7 @@ public class Jobs15Tests
         Assert.Equal(Math.Min(level + runs, zhuangBei.LevelMax), zhuangBei.Level);
     }
 
-    // J33: a stage whose demon king is not beaten can't be farmed; elite waits for the first playthrough; the cost rises
+    // A stage whose demon king is not beaten can't be farmed; elite waits for the first playthrough; the cost rises
     // with stage and runs (stage 3, 2 runs: 480 wood, 300 ore) and is refused while short; a cancelled dispatch keeps
     // what it cost. A player with no stage cleared stays on stage 1 at the next-stage arrow.
     [Fact]
@@ -201,7 +201,7 @@ public class Jobs15Tests
         Assert.Equal(1000 - 300, Scdm.KuangShiShuLiang);
     }
 
-    // J34: the gear panel opens on hero 1's first piece (level 10 of 10 from drops); forging raises its cap by 10 for
+    // The gear panel opens on hero 1's first piece (level 10 of 10 from drops); forging raises its cap by 10 for
     // ((cap/10)^2*30 + (hero-1)*100)*piece wood and, past a cap of 10, ((cap/10)^2*20 + (hero-1)*100)*piece ore; the
     // forge hall's panel of that piece forges the same way; a forge with too little wood is refused.
     [Fact]
@@ -237,7 +237,7 @@ public class Jobs15Tests
         Assert.Equal(269, Scdm.MuCaiShuLiang);
     }
 
-    // J34: auto-forge forges the chosen piece once a production cycle while its level stands at the cap.
+    // Auto-forge forges the chosen piece once a production cycle while its level stands at the cap.
     [Fact]
     public void AutoForgeRaisesTheCapEachCycleWhileTheLevelIsAtIt()
     {
@@ -254,7 +254,7 @@ public class Jobs15Tests
         Assert.Equal(20, first.LevelMax);
     }
 
-    // J34: the farm button opens the stage that drops a piece once it is reached, and refuses a piece not yet found or
+    // The farm button opens the stage that drops a piece once it is reached, and refuses a piece not yet found or
     // a stage not yet reached.
     [Fact]
     public void FarmingOpensTheStageThatDropsThePiece()
@@ -277,7 +277,7 @@ public class Jobs15Tests
         Assert.Equal("关卡未解锁！！", CuoWu());
     }
 
-    // J35: the sword temple's artifact rises a level for (level+1)*1500 wood, *1000 ore and *20 diamonds (artifact 1),
+    // The sword temple's artifact rises a level for (level+1)*1500 wood, *1000 ore and *20 diamonds (artifact 1),
     // which unlocks its first skill and shows on the map; it is refused while the diamonds are short.
     [Fact]
     public void ArtifactUpgradePaysWoodOreAndDiamonds()
@@ -303,7 +303,7 @@ public class Jobs15Tests
         Assert.Equal(30, Pdm.BaoShi);
     }
 
-    // J35: level 10 is the artifact's last: its cost panel goes, and a further upgrade is refused and charges nothing.
+    // Level 10 is the artifact's last: its cost panel goes, and a further upgrade is refused and charges nothing.
     [Fact]
     public void ArtifactStopsAtLevelTen()
     {
@@ -321,7 +321,7 @@ public class Jobs15Tests
         Assert.Equal(300, Pdm.BaoShi);
     }
 
-    // J36: the sword artifact's magic-stone skill opens once the demon king's elite is beaten and the artifact is at
+    // The sword artifact's magic-stone skill opens once the demon king's elite is beaten and the artifact is at
     // level 10; a skill levels for its diamonds and stones (the base times level+1) and becomes the one chosen, refused
     // while the stones are short; its level then moves to the other skill for 50 stones, 20 % more for each move.
     [Fact]
@@ -377,7 +377,7 @@ public class Jobs15Tests
         Assert.Equal(50, MoShiKuManager.Instens.MoShiShuLiang);
     }
 
-    // J37: a piece at level 10 has its first socket open (the second opens at 100); the socket opens the inlay panel
+    // A piece at level 10 has its first socket open (the second opens at 100); the socket opens the inlay panel
     // listing the hero's gems of the piece's grade; the chosen gem goes in and adds its bonus to the piece's larger
     // stat; a tap on the filled socket takes it out again.
     [Fact]
@@ -412,7 +412,7 @@ public class Jobs15Tests
         Assert.Equal(damage, zhuangBei.DamageUp);
     }
 
-    // J37: an inlaid gem is listed again from another socket (open at level 100); there it rises a level for
+    // An inlaid gem is listed again from another socket (open at level 100); there it rises a level for
     // (grade+1)*(rarity+1)^2*(colour+1)*level shards (a rare gem below level 80 always succeeds), refused while they
     // are short; it can't be broken down while inlaid; the inlay is saved.
     [Fact]
@@ -460,7 +460,7 @@ public class Jobs15Tests
         Assert.True(saved.isZhuangBei);
     }
 
-    // J38: the hero's gem bag shows its gems in the grid, its name and fill also when opened again; a chosen common gem rises a level (always) for its shards;
+    // The hero's gem bag shows its gems in the grid, its name and fill also when opened again; a chosen common gem rises a level (always) for its shards;
     // a gem broken down gives half its shard value; the one-click breakdown breaks the ticked rarities but the inlaid
     // gems, and with nothing of those rarities left says so.
     [Fact]
@@ -509,7 +509,7 @@ public class Jobs15Tests
         Assert.Equal("没有特定稀有度的宝石可以分解！", CuoWu());
     }
 
-    // J38: an ancient gem broken down gives the magic stones its panel promises, 10*(grade+1)*(colour+1)*level/2, as
+    // An ancient gem broken down gives the magic stones its panel promises, 10*(grade+1)*(colour+1)*level/2, as
     // well as its shards.
     [Fact]
     public void AncientGemBrokenDownGivesItsMagicStones()
@@ -526,7 +526,7 @@ public class Jobs15Tests
         Assert.Equal(2ul * 36 * 3 / 2, Gems.BaoShiSuiPian);
     }
 
-    // J39: a dig on the cave's floor costs 1000*(floor+1)^3 wood and 850*(floor+1)^3 ore and one of the day's 20
+    // A dig on the cave's floor costs 1000*(floor+1)^3 wood and 850*(floor+1)^3 ore and one of the day's 20
     // stamina, and shows the gem found, which is kept in its colour's bag, broken down for shards, or dropped.
     [Fact]
     public void CaveFloorDugForGemsKeptBrokenDownAndDropped()
@@ -576,7 +576,7 @@ public class Jobs15Tests
         return TestGame.Field<ShenQiBaoShiClass>(dong, "baoShi");
     }
 
-    // J39: each dig goes a floor deeper (90 % on the first) or back to the top; after the day's 20 digs the cave refuses
+    // Each dig goes a floor deeper (90 % on the first) or back to the top; after the day's 20 digs the cave refuses
     // and charges nothing, and the way back up is closed; the stamina comes back at the day's reset.
     [Fact]
     public void CaveStaminaRunsOutAfterTwentyDigsUntilTheDaysReset()
@@ -610,7 +610,7 @@ public class Jobs15Tests
         Assert.Equal("19/20", dong.tiLiText.text);
     }
 
-    // J39: the sacrifice's name typed in its panel is kept; the panel opened again on a later visit shows it, so closing
+    // The sacrifice's name typed in its panel is kept; the panel opened again on a later visit shows it, so closing
     // it unchanged keeps the name.
     [Fact]
     public void SacrificesNameKeptWhenItsPanelIsClosedAgain()

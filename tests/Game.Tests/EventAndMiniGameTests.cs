@@ -9,8 +9,8 @@ using UnityEngine.UI;
 using Server;
 using Xunit;
 
-// Issue 18: the red-envelope rain and the mini-games (claw machine, hair pulling, tooth pulling), Game Center reports.
-public class Jobs18Tests
+// The red-envelope rain and the mini-games (claw machine, hair pulling, tooth pulling), Game Center reports.
+public class EventAndMiniGameTests
 {
     static PlayerDataModel Pdm => PlayerDataModel.GetInstance();
     static string Scene() => SceneManager.GetActiveScene().name;
@@ -63,7 +63,7 @@ public class Jobs18Tests
         script.GetType().GetMethod("OnTriggerEnter2D", BindingFlags.Instance | BindingFlags.NonPublic)
             .Invoke(script, new object[] { other.GetComponent<Collider2D>() });
 
-    // J28: the map sets the red-envelope rain up from the server's event (running since 2026-01-01, one envelope an
+    // The map sets the red-envelope rain up from the server's event (running since 2026-01-01, one envelope an
     // hour): the text and art come down, the first envelope falls at once and the next is an hour away; the envelope
     // opened pays a reward that the event's statistics panel counts.
     [Fact]
@@ -91,7 +91,7 @@ public class Jobs18Tests
         Assert.Contains("一共抢到1个红包雨", tongJi.GetComponent<HongBaoTongJiUI>().geShuText.text);
     }
 
-    // J28: three hours after the event's end the super envelope falls, and falls again each hour until it is opened:
+    // Three hours after the event's end the super envelope falls, and falls again each hour until it is opened:
     // for a gold member at stage 50 it pays the event's 100 diamonds twice over and the event pet; then no more falls.
     [Fact]
     public void SuperEnvelopeAfterTheEventPaysDiamondsAndTheEventPetOnce()
@@ -122,7 +122,7 @@ public class Jobs18Tests
         Assert.Equal(next, manager.NextTime);
     }
 
-    // J28: a player without the pet system (stage 49 or below) gets the 5 fallback diamonds in the event pet's place.
+    // A player without the pet system (stage 49 or below) gets the 5 fallback diamonds in the event pet's place.
     [Fact]
     public void SuperEnvelopeWithoutThePetSystemPaysDiamondsInstead()
     {
@@ -139,7 +139,7 @@ public class Jobs18Tests
         Assert.True(view.daiTiText.gameObject.activeSelf);
     }
 
-    // J28 anti-cheat: more envelopes opened than the event can drop (its length over the interval, plus 3) sends the
+    // Anti-cheat: more envelopes opened than the event can drop (its length over the interval, plus 3) sends the
     // player to the cheat scene.
     [Fact]
     public void MoreEnvelopesThanTheEventDropsLoadTheCheatScene()
@@ -157,7 +157,7 @@ public class Jobs18Tests
         Assert.Equal("Level_ZuoBi", Scene());
     }
 
-    // J47: a gold member at stage 50 enters the claw machine (free coins on entry), buys a coin with gems, starts a
+    // A gold member at stage 50 enters the claw machine (free coins on entry), buys a coin with gems, starts a
     // round, drops the claw, wins the doll that reaches the exit, and leaves; the map's button is then gone for the day.
     [Fact]
     public void ClawMachineRoundWinsTheDollThatReachesTheExit()
@@ -203,7 +203,7 @@ public class Jobs18Tests
         Assert.False(TestGame.Field<Button>(TestGame.Live<WaWaJiAnNiu>(), "waWaJiButton").gameObject.activeSelf);
     }
 
-    // J47 coins: a purchase is refused when the gems are short or when it would pass the 99-coin cap (landing on it is
+    // Coins: a purchase is refused when the gems are short or when it would pass the 99-coin cap (landing on it is
     // fine); no round starts while the machine restocks after its last doll is won; the dolls come back 3 seconds later.
     [Fact]
     public void ClawMachineCoinsAndRestock()
@@ -242,7 +242,7 @@ public class Jobs18Tests
         Assert.Equal(98, Pdm.WaWaBiShuLiang);
     }
 
-    // J48: a gold member enters the hair pulling from the map and starts; a hair held until it gives way pays its
+    // A gold member enters the hair pulling from the map and starts; a hair held until it gives way pays its
     // diamonds at once; at the end of the minute the result screen counts the pulls, the hairs and the diamonds, and
     // its button goes back to the map, where the entry is gone for the day.
     [Fact]
@@ -280,7 +280,7 @@ public class Jobs18Tests
         Assert.False(TestGame.Field<Button>(TestGame.Live<DiTu_BaMao>(), "baMaoButton").gameObject.activeSelf);
     }
 
-    // J48: a hair pressed before the start does not move; one let go within a second (before it gives way) springs
+    // A hair pressed before the start does not move; one let go within a second (before it gives way) springs
     // back whole.
     [Fact]
     public void HairOnlyGivesWayToAHoldDuringTheRound()
@@ -318,7 +318,7 @@ public class Jobs18Tests
         TestGame.Frames(20);
     }
 
-    // J49: a gold member at stage 50 enters the welfare level from the map, pulls three good teeth and cashes out
+    // A gold member at stage 50 enters the welfare level from the map, pulls three good teeth and cashes out
     // (confirmed): 3 diamonds and 3 teeth; then back to the map, where the entry is gone for the day.
     [Fact]
     public void ThreeTeethPulledAndCashedOutPayThreeDiamonds()
@@ -351,7 +351,7 @@ public class Jobs18Tests
         Assert.False(TestGame.Live<FuLiGuanKaAnNiu>().FuLiGuanAnNiuButton.gameObject.activeSelf);
     }
 
-    // J49 prizes: the bad tooth first pays no diamonds but one bad-luck charm, and the level takes no more taps; all
+    // Prizes: the bad tooth first pays no diamonds but one bad-luck charm, and the level takes no more taps; all
     // eleven good teeth pay what the level showed for the eleventh (512 diamonds) and count a perfect run; leaving through the confirmation pays nothing.
     [Fact]
     public void TeethPrizesForTheBadToothAllElevenAndLeaving()
@@ -395,7 +395,7 @@ public class Jobs18Tests
         TestGame.Field<Button>(TestGame.Live<DiTu_BaMao>(), "baMaoButton").gameObject.activeSelf,
         TestGame.Live<FuLiGuanKaAnNiu>().FuLiGuanAnNiuButton.gameObject.activeSelf };
 
-    // J47-J49: the map shows the mini-games to gold members only: the hair pulling at any stage, the claw machine and
+    // The map shows the mini-games to gold members only: the hair pulling at any stage, the claw machine and
     // the tooth pulling from stage 50 on; each once a day: gone once entered, back after the daily reset.
     [Fact]
     public void MiniGameEntriesNeedTheGoldTreeAndStage50AndComeBackEachDay()
@@ -423,7 +423,7 @@ public class Jobs18Tests
         Assert.Equal(new[] { true, true, true }, Entries());
     }
 
-    // J47-J49 from the host's typed lines, for a gold member at stage 50 (the test pays the purchase handler itself;
+    // The mini-games from the host's typed lines, for a gold member at stage 50 (the test pays the purchase handler itself;
     // no typed line reaches it): coins bought and a claw round started and dropped, three good teeth pulled and cashed
     // out, a hair held until it comes out.
     [Fact]
