@@ -408,7 +408,7 @@ public class PetTests
         Assert.Equal("0/99", Text(map, "siLiaoText"));
     }
 
-    // Food for diamonds (from stage 50): one for the price its button gives, ten for the other's; refused with no
+    // Pet food for diamonds (from stage 50): one for the price its button gives, ten for the other's; refused with no
     // more diamonds than the price, and when the food would pass its cap (99 without the life tree), paying nothing.
     [Fact]
     public void PetFoodForDiamonds()
@@ -442,7 +442,7 @@ public class PetTests
         Assert.Equal(5, Pdm.BaoShi);
     }
 
-    // Instant catch: its button shows only with the life tree (a purchase: the test calls the store's handler
+    // The instant catch: its button shows only with the life tree (a purchase: the test calls the store's handler
     // itself); it asks for 25 pet food and 15 diamonds, refused when short, and catches one of the catchable pets at once,
     // using one of the day's catches (7 with the tree).
     [Fact]
