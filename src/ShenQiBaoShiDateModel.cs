@@ -1393,7 +1393,7 @@ public class ShenQiBaoShiDateModel : MonoBehaviour
 		case 0u:
 			// Each colour has its own bag, indexed by colour and not by hero despite the field
 			// names. A full bag (200) or an unknown colour rejects the gem and nothing is saved.
-			if ((long)hero01BaoShiList.Count >= (long)BaoShiDaiMax)
+			if (hero01BaoShiList.Count >= BaoShiDaiMax)
 			{
 				flag = true;
 			}
@@ -1404,7 +1404,7 @@ public class ShenQiBaoShiDateModel : MonoBehaviour
 			}
 			break;
 		case 1u:
-			if ((long)hero02BaoShiList.Count >= (long)BaoShiDaiMax)
+			if (hero02BaoShiList.Count >= BaoShiDaiMax)
 			{
 				flag = true;
 			}
@@ -1415,7 +1415,7 @@ public class ShenQiBaoShiDateModel : MonoBehaviour
 			}
 			break;
 		case 2u:
-			if ((long)hero03BaoShiList.Count >= (long)BaoShiDaiMax)
+			if (hero03BaoShiList.Count >= BaoShiDaiMax)
 			{
 				flag = true;
 			}
@@ -1426,7 +1426,7 @@ public class ShenQiBaoShiDateModel : MonoBehaviour
 			}
 			break;
 		case 3u:
-			if ((long)hero04BaoShiList.Count >= (long)BaoShiDaiMax)
+			if (hero04BaoShiList.Count >= BaoShiDaiMax)
 			{
 				flag = true;
 			}
@@ -1437,7 +1437,7 @@ public class ShenQiBaoShiDateModel : MonoBehaviour
 			}
 			break;
 		case 4u:
-			if ((long)hero05BaoShiList.Count >= (long)BaoShiDaiMax)
+			if (hero05BaoShiList.Count >= BaoShiDaiMax)
 			{
 				flag = true;
 			}
@@ -1448,7 +1448,7 @@ public class ShenQiBaoShiDateModel : MonoBehaviour
 			}
 			break;
 		case 5u:
-			if ((long)hero06BaoShiList.Count >= (long)BaoShiDaiMax)
+			if (hero06BaoShiList.Count >= BaoShiDaiMax)
 			{
 				flag = true;
 			}
