@@ -14,7 +14,7 @@ public class AccountAndTitleTests
     static string Scene() => SceneManager.GetActiveScene().name;
     static string CuoWu() => TestGame.Field<Text>(TiShiManager.Instens, "tiShiText").text;
     static bool Toast(string s) => UnityEngine.Object.FindObjectsOfType<UI_TiShi>().Any(t => TestGame.Field<Text>(t, "tiShiText").text == s);
-    static string NewZhangHao() => "j12" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.com";
+    static string NewZhangHao() => "acc" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.com";
 
     // A name typed on the nickname screen (SheZhiNiCheng or the map's SheZhiNiCheng_01) and its button, once the
     // screen's Update has enabled it.

@@ -25,7 +25,7 @@ public class MapShopAndRewardTests
         TestGame.Load("Level");
         DengLuUI ui = TestGame.Live<ZhuCeUI>();
         Assert.True(TestGame.Until(() => TimeGetter.Instance.Time != -1 && ui.YanZhengMaText.text.Length == 4));
-        ui.ZhangHaoIF.text = "j14" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.com";
+        ui.ZhangHaoIF.text = "map" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.com";
         ui.MiMaIF.text = ((ZhuCeUI)ui).QueRenMiMaIF.text = "secret123";
         ui.YanZhengMaIF.text = ui.YanZhengMaText.text;
         ui.MyButton.onClick.Invoke();

@@ -34,7 +34,7 @@ public class PetTests
         TestGame.Fresh();
         TestGame.Server();
         TestGame.Load("Level");
-        zhangHao = "j16" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.com";
+        zhangHao = "pet" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.com";
         Send(TestGame.Live<ZhuCeUI>());
         Pdm.SetLevel(stage);
         PlayerPrefs.SetInt("DuiBai_Key", 1);
