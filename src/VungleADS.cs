@@ -152,16 +152,8 @@ public class VungleADS : MonoBehaviour {
     /// </summary>
     public void DisplayInsentivizedAD()
     {
-        if (!placements[placementIdList[0]])
-        {
-            return;
-        }
-
-        Time.timeScale = 0;
-
-        Vungle.playAd(placementIdList[0]);
-        AddGuangGaoCiShu();
-
+        // The same placement as DisplayAD, so the same play, pause and count.
+        DisplayAD();
     }
 
     private void onAdStartedEvent()
