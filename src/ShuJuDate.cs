@@ -1273,7 +1273,7 @@ public class ShuJuDate : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("playerID", playerID);
         form.AddField("playerMiMa", playerMiMa);
-        UnityWebRequest uwr = UnityWebRequest.Post("http://www.save-backup.example/dateXinXi.asp", form);
+        UnityWebRequest uwr = UnityWebRequest.Post("https://www.save-backup.example/dateXinXi.asp", form);
         //发送验证请求
         yield return uwr.SendWebRequest();
         if (uwr.isHttpError || uwr.isNetworkError)
@@ -1304,7 +1304,7 @@ public class ShuJuDate : MonoBehaviour
         form.AddField("playerID", playerID);
         form.AddField("playerMiMa", playerMiMa);
         form.AddField("playerDate", playerDate);
-        UnityWebRequest uwr = UnityWebRequest.Post("http://www.save-backup.example/beiFen.asp", form);
+        UnityWebRequest uwr = UnityWebRequest.Post("https://www.save-backup.example/beiFen.asp", form);
         //发送验证请求
         yield return uwr.SendWebRequest();
         if (uwr.isHttpError || uwr.isNetworkError)
@@ -1342,7 +1342,7 @@ public class ShuJuDate : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("playerID", playerID);
         form.AddField("playerMiMa", playerMiMa);
-        UnityWebRequest uwr = UnityWebRequest.Post("http://www.save-backup.example/xiaZai.asp", form);
+        UnityWebRequest uwr = UnityWebRequest.Post("https://www.save-backup.example/xiaZai.asp", form);
         //发送验证请求
         yield return uwr.SendWebRequest();
         if (uwr.isHttpError || uwr.isNetworkError)
