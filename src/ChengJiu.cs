@@ -79,10 +79,10 @@ public class ChengJiu : MonoBehaviour {
 			xingXingSprite [i] = Resources.Load<Sprite> ("ChengJiu/Sprites/Icon_XingXing_" + i.ToString ("00"));
 		}
 
-		// Load must run before SetPeiZhi. SetPeiZhi overwrites isES2 and levelKey from the JSON,
-		// so Load sees the serialized inspector values of those fields.
-		Load ();
+		// SetPeiZhi runs before Load. It sets isES2 and levelKey from the JSON, so Load and the
+		// saves in LingQu use the same storage and key.
 		SetPeiZhi ();
+		Load ();
 
 	}
 
@@ -104,8 +104,8 @@ public class ChengJiu : MonoBehaviour {
 	}
 
 	protected void Load () {
-			// Key is built from levelKey before SetPeiZhi replaces it. Saves in LingQu reuse this
-			// same key, so load and save stay paired.
+			// Key is built from the configured levelKey. Saves in LingQu reuse this same key, so load
+			// and save stay paired.
 			Key = JiaMi.Encrypt_New (levelKey, "MHBGLOIU");
 		// The level is always pushed into ChengJiuPool, so the pool's saved JSON mirrors whichever
 		// source supplied it.
