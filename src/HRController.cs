@@ -111,12 +111,10 @@ public class HRController : MonoBehaviour {
         chongWuHP = 0;
         chongWuXin = 3;
         time_Text.text = time_Max.ToString();
-        // slider.Init picks its duration from MinSpeed and MaxSpeed, which are only assigned two
-        // lines below, so on this call it still uses the values from the previous Init.
-        slider.Init();
         isStart = true;
         slider.MinSpeed = minSliderSpeed;
         slider.MaxSpeed = maxSliderSpeed;
+        slider.Init();
         hotRect.MinWidth = minHotRectWidth;
         hotRect.MaxWidth = maxHotRectWidth;
         SetChengGongJiLvTiao();
